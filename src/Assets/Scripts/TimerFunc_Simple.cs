@@ -1,0 +1,53 @@
+using UnityEngine;
+using System.Collections;					//Enumerator(IEnumerator)を使う場合に必要
+using System.Collections.Generic;			//Listを使う場合に必要
+using System.Linq;							//LINQを使う場合に必要
+
+
+[System.Serializable]
+
+public class TimerFunc_Simple : MonoBehaviour
+{
+	private Coroutine	_coroutines;	//コルーチン
+	
+	
+	//遅延関数((1秒なので重複可能)(void)
+	public virtual void setFunc(Boo.Lang.ICallable func, float time)
+	{
+		_coroutines = StartCoroutine(onFunc(time, func));	//遅延関数を呼ぶ
+	}
+	
+	//遅延関数のキャンセル
+	public virtual void stopFunc()
+	{
+		//停止
+		if(_coroutines != null)
+		{
+			StopCoroutine(_coroutines);
+			_coroutines = null;
+		}
+	}
+	
+	
+	//コルーチン処理
+	private IEnumerator onFunc(float time, Boo.Lang.ICallable func)	//時間, 関数
+	{
+		//待機
+		yield return new WaitForSeconds(time);
+		
+		//停止
+		stopFunc();
+		
+		if(func != null)
+		{
+			//速さが違う為、一々独自に記述
+			func.Call(new object[0]);
+		}
+	}
+
+	//Error防止
+	public virtual void OnDestroy()
+	{
+		stopFunc();
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class Effect_ : MonoBehaviour
+{
+	public float endTime;
+	
+	public void Start()
+	{
+		if(endTime != 0)
+		{
+			TimerFunc_Simple timerClass = gameObject.AddComponent(typeof(TimerFunc_Simple)) as TimerFunc_Simple;
+			timerClass.setFunc(new CallableAction(() => {Destroy(this.gameObject);}), endTime);
+		}
+	}
+	
+	public void end() {Destroy(this.gameObject);}
+}
+
+// 処理を ICallable として渡すためのラッパー
+public class CallableAction : ICallable
+{
+	private readonly Action _action;
+	
+	public CallableAction(Action action) {_action = action;}
+	
+	public object Call(object[] args)
+	{
+		_action();
+		return null;
+	}
+}

@@ -1,0 +1,13 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class BG_StarParticle : MonoBehaviour
+{
+	public virtual void Start()
+	{
+		ParticleSystem particleSystem = (ParticleSystem)((Component)this).GetComponent(typeof(ParticleSystem));
+		particleSystem.Pause(true);
+	}
+}

@@ -1,0 +1,148 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Bullet_Missile : MonoBehaviour
+{
+	public GameObject hitEffect;
+
+	public GameObject explosionObj;
+
+	public float moveTime = 0.3f;
+
+	public float dirMove = 0.1f;
+
+	public float interval = 2f;
+
+	private Bullet _bullet;
+
+	private float _dir;
+
+	private GameObject _pointObj;
+
+	private float _endTime;
+
+	private Vector3 _position = default(Vector3);
+
+	private GameObject _targetObj;
+
+	private AudioSource _seBullet;
+
+	public virtual void Awake()
+	{
+		_bullet = (Bullet)((object)((Component)this).gameObject.AddComponent(typeof(Bullet)));
+		_bullet.setMoveFunc(new CallableFunc(args => { move((GameObject)args[0], (float)args[1], (float)args[2]); return null; }));
+		_bullet.setEndFunc(new CallableFunc(args => { end(); return null; }));
+		_bullet.setHitEffect(hitEffect);
+		_pointObj = ((Component)((Component)this).transform.Find("Point")).gameObject;
+		_seBullet = (AudioSource)((Component)this).GetComponent(typeof(AudioSource));
+	}
+
+	public virtual void Start()
+	{
+		SoundPlay.playSE(_seBullet);
+	}
+
+	public virtual void move(GameObject obj, float x, float z)
+	{
+		_endTime = moveTime * _bullet.range;
+		if (!(obj != null))
+		{
+			moveNoTarget(x, z);
+		}
+		else
+		{
+			moveTarget(obj);
+		}
+	}
+
+	public virtual void moveTarget(GameObject obj)
+	{
+		if (obj != null)
+		{
+			_targetObj = obj;
+			_dir = Mathf.Atan2(_targetObj.transform.position.z - ((Component)this).transform.position.z, _targetObj.transform.position.x - ((Component)this).transform.position.x);
+			Bullet_Missile bullet_Missile = this;
+			float x = _targetObj.transform.position.x;
+			Vector3 position = _targetObj.transform.position;
+			bullet_Missile._move(x, position.z);
+		}
+		else
+		{
+			_targetObj = null;
+		}
+	}
+
+	public virtual void moveNoTarget(float x, float z)
+	{
+		Bullet_Missile bullet_Missile = this;
+		_dir = Mathf.Atan2(z - ((Component)this).transform.position.z, x - ((Component)this).transform.position.x);
+		bullet_Missile._move(x, z);
+	}
+
+	private void _move(float x, float z)
+	{
+		if ((bool)_targetObj)
+		{
+			float num = Mathf.Atan2(_targetObj.transform.position.z - ((Component)this).transform.position.z, _targetObj.transform.position.x - ((Component)this).transform.position.x) * 57.29578f;
+			float num2 = Mathf.DeltaAngle(_dir * 57.29578f, num);
+			if (!(num2 <= 0f))
+			{
+				_dir += dirMove;
+			}
+			else
+			{
+				_dir -= dirMove;
+			}
+		}
+		_position.x = ((Component)this).transform.position.x + Mathf.Cos(_dir) * interval;
+		_position.z = ((Component)this).transform.position.z + Mathf.Sin(_dir) * interval;
+		((Component)this).transform.LookAt(_position);
+		int x2 = 90;
+		Vector3 eulerAngles = ((Component)this).transform.eulerAngles;
+		eulerAngles.x = x2;
+		((Component)this).transform.eulerAngles = eulerAngles;
+		float num3 = moveTime * (((Component)this).transform.position - _position).magnitude;
+		iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", (object)_position, "time", num3, "easeType", "linear", "oncomplete", "_moveComplete"));
+	}
+
+	protected virtual void _moveComplete()
+	{
+		Bullet_Missile bullet_Missile = this;
+		_endTime -= moveTime;
+		if (!(_endTime <= 0f))
+		{
+			if ((bool)_targetObj)
+			{
+				Bullet_Missile bullet_Missile2 = this;
+				float x = _targetObj.transform.position.x;
+				Vector3 position = _targetObj.transform.position;
+				bullet_Missile2._move(x, position.z);
+			}
+			else
+			{
+				bullet_Missile._move(_position.x, _position.z);
+			}
+		}
+		else
+		{
+			end();
+		}
+	}
+
+	public virtual void end()
+	{
+		if (explosionObj != null)
+		{
+			GameObject gameObject = Common.createResourcesObj(explosionObj);
+			gameObject.transform.position = ((Component)this).transform.position;
+		}
+		iTween.Stop(((Component)this).gameObject);
+		((Collider)(BoxCollider)((Component)this).GetComponent(typeof(BoxCollider))).enabled = false;
+		((Renderer)(MeshRenderer)((Component)this).GetComponent(typeof(MeshRenderer))).enabled = false;
+		((ParticleSystem)((Component)((Component)this).transform.Find("Booster")).gameObject.GetComponent(typeof(ParticleSystem))).Stop(true);
+		TimerFunc_Simple timerFunc_Simple = (TimerFunc_Simple)((Component)this).GetComponent(typeof(TimerFunc_Simple));
+		timerFunc_Simple.setFunc(new CallableFunc(args => { UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject); return null; }), 2f);
+	}
+}

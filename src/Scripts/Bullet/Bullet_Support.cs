@@ -1,0 +1,114 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Bullet_Support : MonoBehaviour
+{
+	public int effectType;
+
+	public float time = 0.5f;
+
+	public GameObject explosionObj;
+
+	public int nationType;
+
+	public int attackNum;
+
+	public int unitID;
+
+	private Renderer _renderer;
+
+	private Color _color;
+
+	private AudioSource _seBullet;
+
+	public virtual void Awake()
+	{
+		_renderer = (Renderer)((Component)this).GetComponent(typeof(Renderer));
+		_color = _renderer.material.GetColor("_TintColor");
+		_seBullet = (AudioSource)((Component)this).GetComponent(typeof(AudioSource));
+	}
+
+	public virtual void Start()
+	{
+		SoundPlay.playSE(_seBullet);
+		iTween.ScaleTo(((Component)this).gameObject, iTween.Hash("x", (object)((Component)this).transform.localScale.x, "z", (object)((Component)this).transform.localScale.z, "time", time, "easeType", "easeOutQuad", "oncomplete", "expansionEnd"));
+		iTween.ValueTo(((Component)this).gameObject, iTween.Hash("from", 0.8f, "to", 0, "time", time, "onupdate", "setColor", "oncomplete", "end"));
+		setAlpha(0.2f);
+		int x = 0;
+		Vector3 localScale = ((Component)this).transform.localScale;
+		localScale.x = x;
+		((Component)this).transform.localScale = localScale;
+		int z = 0;
+		Vector3 localScale2 = ((Component)this).transform.localScale;
+		localScale2.z = z;
+		((Component)this).transform.localScale = localScale2;
+	}
+
+	public virtual void expansionEnd()
+	{
+		if ((bool)(SphereCollider)((Component)this).GetComponent(typeof(SphereCollider)))
+		{
+			((Collider)(SphereCollider)((Component)this).GetComponent(typeof(SphereCollider))).enabled = false;
+		}
+	}
+
+	public virtual void setAlpha(float alpha)
+	{
+		_color.a = alpha;
+		_renderer.material.SetColor("_TintColor", _color);
+	}
+
+	public virtual void setColor(float num)
+	{
+		_color.r = num;
+		_color.g = num;
+		_color.b = num;
+		_renderer.material.SetColor("_TintColor", _color);
+	}
+
+	public virtual void end()
+	{
+		iTween.Stop(((Component)this).gameObject);
+		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+	}
+
+	public virtual void OnTriggerEnter(Collider collider)
+	{
+		if (effectType == 1)
+		{
+			Bullet_Missile bullet_Missile = (Bullet_Missile)((Component)collider).GetComponent(typeof(Bullet_Missile));
+			if ((bool)bullet_Missile)
+			{
+				bullet_Missile.moveTarget(null);
+			}
+		}
+		else if (effectType == 2)
+		{
+			Bullet_Beam bullet_Beam = (Bullet_Beam)((Component)collider).GetComponent(typeof(Bullet_Beam));
+			if ((bool)bullet_Beam)
+			{
+				Debug.Log((object)"@@");
+				bullet_Beam.moveEnd();
+			}
+		}
+		else
+		{
+			CharacterStatus characterStatus = (CharacterStatus)((Component)collider).GetComponent(typeof(CharacterStatus));
+			if (!(characterStatus == null) && characterStatus.nationType == nationType && characterStatus.hp > 0)
+			{
+				if (explosionObj != null)
+				{
+					GameObject gameObject = Common.createResourcesObj(explosionObj);
+					gameObject.transform.position = ((Component)characterStatus).transform.position;
+					float x = 0.3f;
+					Vector3 position = gameObject.transform.position;
+					position.y = x;
+					gameObject.transform.position = position;
+				}
+				((Unit)(object)((Component)characterStatus).GetComponent(typeof(Unit))).addEnergy(50);
+			}
+		}
+	}
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class Booster : MonoBehaviour
+{
+	private ParticleSystem[] _particles;
+
+	private int _length;
+
+	public virtual void Awake()
+	{
+		_length = ((Component)this).transform.childCount;
+		_particles = new ParticleSystem[_length];
+		int num = 0;
+		IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator((object)((Component)this).transform);
+		while (enumerator.MoveNext())
+		{
+			object current = enumerator.Current;
+			ParticleSystem particleSystem = (ParticleSystem)((Component)(current as Transform)).GetComponent(typeof(ParticleSystem));
+			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, current);
+			if (!(particleSystem == null))
+			{
+				_particles[num] = particleSystem;
+				_particles[num].Stop(true);
+				num++;
+			}
+		}
+		_length = num;
+	}
+
+	public virtual void play()
+	{
+		for (int i = 0; i < _length; i++)
+		{
+			_particles[i].Play(true);
+		}
+	}
+
+	public virtual void stop()
+	{
+		for (int i = 0; i < _length; i++)
+		{
+			_particles[i].Stop(true);
+		}
+	}
+}

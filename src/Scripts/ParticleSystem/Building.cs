@@ -1,0 +1,21 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Building : MonoBehaviour
+{
+	public virtual void OnTriggerEnter(Collider collider)
+	{
+		Explosion explosion = (Explosion)((Component)collider).GetComponent(typeof(Explosion));
+		if (explosion == null)
+		{
+			return;
+		}
+		GameObject gameObject = Common.createResourcesObj("Prefab/Building_Rubble", ((Component)((Component)this).transform.parent).gameObject);
+		gameObject.transform.position = ((Component)this).transform.position;
+		GameObject gameObject2 = Common.createResourcesObj("Prefab/Explosion", ((Component)((Component)this).transform.parent).gameObject);
+		gameObject2.transform.position = ((Component)this).transform.position;
+		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+	}
+}

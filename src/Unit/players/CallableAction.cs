@@ -1,0 +1,15 @@
+public class CallableAction : Boo.Lang.ICallable
+{
+	private readonly System.Action _action;
+
+	public CallableAction(System.Action action)
+	{
+		_action = action;
+	}
+
+	public object Call(object[] args)
+	{
+		_action();
+		return null;
+	}
+}

@@ -1,0 +1,89 @@
+using Boo.Lang.Runtime;
+using Boo.Lang;
+using UnityEngine;
+using System;
+
+
+[Serializable]
+public class SelectCursor : MonoBehaviour{
+	public LayerMask layerMask_Screen;
+	public LayerMask layerMask_Default;
+	public LayerMask layerMask_Building;
+	private int _layerMask;
+	private MeshRenderer _meshRendererIcon;
+	private GameObject _selectObj;
+	private Vector3 _hitPosition;
+	
+	public SelectCursor()
+	{
+		
+		Vector3 vector3;
+		
+		vector3 = default(Vector3);
+		_hitPosition = vector3;
+	}
+	
+	public virtual void Awake()
+	{
+		_meshRendererIcon = ((MeshRenderer)(transform.Find("Icon").GetComponent(typeof(MeshRenderer))));
+		layerMaskMode_Default();
+		setEnabled(false);
+	}
+	
+	public virtual void hitCheck()
+	{
+		
+		
+		Ray ray;
+		RaycastHit raycastHit;
+		
+		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		raycastHit = default(RaycastHit);
+		RaycastHit hit;
+		
+		hit = raycastHit;
+		if (Physics.Raycast(ray, out hit, float.PositiveInfinity, _layerMask))
+		{
+			setEnabled(true);
+			_selectObj = hit.collider.gameObject;
+			Vector3 vector3;
+			float _selectObj_4;
+			_selectObj_4 = _selectObj.transform.position.x;
+			vector3 = transform.position;
+			vector3.x = _selectObj_4;
+			transform.position = vector3;
+			Vector3 vector3_1;
+			float _selectObj_5;
+			_selectObj_5 = _selectObj.transform.position.z;
+			vector3_1 = transform.position;
+			vector3_1.z = _selectObj_5;
+			transform.position = vector3_1;
+		}
+		else
+		{
+			setEnabled(false);
+			_selectObj = null;
+		}
+	}
+	
+	public virtual GameObject getSelectObj()
+	{
+		
+		hitCheck();
+		return _selectObj;
+	}
+	
+	public virtual void setEnabled(bool flag)
+	{
+		_meshRendererIcon.enabled = flag;
+	}
+	
+	public virtual void layerMaskMode_Default()
+	{
+		_layerMask = LayerMask.GetMask("Default", "Building");
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

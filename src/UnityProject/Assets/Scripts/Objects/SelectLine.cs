@@ -1,0 +1,357 @@
+using Boo.Lang.Runtime;
+using Boo.Lang;
+using UnityEngine;
+using System;
+
+
+[Serializable]
+public class SelectLine : MonoBehaviour{
+	private BoxCollider _boxcollider;
+	private LineRenderer _lineRenderer;
+	private LineControl _lineControl;
+	private Vector3[] _positions;
+	private Hash _selectUnitHashs;
+	private GameObject[] _selectUnits;
+	private int _selectUnitCount;
+	private Vector3 _startPosition;
+	private Vector3 _movePosition;
+
+	public SelectLine()
+	{
+		_selectUnitHashs = new Hash();
+		
+		
+		
+		
+		
+		Vector3 vector3;
+		
+		vector3 = default(Vector3);
+		_startPosition = vector3;
+		Vector3 vector3_1;
+		
+		vector3_1 = default(Vector3);
+		_movePosition = vector3_1;
+	}
+	
+	public virtual void Awake()
+	{
+		_boxcollider = ((BoxCollider)(GetComponent(typeof(BoxCollider))));
+		_lineRenderer = ((LineRenderer)(GetComponent(typeof(LineRenderer))));
+		_positions = new Vector3[4];
+		_lineControl = ((LineControl)(transform.Find("LineMove").GetComponent(typeof(LineControl))));
+		_selectUnits = new GameObject[10];
+		_boxcollider.enabled = false;
+		_lineRenderer.enabled = false;
+	}
+	
+	public virtual void Start()
+	{
+		_lineControl.setLineEnabled(false);
+	}
+	
+	public virtual void intSelectUnits(int num)
+	{
+		_selectUnits = new GameObject[num];
+	}
+	
+	public virtual void selectStart(Vector3 position)
+	{
+	}
+	
+	public virtual void selectMove(Vector3 position)
+	{
+		
+		
+		if (!_lineRenderer.enabled)
+		{
+			_lineRenderer.enabled = true;
+			int i;
+			int length;
+			
+			length = global::UnityScript.Lang.Extensions.get_length(_positions);
+			for (i = 0; i < length; i += 1)
+			{
+				_positions[i].x = position.x;
+				_positions[i].z = position.z;
+			}
+			
+			length = global::UnityScript.Lang.Extensions.get_length(_selectUnits);
+			for (i = 0; i < length; i += 1)
+			{
+				_selectUnits[i] = null;
+			}
+		}
+		else if (_positions[0].x != position.x || _positions[0].z != position.z)
+		{
+			if (!_boxcollider.enabled)
+			{
+				_boxcollider.enabled = true;
+			}
+			
+			_positions[1].x = position.x;
+			_positions[1].z = _positions[0].z;
+			_positions[2].x = position.x;
+			_positions[2].z = position.z;
+			_positions[3].x = _positions[0].x;
+			_positions[3].z = position.z;
+			if (!(_positions[0].x >= position.x))
+			{
+				float num;
+				Vector3 vector3;
+				
+				num = _positions[0].x;
+				vector3 = transform.position;
+				vector3.x = num;
+				transform.position = vector3;
+			}
+			else
+			{
+				float x;
+				Vector3 vector3_1;
+				
+				x = position.x;
+				vector3_1 = transform.position;
+				vector3_1.x = x;
+				transform.position = vector3_1;
+			}
+
+			if (!(_positions[0].z >= position.z))
+			{
+				float z;
+				Vector3 vector3_2;
+
+				z = _positions[0].z;
+				vector3_2 = transform.position;
+				vector3_2.z = z;
+				transform.position = vector3_2;
+			}
+			else
+			{
+				float z2;
+				Vector3 vector3_3;
+
+				z2 = position.z;
+				vector3_3 = transform.position;
+				vector3_3.z = z2;
+				transform.position = vector3_3;
+			}
+
+			float num2;
+			Vector3 vector3_4;
+			
+			num2 = Mathf.Abs(_positions[0].x - position.x);
+			vector3_4 = _boxcollider.size;
+			vector3_4.x = num2;
+			_boxcollider.size = vector3_4;
+			float num3;
+			Vector3 vector3_5;
+			
+			num3 = Mathf.Abs(_positions[0].z - position.z);
+			vector3_5 = _boxcollider.size;
+			vector3_5.z = num3;
+			_boxcollider.size = vector3_5;
+			float num4;
+			Vector3 vector3_6;
+			
+			num4 = _boxcollider.size.x * 0.5f;
+			vector3_6 = _boxcollider.center;
+			vector3_6.x = num4;
+			_boxcollider.center = vector3_6;
+			float num5;
+			Vector3 vector3_7;
+			
+			num5 = _boxcollider.size.z * 0.5f;
+			vector3_7 = _boxcollider.center;
+			vector3_7.z = num5;
+			_boxcollider.center = vector3_7;
+		}
+
+		_lineRenderer.SetPositions(_positions);
+	}
+	
+	public virtual void selectEnd()
+	{
+		
+		
+		
+		_boxcollider.enabled = false;
+		_lineRenderer.enabled = false;
+		_selectUnitHashs = new Hash();
+	}
+	
+	public virtual void setMoveLinePosition(Vector3 mousePosition)
+	{
+		
+		
+		float l;
+		float w;
+		float num;
+		float num2;
+		float num3;
+		float num4;
+		
+		l = 0;
+		w = 0;
+		num = 0;
+		num2 = 0;
+		num3 = 0;
+		num4 = 0;
+		if ((bool)_selectUnits[0])
+		{
+			num = _selectUnits[0].transform.position.x;
+			num2 = _selectUnits[0].transform.position.x;
+			num3 = _selectUnits[0].transform.position.z;
+			num4 = _selectUnits[0].transform.position.z;
+		}
+
+		int i;
+		
+		for (i = 1; (i < _selectUnitCount); i += 1)
+		{
+			if ((bool)_selectUnits[i])
+			{
+				if (!(num <= _selectUnits[i].transform.position.x))
+				{
+					num = _selectUnits[i].transform.position.x;
+				}
+				else if (num2 < _selectUnits[i].transform.position.x)
+				{
+					num2 = _selectUnits[i].transform.position.x;
+				}
+
+				if (!(num3 <= _selectUnits[i].transform.position.z))
+				{
+					num3 = _selectUnits[i].transform.position.z;
+				}
+				else if (num4 < _selectUnits[i].transform.position.z)
+				{
+					num4 = _selectUnits[i].transform.position.z;
+				}
+			}
+			else
+			{
+				break;
+			}
+		}
+
+		if (!(num >= 0))
+		{
+			l = 0 - num + num2;
+		}
+		else
+		{
+			l = num2 - num;
+		}
+
+		if (!(num3 >= 0))
+		{
+			w = 0 - num3 + num4;
+		}
+		else
+		{
+			w = num4 - num3;
+		}
+
+		l = num + l * 0.5f;
+		w = num3 + w * 0.5f;
+		_startPosition.x = l;
+		_startPosition.z = w;
+		_lineControl.setStartLinePosition(_startPosition.x, 0, _startPosition.z);
+		_lineControl.setEndLinePosition(mousePosition.x, 0, mousePosition.z);
+	}
+	
+	public virtual void setMoveLineEnabled(bool flag)
+	{
+		
+		
+		_lineControl.setLineEnabled(flag);
+	}
+	
+	public virtual Vector3 getMovePosition(Vector3 position, Vector3 mousePosition)
+	{
+		int distance;
+		
+		distance = _selectUnitCount;
+		for (int i = 0; i < distance; i += 1)
+		{
+			if (!_selectUnits[i])
+			{
+				continue;
+			}
+
+			Vector3 vector32;
+			float distance_3;
+			float num;
+			
+			vector32 = mousePosition - _startPosition;
+			distance_3 = vector32.magnitude;
+			num = Mathf.Atan2(mousePosition.z - _startPosition.z, mousePosition.x - _startPosition.x);
+			_movePosition.x = position.x + Mathf.Cos(num) * distance_3;
+			_movePosition.z = position.z + Mathf.Sin(num) * distance_3;
+			break;
+		}
+
+		return _movePosition;
+	}
+	
+	public virtual void OnTriggerEnter(Collider collider)
+	{
+		bool trues;
+		Unit unit;
+		
+		trues = true;
+		unit = ((Unit)(collider.GetComponent(typeof(Unit))));
+		if ((bool)unit && unit.playerUnit == trues)
+		{
+			_selectUnitHashs[collider.gameObject.GetInstanceID()] = collider.gameObject;
+			unit.setSelectUnitIconEnabled(true);
+		}
+	}
+	
+	public virtual void OnTriggerExit(Collider collider)
+	{
+		bool trues;
+		Unit unit;
+		
+		trues = true;
+		unit = ((Unit)(collider.GetComponent(typeof(Unit))));
+		if ((bool)unit && unit.playerUnit == trues)
+		{
+			_selectUnitHashs[collider.gameObject.GetInstanceID()] = null;
+			unit.setSelectUnitIconEnabled(false);
+		}
+	}
+	
+	public virtual GameObject[] getSelectUnits()
+	{
+		_selectUnitCount = 0;
+		System.Collections.IEnumerator enumerator;
+		
+		enumerator = global::UnityScript.Lang.UnityRuntimeServices.GetEnumerator(_selectUnitHashs.Keys);
+		
+		while (enumerator.MoveNext())
+		{
+			object keys;
+			
+			keys = enumerator.Current;
+			if (RuntimeServices.ToBool(_selectUnitHashs[keys]))
+			{
+				_selectUnits[_selectUnitCount] = _selectUnitHashs[keys] as GameObject;
+				global::UnityScript.Lang.UnityRuntimeServices.Update(enumerator, keys);
+				_selectUnitCount += 1;
+			}
+		}
+
+		return (!(_selectUnitCount <= 0)) ? _selectUnits : null;
+	}
+	
+	public virtual int getSelectUnitCount()
+	{
+		return _selectUnitCount;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,63 @@
+using Boo.Lang.Runtime;
+using Boo.Lang;
+using UnityEngine;
+using System;
+
+
+[Serializable]
+public class SoundPlay : MonoBehaviour{
+	[NonSerialized]
+	private static Hash _seNames = new Hash();
+	[NonSerialized]
+	private static int _test;
+	
+	public static void playSE(AudioSource se)
+	{
+		
+		
+		if ((bool)se && !System.Convert.ToBoolean(_seNames[se.clip.name]))
+		{
+			_seNames[se.clip.name] = true;
+			se.Play();
+		}
+	}
+	
+	public static void resetPlaySEData()
+	{
+		
+		
+		_test += 1;
+		if (_test == 2)
+		{
+			_test = 0;
+			int i;
+			int num;
+			string[] array;
+			System.Collections.IEnumerator enumerator;
+			
+			i = 0;
+			num = _seNames.Count;
+			array = new string[num];
+			enumerator = global::UnityScript.Lang.UnityRuntimeServices.GetEnumerator(_seNames.Keys);
+			
+			while (enumerator.MoveNext())
+			{
+				object a;
+				
+				a = enumerator.Current;
+				array[i] = System.Convert.ToString(a);
+				global::UnityScript.Lang.UnityRuntimeServices.Update(enumerator, a);
+				i += 1;
+			}
+			
+			for (int i_1 = 0; (i_1 < num); i_1++)
+			{
+				_seNames[array[i_1]] = false;
+			}
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,61 @@
+using Boo.Lang.Runtime;
+using Boo.Lang;
+using CompilerGenerated;
+using UnityEngine.SceneManagement;
+using UnityEngine;
+using System;
+
+
+[Serializable]
+public class SceneName : MonoBehaviour{
+	private bool _inputFlag;
+	private TimerFunc_Simple _timerFunc;
+	
+	
+	public SceneName()
+	{
+		_inputFlag = true;
+	}
+	
+	public virtual void Awake()
+	{
+		Transform transform;
+		UI_Fade uI_Fade;
+		
+		transform = GameObject.Find("Canvas").transform;
+		uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
+		uI_Fade.fadeInEffect(new kr(delegate() {
+			_timerFunc = ((TimerFunc_Simple)(gameObject.AddComponent(typeof(TimerFunc_Simple))));
+			_timerFunc.setFunc(new kr(delegate() {
+				uI_Fade.fadeOutEffect(new kr(delegate() {
+					SceneManager.LoadScene("StartMenu");
+				}));
+			}), 2);
+		}));
+	}
+	
+	public virtual void Click()
+	{
+		
+		
+		if (_inputFlag == true)
+		{
+			_inputFlag = false;
+			var transform = GameObject.Find("Canvas").transform;
+			var uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
+			uI_Fade.stopEffect();
+			uI_Fade.entry();
+			
+			if ((bool)_timerFunc)
+			{
+				_timerFunc.stopFunc();
+			}
+			
+			SceneManager.LoadScene("StartMenu");
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
