@@ -14,8 +14,8 @@ public class UI_MainMenu_MenuPilot : MonoBehaviour
 		_uiMainMenuIconList.getPilotStatus().gameObject.SetActive(true);
 
 		//UI_MainMenu_IconListにコールバック関数登録
-		_uiMainMenuIconList.setIconEnterFunc(iconEnter);
-		_uiMainMenuIconList.setLoadDataFunc(loadDatas);
+		_uiMainMenuIconList.setIconEnterFunc(new CompilerGenerated.kv(iconEnter));
+		_uiMainMenuIconList.setLoadDataFunc(new CallableAction(loadDatas));
 
 		//番号ロゴと必要パーツ表示
 		_uiMainMenuIconList.setNumsObjActive(true);

@@ -20,6 +20,12 @@ public class SceneBattle_BaseEffect : MonoBehaviour
 		serifEffect.effectStart();
 	}
 
+	// 処理をそのまま並べて渡す形 (それぞれ ICallable にして渡す)
+	public virtual void effectStart(string name, params Action[] effectFuncs)
+	{
+		effectStart(name, Array.ConvertAll(effectFuncs, func => (ICallable)new CallableAction(func)));
+	}
+
 	public virtual void setParts(string name)
 	{
 		var sceneBattle = (SceneBattle)GetComponent(typeof(SceneBattle));

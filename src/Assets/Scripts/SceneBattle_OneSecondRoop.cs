@@ -32,7 +32,7 @@ public class SceneBattle_OneSecondRoop : MonoBehaviour
 	public void
 	oneSecondRoop()
 	{
-		_timerFunc.setFunc( _oneSecondRoop, (float)1 );
+		_timerFunc.setFunc( new CallableAction( _oneSecondRoop ), (float)1 );
 	}
 
 	protected
@@ -119,9 +119,9 @@ public class SceneBattle_OneSecondRoop : MonoBehaviour
 			if( str != string.Empty ){
 				_statusSerif.setNoiseEffectFlag( noiseFlag );
 				if( _statusSerif.exitFlag() == flag ){
-					_statusSerif.entryEffect( name, name+"\n「"+str+"」", delegate(){ _statusSerif.endTimerExitEffect( (float)5, null ); } );
+					_statusSerif.entryEffect( name, name+"\n「"+str+"」", new CallableAction( delegate(){ _statusSerif.endTimerExitEffect( (float)5, null ); } ) );
 				}else{
-					_statusSerif.changeEffect( name, name+"\n「"+str+"」", delegate(){ _statusSerif.endTimerExitEffect( (float)5, null ); } );
+					_statusSerif.changeEffect( name, name+"\n「"+str+"」", new CallableAction( delegate(){ _statusSerif.endTimerExitEffect( (float)5, null ); } ) );
 				}
 			}
 		}
@@ -132,9 +132,9 @@ public class SceneBattle_OneSecondRoop : MonoBehaviour
 			if( enemyUnitObjsNum == 0 ){
 				_sceneBattle.endEffect();
 			}else if( unitObjsNum == 0 ){
-				_timerFunc.setFunc( delegate(){ _sceneBattle.gameOverMode(); }, (float)2 );
+				_timerFunc.setFunc( new CallableAction( delegate(){ _sceneBattle.gameOverMode(); } ), (float)2 );
 			}else if( _sceneBattle.unitNpcDefenseMode == flag && unitCount == 0 ){
-				_timerFunc.setFunc( delegate(){ _sceneBattle.gameOverMode(); }, (float)2 );
+				_timerFunc.setFunc( new CallableAction( delegate(){ _sceneBattle.gameOverMode(); } ), (float)2 );
 			}else{
 				oneSecondRoop();
 			}
@@ -185,6 +185,6 @@ public class SceneBattle_OneSecondRoop : MonoBehaviour
 	public void
 	setStatusSerif( string name, string str )
 	{
-		_statusSerif.changeEffect( name, name+"\n「"+str+"」", delegate(){ _statusSerif.endTimerExitEffect( (float)5, null ); } );
+		_statusSerif.changeEffect( name, name+"\n「"+str+"」", new CallableAction( delegate(){ _statusSerif.endTimerExitEffect( (float)5, null ); } ) );
 	}	
 }

@@ -10,9 +10,9 @@ public class SceneBattle_SerifEffect : MonoBehaviour
 	private GameObject _touchArea;
 	private GameObject _buttonSerifSkip;
 	private string _phaseName;
-	private System.Func<object[], object>[] _effectFuncs;
+	private Boo.Lang.ICallable[] _effectFuncs;
 	private int _effectCount = 0;
-	private System.Func<object[], object> _effectEndFunc;
+	private Boo.Lang.ICallable _effectEndFunc;
 	private Vector3 _endCameraPosition = new Vector3();
 	private bool _endMode;
 
@@ -37,10 +37,10 @@ public class SceneBattle_SerifEffect : MonoBehaviour
 		
 		Transform canvasTrans = GameObject.Find( "Canvas" ).transform;
 		UI_Fade fadeUI = (UI_Fade)canvasTrans.Find( "FadeImage" ).GetComponent( typeof(UI_Fade) );
-		fadeUI.fadeInEffect( delegate(){
+		fadeUI.fadeInEffect( new CallableAction( delegate(){
 			_sceneBattle.setUpdateLockFlag( false );
 			_sceneBattle.startEffect();
-		});
+		}));
 	}
 
 	public UI_Battle_SerifWindow
@@ -62,13 +62,13 @@ public class SceneBattle_SerifEffect : MonoBehaviour
 	}
 	
 	public void
-	setEffectFuncs( System.Func<object[], object>[] funcs )
+	setEffectFuncs( Boo.Lang.ICallable[] funcs )
 	{
 		_effectFuncs = funcs;
 	}
 	
 	public void
-	setEffectEndFunc( System.Func<object[], object> funcs )
+	setEffectEndFunc( Boo.Lang.ICallable funcs )
 	{
 		_effectEndFunc = funcs;
 	}
@@ -98,29 +98,29 @@ public class SceneBattle_SerifEffect : MonoBehaviour
 		_sceneBattle.setStatusPhaseName( _phaseName );
 		
 		_serifWindow.gameObject.SetActive( true );
-		_serifWindow.windowEntryEffect( delegate(){
+		_serifWindow.windowEntryEffect( new CallableAction( delegate(){
 			_touchArea.SetActive( true );
 			effect();
 			
 			_buttonSerifSkip.SetActive( true );
 			((UI_ButtonSetting_OnMouse)_buttonSerifSkip.GetComponent(typeof(UI_ButtonSetting_OnMouse))).mouseExit();
-		});
+		}));
 	}
 
 	public void
 	effect()
 	{
 		if( _effectCount < _effectFuncs.Length && _effectFuncs[_effectCount] != null ){
-			_effectFuncs[_effectCount](new object[0]);
+			_effectFuncs[_effectCount].Call(new object[0]);
 			_effectCount ++;
 		}else{
 			_touchArea.SetActive( false );
 			_buttonSerifSkip.SetActive( false );
 			
 			if( !_endMode ){
-				_camera.initMovePosition( delegate(){
+				_camera.initMovePosition( new CallableAction( delegate(){
 					_serifWindow.characterExitEffect( 1, null );
-					_serifWindow.characterExitEffect( 0, delegate(){
+					_serifWindow.characterExitEffect( 0, new CallableAction( delegate(){
 						_serifWindow.nextIconEndEffect();
 						_serifWindow.setWindowImageMode( string.Empty );
 						_serifWindow.setSerif( string.Empty );
@@ -130,7 +130,7 @@ public class SceneBattle_SerifEffect : MonoBehaviour
 						_effectFuncs = null;
 						_effectCount = 0;
 
-						_serifWindow.windowExitEffect( delegate(){
+						_serifWindow.windowExitEffect( new CallableAction( delegate(){
 							_sceneBattle.setUpdateLockFlag( false );
 							_serifWindow.gameObject.SetActive( false );
 							
@@ -141,12 +141,12 @@ public class SceneBattle_SerifEffect : MonoBehaviour
 							_sceneBattle.setStatusPhaseName( "ユニットの配置" );
 
 							if( _effectEndFunc != null ){
-								_effectEndFunc(new object[0]);
+								_effectEndFunc.Call(new object[0]);
 								_effectEndFunc = null;
 							}
-						});
-					});
-				});
+						}));
+					}));
+				}));
 			}else{
 				_sceneBattle.menuEndScore();
 			}

@@ -15,9 +15,9 @@ public class SceneBattle_007_Effect : MonoBehaviour
 		_npc = GameObject.Find ("NPCs/Unit_Player_Energy").gameObject;
 
 		SceneBattle scene = (SceneBattle)GetComponent (typeof(SceneBattle));
-		scene.setStartEffect (startEffect);
-		scene.setEndEffect (endEffect);
-		scene.setSpecialOneSecondRoopFunc (specialCondition);
+		scene.setStartEffect (new CallableAction (startEffect));
+		scene.setEndEffect (new CallableAction (endEffect));
+		scene.setSpecialOneSecondRoopFunc (new CallableAction (specialCondition));
 
 		//イカ
 		Transform enemys = GameObject.Find ("Enemys").transform;
@@ -109,14 +109,14 @@ public class SceneBattle_007_Effect : MonoBehaviour
 
 		effect.effectStart ("作戦タイム", delegate {
 			serifWindow.characterSetImage (0, "パイロット_エイティ");
-			serifWindow.characterEntryEffect (0, delegate {
+			serifWindow.characterEntryEffect (0, new CallableAction (delegate {
 				serifWindow.setName (0, "エイティ");
-			});
+			}));
 			serifWindow.characterSetImage (1, "パイロット_ライス");
-			serifWindow.characterEntryEffect (1, delegate {
+			serifWindow.characterEntryEffect (1, new CallableAction (delegate {
 				serifWindow.setName (1, "ライス");
 				_serifEffect.effect ();
-			});
+			}));
 
 		}, 
 			delegate {
@@ -229,14 +229,14 @@ public class SceneBattle_007_Effect : MonoBehaviour
 
 		effect.effectStart ("作戦完了", delegate {
 			serifWindow.characterSetImage (0, "パイロット_エイティ");
-			serifWindow.characterEntryEffect (0, delegate {
+			serifWindow.characterEntryEffect (0, new CallableAction (delegate {
 				serifWindow.setName (0, "エイティ");
-			});
+			}));
 			serifWindow.characterSetImage (1, "パイロット_ライス");
-			serifWindow.characterEntryEffect (1, delegate {
+			serifWindow.characterEntryEffect (1, new CallableAction (delegate {
 				serifWindow.setName (1, "ライス");
 				_serifEffect.effect ();
-			});
+			}));
 
 		}, 
 			delegate {
@@ -281,9 +281,9 @@ public class SceneBattle_007_Effect : MonoBehaviour
 		if (_npc == null) {
 			TimerFunc timerFunc = (TimerFunc)GetComponent (typeof(TimerFunc));
 			SceneBattle scene = (SceneBattle)GetComponent (typeof(SceneBattle));
-			timerFunc.setFunc (delegate {
+			timerFunc.setFunc (new CallableAction (delegate {
 				scene.gameOverMode ();
-			}, 2);
+			}), 2);
 
 			scene.setEndFlag (true);
 			scene.setSpecialOneSecondRoopFunc (null);

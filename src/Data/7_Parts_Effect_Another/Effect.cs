@@ -19,16 +19,3 @@ public class Effect_ : MonoBehaviour
 	public void end() {Destroy(this.gameObject);}
 }
 
-// 処理を ICallable として渡すためのラッパー
-public class CallableAction : ICallable
-{
-	private readonly Action _action;
-	
-	public CallableAction(Action action) {_action = action;}
-	
-	public object Call(object[] args)
-	{
-		_action();
-		return null;
-	}
-}

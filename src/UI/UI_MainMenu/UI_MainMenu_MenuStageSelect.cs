@@ -33,8 +33,8 @@ public class UI_MainMenu_MenuStageSelect : MonoBehaviour
 		_uiMainMenuButtonList.gameObject.SetActive(true);
 		_uiMainMenuButtonList.createPageLength(_allStageDataLength);
 		_uiMainMenuButtonList.setTextTitle("ステージ一覧");
-		_uiMainMenuButtonList.setPageNextFunc(new CallableAction(args => loadDatas()));
-		_uiMainMenuButtonList.setPageBackFunc(new CallableAction(args => loadDatas()));
+		_uiMainMenuButtonList.setPageNextFunc(CallableAction.withArgs(args => loadDatas()));
+		_uiMainMenuButtonList.setPageBackFunc(CallableAction.withArgs(args => loadDatas()));
 		
 		loadDatas();
 	}

@@ -91,7 +91,7 @@ public class UI_MainMenu_MenuStageSelectDetails : MonoBehaviour
 			{
 				_nextIcon.endEffect();
 				_nextIcon.gameObject.SetActive(false);
-				_serifText.setSerifAnimation(_texts[_textCount], new CallableAction(args => onSerifAnimationComplete()) );
+				_serifText.setSerifAnimation(_texts[_textCount], CallableAction.withArgs(args => onSerifAnimationComplete()) );
 				_textCount++;
 			}
 		}

@@ -16,8 +16,8 @@ public class UI_MainMenu_MenuUnit : MonoBehaviour
 			_uiMainMenuIconList = (UI_MainMenu_IconList)GetComponent(typeof(UI_MainMenu_IconList));
 		_uiMainMenuIconList.gameObject.SetActive(true);
 		_uiMainMenuIconList.getUnitStatus().gameObject.SetActive(true);
-		_uiMainMenuIconList.setIconEnterFunc(new CallableAction(args => iconEnter(Convert.ToInt32(args[0]))));
-		_uiMainMenuIconList.setLoadDataFunc(new CallableAction(args => loadDatas()));
+		_uiMainMenuIconList.setIconEnterFunc(CallableAction.withArgs(args => iconEnter(Convert.ToInt32(args[0]))));
+		_uiMainMenuIconList.setLoadDataFunc(CallableAction.withArgs(args => loadDatas()));
 		_uiMainMenuIconList.setNumsObjActive(true);
 		_uiMainMenuIconList.setNewsObjActive(false);
 		UI_MainMenu_UnitStatus uiUnitStatus = _uiMainMenuIconList.getUnitStatus();

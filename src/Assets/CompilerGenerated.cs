@@ -1,0 +1,20 @@
+using System;
+
+namespace CompilerGenerated
+{
+	// Boo の callable: 引数なしの処理 (void())
+	[Serializable]
+	public sealed class kr : CallableAction
+	{
+		public kr (Action action) : base (action) {
+		}
+	}
+
+	// Boo の callable: id を受け取る処理 (void(int id))、args[0] が id
+	[Serializable]
+	public sealed class kv : CallableAction
+	{
+		public kv (Action<int> action) : base (args => action (Convert.ToInt32 (args[0]))) {
+		}
+	}
+}
