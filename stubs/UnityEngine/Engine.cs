@@ -59,6 +59,13 @@ namespace UnityEngine
 
 		public static void MarkPlaceholderRoot(GameObject go) { go._placeholderRoot = true; }
 
+		// the component if the object has one (never attached, unlike GetComponent on a blank object)
+		public static T FindComponent<T>(GameObject go) where T : Component
+		{
+			foreach (var c in go._components) if (!c._destroyed && c is T t) return t;
+			return null;
+		}
+
 		// ---- scenes
 
 		internal static void RequestScene(string name) { _pendingScene = name; }

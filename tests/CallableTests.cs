@@ -1,0 +1,42 @@
+using CompilerGenerated;
+using UnityEngine;
+using Xunit;
+
+// The callback forms (CallableAction with and without arguments, Boo's kr and kv) reaching their
+// targets through the game's own code.
+public class CallableTests
+{
+	[Fact]
+	public void IconListCallsBackWithTheIconID()
+	{
+		Engine.Reset();
+		var canvas = Build.Canvas();
+		canvas.transform.Find("MenuBase_Status");
+		for (int i = 0; i < 3; i++) canvas.transform.Find("Menu_IconList/Icons/Icon_" + i);
+		var list = canvas.transform.Find("Menu_IconList").GetComponent<UI_MainMenu_IconList>();
+		list.init();
+		int entered = -1, clicked = -1, loaded = 0;
+		list.setIconEnterFunc(CallableAction.withArgs(args => entered = System.Convert.ToInt32(args[0])));
+		list.setIconClickFunc(new kv(id => clicked = id));
+		list.setLoadDataFunc(new CallableAction(() => loaded++));
+		list.iconEnter(2);
+		list.iconClick(1);
+		list.loadDatas();
+		Assert.Equal(2, entered);
+		Assert.Equal(1, clicked);
+		Assert.Equal(1, loaded);
+	}
+
+	[Fact]
+	public void TimerCallsAKrAfterItsTime()
+	{
+		Engine.Reset();
+		int called = 0;
+		var timer = Build.Obj("timer", typeof(TimerFunc_Simple)).GetComponent<TimerFunc_Simple>();
+		timer.setFunc(new kr(() => called++), 1f);
+		Engine.Run(0.9f);
+		Assert.Equal(0, called);
+		Engine.Run(0.2f);
+		Assert.Equal(1, called);
+	}
+}
