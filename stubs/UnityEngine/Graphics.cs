@@ -135,13 +135,14 @@ namespace UnityEngine
 			return m;
 		}
 
-		// a unit quad facing up the z axis, as Unity's primitive Quad (the other primitives as the same plain quad)
+		// a unit quad facing -z, as Unity's primitive Quad with its vertex order (bottom left, top right,
+		// bottom right, top left) (the other primitives as the same plain quad)
 		internal static Mesh Primitive(PrimitiveType type)
 		{
 			var m = new Mesh { name = type.ToString() };
-			m.vertices = new[] { new Vector3(-0.5f, -0.5f, 0), new Vector3(0.5f, -0.5f, 0), new Vector3(-0.5f, 0.5f, 0), new Vector3(0.5f, 0.5f, 0) };
-			m.uv = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(0, 1), new Vector2(1, 1) };
-			m.triangles = new[] { 0, 3, 1, 3, 0, 2 };
+			m.vertices = new[] { new Vector3(-0.5f, -0.5f, 0), new Vector3(0.5f, 0.5f, 0), new Vector3(0.5f, -0.5f, 0), new Vector3(-0.5f, 0.5f, 0) };
+			m.uv = new[] { new Vector2(0, 0), new Vector2(1, 1), new Vector2(1, 0), new Vector2(0, 1) };
+			m.triangles = new[] { 0, 1, 2, 1, 0, 3 };
 			return m;
 		}
 	}
