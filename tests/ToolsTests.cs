@@ -256,4 +256,91 @@ public class ToolsTests
 		Assert.False(hidden.GetComponent<MeshRenderer>().enabled);
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void SoundPlaysOncePerNameUntilTheResetOfEveryOtherFrame()
+	{
+		Play.FreshSave();
+		Engine.Reset();
+		AudioSource gun = Build.Sound(Build.Obj("Gun"), "弾"), gun2 = Build.Sound(Build.Obj("Gun2"), "弾"), beam = Build.Sound(Build.Obj("Beam"), "ビーム");
+		SoundPlay.resetPlaySEData();
+		SoundPlay.resetPlaySEData();
+		SoundPlay.playSE(gun);
+		SoundPlay.playSE(gun2);
+		SoundPlay.playSE(beam);
+		SoundPlay.playSE(null);
+		Assert.Equal((1, 0, 1), (gun.playCount, gun2.playCount, beam.playCount));
+
+		// SceneBattle resets in each Update: a name plays again every other frame
+		var played = new int[6];
+		for (int frame = 0; frame < 6; frame++)
+		{
+			int before = gun.playCount;
+			SoundPlay.resetPlaySEData();
+			SoundPlay.playSE(gun);
+			SoundPlay.playSE(gun);
+			played[frame] = gun.playCount - before;
+		}
+		Assert.True(played.SequenceEqual(new[] { 1, 0, 1, 0, 1, 0 }) || played.SequenceEqual(new[] { 0, 1, 0, 1, 0, 1 }), string.Join(",", played));
+	}
+
+	[Fact]
+	public void NumberCountTextCountsFromTheShownNumberToTheNewOne()
+	{
+		Play.FreshSave();
+		Engine.Reset();
+		var host = new Host(new StringWriter());
+		var count = Build.Canvas().transform.Find("Money/Text").GetComponent<UI_NumberCountText>();
+		var text = count.GetComponent<Text>();
+		count.setNum(100);
+		Assert.Equal("100", text.text);
+		count.setNumEffect(500);
+		host.Do("wait 0.2");
+		int shown = int.Parse(text.text);
+		Assert.InRange(shown, 101, 499);
+		count.setNumEffect(200);
+		host.Do("wait 0.1");
+		Assert.InRange(int.Parse(text.text), 201, shown - 1);
+		host.Do("wait 1");
+		Assert.Equal("200", text.text);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void UvScrollMovesTheTextureOffsetInZeroToOneAndFlipReversesIt()
+	{
+		Play.FreshSave();
+		Engine.Reset();
+		var host = new Host(new StringWriter());
+		Material Scroll(string name, bool x, bool y)
+		{
+			var go = Build.Obj(name);
+			Build.Renderer<MeshRenderer>(go);
+			go.SetActive(false);
+			var uv = go.AddComponent<Action_Roop_UvScroll>();
+			uv.actionStart = true;
+			uv.xMove = x;
+			uv.yMove = y;
+			uv.speed = 3;
+			go.SetActive(true);
+			return go.GetComponent<Renderer>().material;
+		}
+		Material sideways = Scroll("X", true, false), both = Scroll("XY", true, true);
+		host.Do("wait 0.4");
+		Assert.Equal(0.2f, sideways.GetTextureOffset("_MainTex").x, 3);
+		Assert.Equal(0f, sideways.GetTextureOffset("_MainTex").y, 3);
+		Assert.Equal(0.2f, both.GetTextureOffset("_MainTex").y, 3);
+
+		var action = GameObject.Find("X").GetComponent<Action_Base>();
+		action.switchMode(true);
+		host.Do("wait 0.1");
+		Assert.Equal(0.9f, sideways.GetTextureOffset("_MainTex").x, 3);
+		action.off();
+		host.Do("wait 0.1");
+		Assert.Equal(0.9f, sideways.GetTextureOffset("_MainTex").x, 3);
+		action.on();
+		host.Do("wait 0.1");
+		Assert.Equal(0.6f, sideways.GetTextureOffset("_MainTex").x, 3);
+		Assert.Empty(Engine.Errors);
+	}
 }

@@ -71,7 +71,7 @@ public class Action_Roop_UvScroll : MonoBehaviour
 		}
 		else if (!(_num >= 0f))
 		{
-			_num -= 1f;
+			_num += 1f;
 		}
 		_offset.x = _num;
 		_offset.y = _num;
@@ -87,7 +87,7 @@ public class Action_Roop_UvScroll : MonoBehaviour
 		}
 		else if (!(_num >= 0f))
 		{
-			_num -= 1f;
+			_num += 1f;
 		}
 		_offset.x = _num;
 		_material.SetTextureOffset("_MainTex", _offset);
@@ -102,7 +102,7 @@ public class Action_Roop_UvScroll : MonoBehaviour
 		}
 		else if (!(_num >= 0f))
 		{
-			_num -= 1f;
+			_num += 1f;
 		}
 		_offset.y = _num;
 		_material.SetTextureOffset("_MainTex", _offset);
