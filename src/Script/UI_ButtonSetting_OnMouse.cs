@@ -19,7 +19,6 @@ public class UI_ButtonSetting_OnMouse : MonoBehaviour {
 	}
 
 	public void init() {
-		_image = GetComponent<Image>();
 		_enterFlag = false;
 		changeColor();
 	}
@@ -28,7 +27,7 @@ public class UI_ButtonSetting_OnMouse : MonoBehaviour {
 	#region マウス処理
 	// マウスが乗った (ポインターを受け付けている時のみ)
 	public void mouseEnter() {
-		if(!_image.raycastTarget) return;
+		if(!image().raycastTarget) return;
 		_enterFlag = true;
 		Common.uiEnter = true;
 		changeColor();
@@ -43,7 +42,7 @@ public class UI_ButtonSetting_OnMouse : MonoBehaviour {
 
 	// クリック (ポインターを受け付けている時のみ)
 	public void mouseClick() {
-		if(_image.raycastTarget && _mouseClickFunc != null) _mouseClickFunc.Call(new object[0]);
+		if(image().raycastTarget && _mouseClickFunc != null) _mouseClickFunc.Call(new object[0]);
 	}
 
 	public void setMouseClickFunc(Boo.Lang.ICallable func) {
@@ -60,13 +59,19 @@ public class UI_ButtonSetting_OnMouse : MonoBehaviour {
 
 	// ポインターを受け付けるか
 	public void setRaycastTarget(bool flag) {
-		_image.raycastTarget = flag;
+		image().raycastTarget = flag;
+	}
+
+	// 非アクティブのまま呼ばれることもあるので、その時に取得する
+	private Image image() {
+		if(!_image) _image = GetComponent<Image>();
+		return _image;
 	}
 
 	private void changeColor() {
-		if(_selectFlag) _image.color = selectColor;
-		else if(_enterFlag) _image.color = enterColor;
-		else _image.color = normalColor;
+		if(_selectFlag) image().color = selectColor;
+		else if(_enterFlag) image().color = enterColor;
+		else image().color = normalColor;
 	}
 	#endregion
 }
