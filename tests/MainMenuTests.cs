@@ -272,4 +272,110 @@ public class MainMenuTests
 		Assert.Equal(0, Data_Pilot.getPilots_Exp(1));
 		Assert.Empty(Engine.Errors);
 	}
+
+	// ---- the rules the jobs rest on
+
+	[Fact]
+	public void FormationIsReadyWhenEachSlotHasBothAUnitAndAPilotOrNeither()
+	{
+		Engine.Reset();
+		Play.FreshSave();
+		Common.init();
+		Assert.True(Data_Formation.checkFormationData());
+		Data_Pilot.initPilotData(1);
+		Assert.Equal(-1, Data_Formation.getFormationPilotID(1));
+		Assert.False(Data_Formation.checkFormationData());
+		Data_Unit.initUnitData(1);
+		Assert.True(Data_Formation.checkFormationData());
+		Data_Formation.setFormationPilotID(5, 0);
+		Assert.False(Data_Formation.checkFormationData());
+		Data_Formation.setFormationUnitID(5, 0);
+		Assert.True(Data_Formation.checkFormationData());
+		// an empty icon picked: the slot is emptied
+		Data_Formation.setFormationUnitID(5, 7);
+		Assert.Equal(-1, Data_Formation.getFormationUnitID(5));
+	}
+
+	[Fact]
+	public void SalesAddTheCataloguePriceUpToTheMoneyLimit()
+	{
+		var host = Menu(new StringWriter());
+		Data_Status.money = 99999000;
+		Do(host, "SceneMainMenu buttonClick_menuUnit", "Menu_IconList iconClick 0", "SceneMainMenu menuUnit_sale", "Menu_YesOrNo yesClick");
+		Assert.Equal(99999999, Data_Status.money);
+		Data_Status.money = 0;
+		Data_Parts.setPartsData("Parts_Engine_Subspace");
+		Do(host, "SceneMainMenu buttonClick_menuParts", "Menu_IconList iconClick 0", "SceneMainMenu menuParts_sale", "Menu_YesOrNo yesClick");
+		Assert.Equal(3000, Data_Status.money);
+		Assert.Empty(Engine.Errors);
+	}
+
+	static string ShopWarning(Host host, string item, params string[] lines)
+	{
+		Do(host, "SceneMainMenu buttonClick_menuShop", "SceneMainMenu buttonClick_menuShop_" + item);
+		Do(host, lines);
+		string text = Shown("Menu_Warning/Text_Details");
+		host.Do("SceneMainMenu menuWarning_ok");
+		return text;
+	}
+
+	[Fact]
+	public void ShopChecksTheMoneyThenAFreeSlotAndTheHeadquartersPilotLimit()
+	{
+		var host = Menu(new StringWriter());
+		string[] buyUnit = { "Menu_IconList iconClick 10", "SceneMainMenu menuShopBuyUnitDetails_buy" };
+		string[] buyParts = { "Menu_IconList iconClick 0", "SceneMainMenu menuShopBuyPartsDetails_buy" };
+		Data_Status.money = 800;
+		Do(host, "SceneMainMenu buttonClick_menuShop", "SceneMainMenu buttonClick_menuShop_BuyUnit");
+		Do(host, buyUnit);
+		host.Do("Menu_YesOrNo yesClick");
+		Assert.Equal(0, Data_Status.money);
+		Assert.Equal("Unit_Player_Fighter", Data_Unit.getUnits_Name(2));
+		Data_Status.money = 799;
+		Assert.Equal("資金が足りません。", ShopWarning(host, "BuyUnit", buyUnit));
+		Data_Status.money = 499;
+		Assert.Equal("資金が足りません。", ShopWarning(host, "BuyParts", buyParts));
+		Data_Status.money = 1199;
+		Assert.Equal("資金が足りません。", ShopWarning(host, "RequestPilot", "Menu_YesOrNo yesClick"));
+		Data_Status.money = 99999;
+		for (int i = 0; i < 40; i++) { Data_Unit.setUnitData("Unit_Player_Fighter"); Data_Parts.setPartsData("Parts_Armor"); }
+		Assert.Equal("ユニットに空きがありません。", ShopWarning(host, "BuyUnit", buyUnit));
+		Assert.Equal("パーツに空きがありません。", ShopWarning(host, "BuyParts", buyParts));
+		for (int i = 0; i < 10; i++) Data_Pilot.setPilotData("本部隊員");
+		Assert.Equal("要請できる「本部隊員」は10人までです。", ShopWarning(host, "RequestPilot", "Menu_YesOrNo yesClick"));
+		Data_Pilot.initPilotData(2);
+		for (int i = 0; i < 40; i++) Data_Pilot.setPilotData("エイティ");
+		Assert.Equal("パイロットに空きがありません。", ShopWarning(host, "RequestPilot", "Menu_YesOrNo yesClick"));
+		Assert.Equal(99999, Data_Status.money);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ListsArePagedByTheirButtonsShowingUnlockedMailsAndClearedStagesWithTheNext()
+	{
+		var host = Menu(new StringWriter());
+		Data_Status.setMailUnlockNum(19);
+		Do(host, "SceneMainMenu buttonClick_menuMail");
+		Assert.Equal("No.6", Shown("Menu_ButtonList/Buttons/Button_0/Text_ID"));
+		Do(host, "Menu_ButtonList pageNext", "Menu_ButtonList pageNext");
+		var list = GameObject.Find("Menu_ButtonList").GetComponent<UI_MainMenu_ButtonList>();
+		Assert.Equal(1, list.getPageNum());
+		Assert.Equal("No.1", Shown("Menu_ButtonList/Buttons/Button_1/Text_ID"));
+		for (int i = 0; i < 5; i++) Data_ClearFlag.setStageClearFlags(i, true);
+		Do(host, "SceneMainMenu buttonClick_menuStageSelect");
+		Assert.Equal(0, list.getPageNum());
+		Assert.Equal("No.6", Shown("Menu_ButtonList/Buttons/Button_0/Text_ID"));
+		Assert.Equal(string.Empty, Shown("Menu_ButtonList/Buttons/Button_0/Text_Flag"));
+		Assert.Equal("クリア", Shown("Menu_ButtonList/Buttons/Button_1/Text_Flag"));
+		Do(host, "Menu_ButtonList pageNext");
+		Assert.Equal("No.1", Shown("Menu_ButtonList/Buttons/Button_1/Text_ID"));
+		Assert.Null(GameObject.Find("Menu_ButtonList/Buttons/Button_2"));
+		Assert.Null(GameObject.Find("Menu_ButtonList/Button_Next"));
+		for (int i = 5; i < 10; i++) Data_ClearFlag.setStageClearFlags(i, true);
+		Do(host, "SceneMainMenu buttonClick_menuStageSelect", "SceneMainMenu buttonClick_menuStageSelect");
+		Assert.Equal("No.10", Shown("Menu_ButtonList/Buttons/Button_0/Text_ID"));
+		Do(host, "Menu_ButtonList pageNext", "Menu_ButtonList pageNext");
+		Assert.Equal("No.2", Shown("Menu_ButtonList/Buttons/Button_0/Text_ID"));
+		Assert.Empty(Engine.Errors);
+	}
 }
