@@ -6,10 +6,13 @@ using Xunit;
 // Jobs M3-M15 (the main menu), each from the start as a player clicks.
 public class MainMenuTests
 {
-	// a new game's main menu, opened and its buttons slid in
-	internal static Host Menu(StringWriter output)
+	// a new game's main menu (with the money saved before), opened and its buttons slid in
+	internal static Host Menu(StringWriter output, int money = 0)
 	{
 		Play.FreshSave();
+		Common.init();
+		Data_Status.money = money;
+		Common.dataSave();
 		var host = Play.Start(output, "MainMenu");
 		host.Do("wait 1");
 		return host;
@@ -121,10 +124,11 @@ public class MainMenuTests
 	public void ShopSellsAUnitThatJoinsTheUnitList()
 	{
 		var output = new StringWriter();
-		var host = Menu(output);
-		Data_Status.money = 1000;
+		var host = Menu(output, 1000);
 		Do(host, "SceneMainMenu buttonClick_menuShop", "SceneMainMenu buttonClick_menuShop_BuyUnit", "Menu_IconList iconClick 10",
-			"SceneMainMenu menuShopBuyUnitDetails_buy", "Menu_YesOrNo yesClick", "wait 1.2");
+			"SceneMainMenu menuShopBuyUnitDetails_buy", "Menu_YesOrNo yesClick", "wait 0.2");
+		Assert.InRange(int.Parse(Shown("Status_Money/Text")), 201, 999);
+		host.Do("wait 1");
 		Assert.Equal(200, Data_Status.money);
 		Assert.Contains("Canvas/Status_Money/Text: 200", output.ToString());
 		Assert.Equal("Unit_Player_Fighter", Data_Unit.getUnits_Name(2));
@@ -137,8 +141,7 @@ public class MainMenuTests
 	public void ShopSellsParts()
 	{
 		var output = new StringWriter();
-		var host = Menu(output);
-		Data_Status.money = 600;
+		var host = Menu(output, 600);
 		Do(host, "SceneMainMenu buttonClick_menuShop", "SceneMainMenu buttonClick_menuShop_BuyParts", "Menu_IconList iconClick 0",
 			"SceneMainMenu menuShopBuyPartsDetails_buy", "Menu_YesOrNo yesClick");
 		Assert.Equal(100, Data_Status.money);
@@ -150,8 +153,7 @@ public class MainMenuTests
 	public void ShopSendsAHeadquartersPilot()
 	{
 		var output = new StringWriter();
-		var host = Menu(output);
-		Data_Status.money = 1500;
+		var host = Menu(output, 1500);
 		Do(host, "SceneMainMenu buttonClick_menuShop", "SceneMainMenu buttonClick_menuShop_RequestPilot", "Menu_YesOrNo yesClick");
 		Assert.Equal(300, Data_Status.money);
 		Assert.Equal("本部隊員", Data_Pilot.getPilots_Name(2));
