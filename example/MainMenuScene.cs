@@ -93,6 +93,7 @@ public static class MainMenuScene
 	static void Scene()
 	{
 		var canvas = Build.Canvas();
+		// the lists that are counted, and the shop's buttons that are looked up by path
 		for (int i = 0; i < IconCount; i++) canvas.transform.Find("Menu_IconList/Icons/Icon_" + i);
 		for (int i = 0; i < ButtonCount; i++) canvas.transform.Find("Menu_ButtonList/Buttons/Button_" + i);
 		foreach (var item in new[] { "BuyUnit", "BuyParts", "RequestPilot" }) canvas.transform.Find("Menu_Shop_SelectMenu/" + item + "/Button_Ok");

@@ -38,6 +38,7 @@ public class MainMenuTests
 		Assert.Equal(16, Data_Pilot.getPilots_Hp(1));
 		Assert.Equal("応急修理", Common.getSkillObj(Data_Pilot.getPilots_SkillName(0)).GetComponent<Unit_Skill>().detailsName);
 		Assert.Equal("2500", Shown("Status_Money/Text"));
+		Assert.Contains("Canvas/Character: [Image/パイロット_しるびあ]", output.ToString());
 		Assert.Equal(-550f, GameObject.Find("Canvas/Buttons").transform.localPosition.x, 1);
 		host.Do("wait 3");
 		Assert.Contains("Canvas/Status_MessageBar/Text: 新着メールが届いています！", output.ToString());
