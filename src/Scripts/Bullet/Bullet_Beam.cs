@@ -118,6 +118,7 @@ public class Bullet_Beam : MonoBehaviour
 		{
 			GameObject gameObject = Common.createResourcesObj(explosionObj);
 			gameObject.transform.position = ((Component)this).transform.position;
+			((Explosion)gameObject.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
 		}
 		if (!perforate)
 		{

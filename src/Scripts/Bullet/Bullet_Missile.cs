@@ -32,7 +32,7 @@ public class Bullet_Missile : MonoBehaviour
 	public virtual void Awake()
 	{
 		_bullet = (Bullet)((object)((Component)this).gameObject.AddComponent(typeof(Bullet)));
-		_bullet.setMoveFunc(new CallableFunc(args => { move((GameObject)args[0], (float)args[1], (float)args[2]); return null; }));
+		_bullet.setMoveFunc(new CallableFunc(args => { move(null, (float)args[0], (float)args[1]); return null; }));
 		_bullet.setEndFunc(new CallableFunc(args => { end(); return null; }));
 		_bullet.setHitEffect(hitEffect);
 		_pointObj = ((Component)((Component)this).transform.Find("Point")).gameObject;
@@ -137,6 +137,7 @@ public class Bullet_Missile : MonoBehaviour
 		{
 			GameObject gameObject = Common.createResourcesObj(explosionObj);
 			gameObject.transform.position = ((Component)this).transform.position;
+			((Explosion)gameObject.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
 		}
 		iTween.Stop(((Component)this).gameObject);
 		((Collider)(BoxCollider)((Component)this).GetComponent(typeof(BoxCollider))).enabled = false;

@@ -59,6 +59,7 @@ public class Bullet_Shell : MonoBehaviour
 		{
 			GameObject gameObject = Common.createResourcesObj(explosionObj);
 			gameObject.transform.position = ((Component)this).transform.position;
+			((Explosion)gameObject.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
 		}
 		iTween.Stop(((Component)this).gameObject);
 		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);

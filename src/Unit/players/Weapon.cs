@@ -35,6 +35,7 @@ public class Weapon : MonoBehaviour
 		shotWait = 1;
 		attackNum = 1;
 		shotNum = 1;
+		_activeFlag = true;
 	}
 
 	public virtual float getRadius()
@@ -109,16 +110,17 @@ public class Weapon : MonoBehaviour
 	public virtual GameObject getTargetObj()
 	{
 		float range = getRadius();
-		if (_nationType == 0)
+		GameObject targetObj = null;
+		GameObject[] objs = GameObject.FindGameObjectsWithTag(_nationType == 0 ? "Unit_Enemy" : "Unit");
+		for (int i = 0; i < objs.Length; i++)
 		{
-			return Common.getShortDistanceEnemyUnitObj(transform.position, (int) range);
+			float distance = (objs[i].transform.position - transform.position).magnitude;
+			if (distance < range && (!(bool) targetObj || distance < (targetObj.transform.position - transform.position).magnitude))
+			{
+				targetObj = objs[i];
+			}
 		}
-		GameObject obj = Common.getShortDistancePlayerUnitObj(transform.position);
-		if ((bool) obj && !((obj.transform.position - transform.position).magnitude >= range))
-		{
-			return obj;
-		}
-		return null;
+		return targetObj;
 	}
 
 	public virtual void Update()
@@ -168,7 +170,15 @@ public class Weapon : MonoBehaviour
 				bullet.unitID = _unitID;
 				bullet.range = getRadius();
 				float dir = baseDir + Random.Range(-shake, shake) * Mathf.Deg2Rad;
-				bullet.move(transform.position.x + Mathf.Cos(dir) * distance, transform.position.z + Mathf.Sin(dir) * distance);
+				Bullet_Missile missile = (Bullet_Missile) obj.GetComponent(typeof(Bullet_Missile));
+				if ((bool) missile)
+				{
+					missile.move(targetObj, transform.position.x + Mathf.Cos(dir) * distance, transform.position.z + Mathf.Sin(dir) * distance);
+				}
+				else
+				{
+					bullet.move(transform.position.x + Mathf.Cos(dir) * distance, transform.position.z + Mathf.Sin(dir) * distance);
+				}
 			}
 			Bullet_Support support = (Bullet_Support) obj.GetComponent(typeof(Bullet_Support));
 			if ((bool) support)
