@@ -26,6 +26,7 @@ public static class Prefabs
 		Explosion = Build.Prefab("Explosion", true, go =>
 		{
 			go.transform.localScale = new Vector3(3, 3, 3);
+			go.layer = LayerMask.NameToLayer("Ignore Raycast");
 			Build.Renderer<MeshRenderer>(go);
 			Build.Sound(go, "爆発");
 			go.AddComponent<SphereCollider>().radius = 0.5f;
@@ -73,6 +74,7 @@ public static class Prefabs
 		Support = Build.Prefab("Bullet_Support", false, go =>
 		{
 			go.transform.localScale = new Vector3(8, 1, 8);
+			go.layer = LayerMask.NameToLayer("Ignore Raycast");
 			Build.Renderer<MeshRenderer>(go);
 			Build.Sound(go, "補給");
 			go.AddComponent<SphereCollider>().radius = 0.5f;
@@ -80,10 +82,11 @@ public static class Prefabs
 		});
 	}
 
-	static GameObject Weapon(string name, string typeName, float range, float shotWait, int attack, int shotNum, float shake, GameObject bullet)
+	public static GameObject Weapon(string name, string typeName, float range, float shotWait, int attack, int shotNum, float shake, GameObject bullet)
 	{
 		return Build.Prefab(name, false, go =>
 		{
+			go.layer = LayerMask.NameToLayer("Ignore Raycast");
 			go.AddComponent<SphereCollider>().radius = range;
 			var w = go.AddComponent<Weapon>();
 			w.typeName = typeName;

@@ -1,0 +1,105 @@
+// The prefabs of the battle that Resources holds besides the shared ones (Prefabs.cs): the enemy
+// units that the stages place and their carriers launch, the NPC units, and the enemies' weapons
+// (content made up and kept small).
+using System;
+using UnityEngine;
+
+public static class BattlePrefabs
+{
+	public static GameObject EnemyGun, EnemyBeam, EnemyMissile;
+
+	public static void Register()
+	{
+		EnemyGun = Prefabs.Weapon("Weapon_EnemyGun", "機銃", 5, 1.5f, 2, 1, 15, Prefabs.Shell);
+		EnemyBeam = Prefabs.Weapon("Weapon_EnemyBeam", "触手ビーム", 9, 3, 5, 1, 0, Prefabs.Beam);
+		EnemyMissile = Prefabs.Weapon("Weapon_EnemyMissile", "追尾弾", 10, 4, 4, 1, 0, Prefabs.Missile);
+
+		Enemy("TrainingCargo", "訓練用輸送機", 30, 0, 0.5f, null, null, null);
+		Enemy("TrainingShipboardFighter", "訓練用艦載機", 6, 0, 0.3f, EnemyGun, null, null);
+		Enemy("Soldier", "ソルジャータイプ", 8, 0, 0.3f, EnemyGun, null, null);
+		Enemy("Soldier_Speed", "ソルジャータイプ改", 8, 0, 0.15f, EnemyGun, null, null);
+		Enemy("Squid", "イカタイプ", 60, 1, 0.6f, EnemyBeam, null, null);
+		Enemy("GiantSquid", "ダイオウイカタイプ", 200, 3, 0.8f, EnemyBeam, EnemyMissile, null);
+		Enemy("SpikeJellyfish", "トゲクラゲタイプ", 80, 2, 0.6f, EnemyMissile, null, null);
+		// リングタイプは最大HPの一番高いユニットを狙う
+		Enemy("Ring", "リングタイプ", 40, 2, 0.2f, EnemyMissile, null, go => go.AddComponent<Unit_Enemy_AdvancedLevel>());
+
+		Npc("Unit_Player_Energy", "エネルギー輸送艦", 300, 3, true, null, 500, null);
+		Npc("Unit_Player_Cargo", "輸送機", 50, 0, false, null, 200, null);
+		Npc("Unit_Player_ShipboardFighter", "艦載機", 20, 0, false, Prefabs.Gun, 0, null);
+		Npc("Unit_Player_Carrier", "母艦", 200, 2, true, Prefabs.Gun, 0, go =>
+		{
+			var s = go.AddComponent<Unit_Shipboard>();
+			s.shipboardUnits = new[] { "Unit_Player_ShipboardFighter" };
+			s.shipboardStartTimes = new[] { 2 };
+			s.shipboardIntervalTimes = new[] { 3 };
+			s.shipboardPointMarkerIDs = new[] { 1 };
+			s.shipboardLengths = new[] { 2 };
+		});
+
+		// the parts that stages give or use, kept as the main menu registers them where it does
+		Parts("Parts_RareMetal_Yellow", "レアメタル(黄)", 0, 0, 3000);
+		Parts("Parts_Chip_Status_All", "ステータスチップ", 1, 10, 2000);
+		Parts("Parts_Engine_Subspace", "亜空間エンジン", 99, 0, 5000);
+	}
+
+	static void Parts(string name, string detailsName, int effectID, float effectNum, int cost)
+	{
+		if (Resources.Load("Prefab/" + name) != null) return;
+		Build.Prefab(name, true, go =>
+		{
+			go.AddComponent<ParticleSystem>();
+			var p = go.AddComponent<Unit_Parts>();
+			p.imageName = name.Replace("Parts_", "");
+			p.detailsName = detailsName;
+			p.partsEffectID = effectID;
+			p.effectNum = effectNum;
+			p.cost = cost;
+		});
+	}
+
+	static Unit Body(GameObject go, string typeName, int hp, int defense, int nationType, float moveTime, GameObject weapon, GameObject subWeapon)
+	{
+		Build.Renderer<MeshRenderer>(go);
+		Build.Sound(go, "移動");
+		go.AddComponent<BoxCollider>().size = new Vector3(1, 1, 1);
+		var status = go.AddComponent<CharacterStatus>();
+		status.hp = hp;
+		status.defense = defense;
+		status.nationType = nationType;
+		var unit = go.AddComponent<Unit>();
+		unit.typeName = typeName;
+		unit.imageName = go.name.Replace("Unit_", "");
+		unit.energyInfinite = true;
+		unit.moveTime = moveTime;
+		unit.weapon = weapon;
+		unit.subWeapon = subWeapon;
+		unit.explosionObj = Prefabs.ExplosionUnit;
+		return unit;
+	}
+
+	// "Prefab/Unit_Enemy_kind" (tag Unit_Enemy, nation 1; a layer of its own, out of the cursor's raycast)
+	static void Enemy(string kind, string typeName, int hp, int defense, float moveTime, GameObject weapon, GameObject subWeapon, Action<GameObject> more)
+	{
+		Build.Prefab("Unit_Enemy_" + kind, true, go =>
+		{
+			go.tag = "Unit_Enemy";
+			go.layer = LayerMask.NameToLayer("Unit_Enemy");
+			Body(go, typeName, hp, defense, 1, moveTime, weapon, subWeapon);
+			go.AddComponent<Unit_Enemy>().pinchDamageEffect = true;
+			if (more != null) more(go);
+		});
+	}
+
+	// an NPC of the player's side (tag Unit, nation 0), moved by the stage, not by the player
+	static void Npc(string name, string typeName, int hp, int defense, bool moveLock, GameObject weapon, int money, Action<GameObject> more)
+	{
+		Build.Prefab(name, true, go =>
+		{
+			go.tag = "Unit";
+			Body(go, typeName, hp, defense, 0, 0.4f, weapon, null).moveLock = moveLock;
+			go.AddComponent<Unit_Npc>().money = money;
+			if (more != null) more(go);
+		});
+	}
+}
