@@ -93,6 +93,8 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.Advance(FrameTime);
+			foreach (var b in _behaviours.ToArray())   // Start before the physics step, as in Unity
+				if (Runs(b) && !b._started) { b._started = true; Send(b, "Start"); }
 			Physics.UpdateTriggers();
 			var list = _behaviours.ToArray();
 			foreach (var b in list)
