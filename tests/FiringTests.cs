@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Job B8 (firing, damage, explosions) through Weapon, the bullets, CharacterStatus, Explosion,
+// Building and Item, with units from the host's prefabs set on an empty field.
+public class FiringTests
+{
+	static void Field()
+	{
+		Play.FreshSave();
+		Play.Start(new StringWriter(), "MainMenu");
+		Common.init();
+	}
+
+	static Unit Spawn(string prefab, float x, float z)
+	{
+		var go = (GameObject)Object.Instantiate(Resources.Load("Prefab/" + prefab));
+		go.transform.position = new Vector3(x, 0, z);
+		return go.GetComponent<Unit>();
+	}
+
+	static List<GameObject> Roots(string name)
+	{
+		var list = new List<GameObject>();
+		foreach (var go in Engine.Roots) if (go.name == name) list.Add(go);
+		return list;
+	}
+
+	[Fact]
+	public void B8_BulletsHitKillAndExplodeBuildingsBreakItemsAndSupplyWork()
+	{
+		Field();
+		var fighter = Spawn("Unit_Player_Fighter", 0, 0);   // gun and missile launcher
+		var status = fighter.GetComponent<CharacterStatus>();
+		status.setPilotID(1);
+		fighter.pilotStatusSetting();
+		fighter.setUnitID(2);
+		Data_Stage.setPlayerUnits(new[] { fighter });
+		fighter.energy = 10;
+		Prefabs.PlayerUnit("Unit_Supporter", "補給機", "Supporter", 60, 0, 100, 0.3f, Prefabs.SupportArm, null);
+		Spawn("Unit_Supporter", 0, 1.5f);
+		var squid = Spawn("Unit_Enemy_Squid", 5, 0).GetComponent<CharacterStatus>();   // hp 60, defence 1, beam
+		var building = new GameObject("Building", typeof(BoxCollider), typeof(Building));
+		building.transform.SetParent(new GameObject("Buildings").transform, false);
+		building.transform.position = new Vector3(5.5f, 0, 1);
+		var item = new GameObject("Item", typeof(BoxCollider), typeof(Item));
+		item.GetComponent<Item>().type = 2;
+		item.transform.position = new Vector3(0, 0, -0.9f);
+
+		Engine.Run(1.1f);
+		Assert.NotEmpty(Roots("Bullet_Shell(Clone)"));
+		Assert.Null(GameObject.Find("Item"));
+		Assert.Equal(4, fighter.getWeapon().attackNum);
+		Assert.Equal(6, fighter.getSubWeapon().attackNum);
+		Engine.Run(4.5f);
+		Assert.True(status.hp < 80);   // the squid's beam
+		Assert.Equal(60, fighter.energy);   // the supply bullet: +50
+		Assert.NotNull(GameObject.Find("Buildings/Building_Rubble(Clone)"));
+		Assert.Null(GameObject.Find("Buildings/Building"));
+		for (int i = 0; i < 600 && squid.hp > 10; i++) Engine.Step();
+		Assert.True(squid.hp > 0);
+		Assert.NotNull(squid.transform.Find("PinchEffect(Clone)"));
+		for (int i = 0; i < 600 && squid; i++) Engine.Step();
+		Assert.False(squid);
+		Assert.Equal(1, Data_Stage.enemykillNum);
+		Assert.NotEmpty(Roots("Explosion_Unit(Clone)"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void WeaponsKeepRangeAndReloadAndHitOnlyTheOtherSideWithAtLeastOne()
+	{
+		Field();
+		var armoured = Spawn("Unit_Player_ArmouredFighter", 0, 0);   // gun: range 8, 2 shells a second, attack 3
+		armoured.getWeapon().setTechniqueCorrection(1);
+		var ally = Spawn("Unit_Player_Fighter", 3, 0).GetComponent<CharacterStatus>();
+		ally.GetComponent<Unit>().setWeaponActive(false);
+		var soldier = Spawn("Unit_Enemy_Soldier", 8.5f, 0);
+		soldier.setWeaponActive(false);
+		var enemy = soldier.GetComponent<CharacterStatus>();
+		enemy.defense = 10;
+		// out of range, and the ally in range is no target
+		Engine.Run(2);
+		Assert.Empty(Roots("Bullet_Shell(Clone)"));
+		// in range: a volley of 2 at once, the next after shotWait; each hit 1 at least, the ally passed through
+		soldier.transform.position = new Vector3(7, 0, 0);
+		var shells = new HashSet<GameObject>();
+		for (int i = 0; i < 45; i++) { Engine.Step(); shells.UnionWith(Roots("Bullet_Shell(Clone)")); }
+		Assert.Equal(4, shells.Count);
+		Assert.Equal(8 - 4, enemy.hp);
+		Assert.Equal(80, ally.hp);
+		// a missile's explosion is of the missile's side: the enemy takes it, the ally beside does not
+		armoured.setWeaponActive(false);
+		ally.transform.position = new Vector3(7.5f, 0, 2);
+		var missile = Object.Instantiate(Prefabs.Missile);
+		missile.transform.position = new Vector3(7, 0, 1);
+		var bullet = missile.GetComponent<Bullet>();
+		bullet.range = 5;
+		bullet.move(7, 5);
+		missile.GetComponent<Bullet_Missile>().end();
+		Assert.Equal(0, Roots("Explosion(Clone)")[0].GetComponent<Explosion>().getNationType());
+		Engine.Step();
+		Assert.Equal(3, enemy.hp);
+		Assert.Equal(80, ally.hp);
+		Assert.Empty(Engine.Errors);
+	}
+}
