@@ -170,14 +170,16 @@ public class Weapon : MonoBehaviour
 				bullet.unitID = _unitID;
 				bullet.range = getRadius();
 				float dir = baseDir + Random.Range(-shake, shake) * Mathf.Deg2Rad;
+				float x = transform.position.x + Mathf.Cos(dir) * distance;
+				float z = transform.position.z + Mathf.Sin(dir) * distance;
 				Bullet_Missile missile = (Bullet_Missile) obj.GetComponent(typeof(Bullet_Missile));
 				if ((bool) missile)
 				{
-					missile.move(targetObj, transform.position.x + Mathf.Cos(dir) * distance, transform.position.z + Mathf.Sin(dir) * distance);
+					missile.move(targetObj, x, z);
 				}
 				else
 				{
-					bullet.move(transform.position.x + Mathf.Cos(dir) * distance, transform.position.z + Mathf.Sin(dir) * distance);
+					bullet.move(x, z);
 				}
 			}
 			Bullet_Support support = (Bullet_Support) obj.GetComponent(typeof(Bullet_Support));
