@@ -1,4 +1,4 @@
-// The program's start: the Unity player's part. Loads the first scene, then takes one action a line
+// The program's start: the Unity player's part. Loads the first scene (or the one named as argument), then takes one action a line
 // from standard input (see README) and prints the scene changes, Debug.Log lines and changed texts.
 using System;
 
@@ -8,7 +8,7 @@ public static class Program
 	{
 		Console.OutputEncoding = System.Text.Encoding.UTF8;
 		var host = new Host(Console.Out);
-		host.Start();
+		host.Start(args.Length > 0 ? args[0] : "Name");
 		string line;
 		while ((line = Console.ReadLine()) != null) host.Do(line);
 		host.Quit();
