@@ -109,14 +109,15 @@ public class Weapon : MonoBehaviour
 	// 射程内で一番近い敵 (自軍:敵ユニット、敵軍:プレイヤー側ユニット)
 	public virtual GameObject getTargetObj()
 	{
-		float range = getRadius();
+		float shortDistance = getRadius();
 		GameObject targetObj = null;
 		GameObject[] objs = GameObject.FindGameObjectsWithTag(_nationType == 0 ? "Unit_Enemy" : "Unit");
 		for (int i = 0; i < objs.Length; i++)
 		{
 			float distance = (objs[i].transform.position - transform.position).magnitude;
-			if (distance < range && (!(bool) targetObj || distance < (targetObj.transform.position - transform.position).magnitude))
+			if (distance < shortDistance)
 			{
+				shortDistance = distance;
 				targetObj = objs[i];
 			}
 		}
