@@ -58,48 +58,31 @@ public static class BattlePrefabs
 		});
 	}
 
-	static Unit Body(GameObject go, string typeName, int hp, int defense, int nationType, float moveTime, GameObject weapon, GameObject subWeapon)
+	// a unit prefab as the player's (Prefabs.PlayerUnit), that needs no energy to move
+	static GameObject Body(string name, string typeName, int hp, int defense, float moveTime, GameObject weapon, GameObject subWeapon)
 	{
-		Build.Renderer<MeshRenderer>(go);
-		Build.Sound(go, "移動");
-		go.AddComponent<BoxCollider>().size = new Vector3(1, 1, 1);
-		var status = go.AddComponent<CharacterStatus>();
-		status.hp = hp;
-		status.defense = defense;
-		status.nationType = nationType;
-		var unit = go.AddComponent<Unit>();
-		unit.typeName = typeName;
-		unit.imageName = go.name.Replace("Unit_", "");
-		unit.energyInfinite = true;
-		unit.moveTime = moveTime;
-		unit.weapon = weapon;
-		unit.subWeapon = subWeapon;
-		unit.explosionObj = Prefabs.ExplosionUnit;
-		return unit;
+		var go = Prefabs.PlayerUnit(name, typeName, name.Replace("Unit_", ""), hp, defense, 1, moveTime, weapon, subWeapon);
+		go.GetComponent<Unit>().energyInfinite = true;
+		return go;
 	}
 
 	// "Prefab/Unit_Enemy_kind" (tag Unit_Enemy, nation 1; a layer of its own, out of the cursor's raycast)
 	static void Enemy(string kind, string typeName, int hp, int defense, float moveTime, GameObject weapon, GameObject subWeapon, Action<GameObject> more)
 	{
-		Build.Prefab("Unit_Enemy_" + kind, true, go =>
-		{
-			go.tag = "Unit_Enemy";
-			go.layer = LayerMask.NameToLayer("Unit_Enemy");
-			Body(go, typeName, hp, defense, 1, moveTime, weapon, subWeapon);
-			go.AddComponent<Unit_Enemy>().pinchDamageEffect = true;
-			if (more != null) more(go);
-		});
+		var go = Body("Unit_Enemy_" + kind, typeName, hp, defense, moveTime, weapon, subWeapon);
+		go.tag = "Unit_Enemy";
+		go.layer = LayerMask.NameToLayer("Unit_Enemy");
+		go.GetComponent<CharacterStatus>().nationType = 1;
+		go.AddComponent<Unit_Enemy>().pinchDamageEffect = true;
+		if (more != null) more(go);
 	}
 
 	// an NPC of the player's side (tag Unit, nation 0), moved by the stage, not by the player
 	static void Npc(string name, string typeName, int hp, int defense, bool moveLock, GameObject weapon, int money, Action<GameObject> more)
 	{
-		Build.Prefab(name, true, go =>
-		{
-			go.tag = "Unit";
-			Body(go, typeName, hp, defense, 0, 0.4f, weapon, null).moveLock = moveLock;
-			go.AddComponent<Unit_Npc>().money = money;
-			if (more != null) more(go);
-		});
+		var go = Body(name, typeName, hp, defense, 0.4f, weapon, null);
+		go.GetComponent<Unit>().moveLock = moveLock;
+		go.AddComponent<Unit_Npc>().money = money;
+		if (more != null) more(go);
 	}
 }

@@ -1,5 +1,6 @@
-// The program's start: the Unity player's part. Loads the first scene (or the one named as argument), then takes one action a line
-// from standard input (see README) and prints the scene changes, Debug.Log lines and changed texts.
+// The program's start: the Unity player's part. Loads the first scene (or the one named as the
+// argument), then takes one action a line from standard input (see README) and prints the scene
+// changes, Debug.Log lines and changed texts.
 using System;
 
 public static class Program
