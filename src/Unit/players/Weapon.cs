@@ -35,6 +35,7 @@ public class Weapon : MonoBehaviour
 		shotWait = 1;
 		attackNum = 1;
 		shotNum = 1;
+		_activeFlag = true;
 	}
 
 	public virtual float getRadius()
@@ -108,17 +109,19 @@ public class Weapon : MonoBehaviour
 	// 射程内で一番近い敵 (自軍:敵ユニット、敵軍:プレイヤー側ユニット)
 	public virtual GameObject getTargetObj()
 	{
-		float range = getRadius();
-		if (_nationType == 0)
+		float shortDistance = getRadius();
+		GameObject targetObj = null;
+		GameObject[] objs = GameObject.FindGameObjectsWithTag(_nationType == 0 ? "Unit_Enemy" : "Unit");
+		for (int i = 0; i < objs.Length; i++)
 		{
-			return Common.getShortDistanceEnemyUnitObj(transform.position, (int) range);
+			float distance = (objs[i].transform.position - transform.position).magnitude;
+			if (distance < shortDistance)
+			{
+				shortDistance = distance;
+				targetObj = objs[i];
+			}
 		}
-		GameObject obj = Common.getShortDistancePlayerUnitObj(transform.position);
-		if ((bool) obj && !((obj.transform.position - transform.position).magnitude >= range))
-		{
-			return obj;
-		}
-		return null;
+		return targetObj;
 	}
 
 	public virtual void Update()
@@ -168,7 +171,17 @@ public class Weapon : MonoBehaviour
 				bullet.unitID = _unitID;
 				bullet.range = getRadius();
 				float dir = baseDir + Random.Range(-shake, shake) * Mathf.Deg2Rad;
-				bullet.move(transform.position.x + Mathf.Cos(dir) * distance, transform.position.z + Mathf.Sin(dir) * distance);
+				float x = transform.position.x + Mathf.Cos(dir) * distance;
+				float z = transform.position.z + Mathf.Sin(dir) * distance;
+				Bullet_Missile missile = (Bullet_Missile) obj.GetComponent(typeof(Bullet_Missile));
+				if ((bool) missile)
+				{
+					missile.move(targetObj, x, z);
+				}
+				else
+				{
+					bullet.move(x, z);
+				}
 			}
 			Bullet_Support support = (Bullet_Support) obj.GetComponent(typeof(Bullet_Support));
 			if ((bool) support)
