@@ -10,8 +10,7 @@ public class FiringTests
 	static void Field()
 	{
 		Play.FreshSave();
-		Play.Start(new StringWriter(), "MainMenu");
-		Common.init();
+		Play.Start(new StringWriter(), "StartMenu");
 	}
 
 	static Unit Spawn(string prefab, float x, float z)
