@@ -8,7 +8,9 @@ using UnityEngine.UI;
 public static class MainMenuScene
 {
 	public const int IconCount = 40, ButtonCount = 4;
-	static GameObject[] _shopUnits, _shopParts, _enemies;
+	static GameObject[] _shopUnits, _shopParts;
+	// the picture book's enemies: the battle's enemy prefabs
+	static readonly string[] Enemies = { "Soldier", "Soldier_Speed", "Ring", "Squid", "GiantSquid", "SpikeJellyfish", "TrainingCargo", "TrainingShipboardFighter" };
 
 	public static void Register()
 	{
@@ -39,11 +41,6 @@ public static class MainMenuScene
 		Skill("Focus", "集中砲火", "HPが半分を切ると攻撃力+2", 2, 2);
 		Skill("Guard", "鉄壁", "HPが半分を切ると防御力+3", 4, 3);
 
-		_enemies = new GameObject[IconCount];
-		_enemies[0] = Enemy("Unit_Enemy_Soldier", "兵隊", "Soldier", 30, 0.5f);
-		_enemies[1] = Enemy("Unit_Enemy_Soldier_Speed", "高速兵隊", "Soldier_Speed", 20, 0.2f);
-		_enemies[2] = Enemy("Unit_Enemy_Ring", "リング", "Ring", 80, 0.8f);
-		_enemies[3] = Enemy("Unit_Enemy_Squid", "イカ", "Squid", 150, 1f);
 	}
 
 	static GameObject Parts(string name, string detailsName, string effect, int effectID, float effectNum, int cost)
@@ -73,21 +70,6 @@ public static class MainMenuScene
 		});
 	}
 
-	// an enemy as the picture book holds it (not in Resources)
-	static GameObject Enemy(string name, string typeName, string imageName, int hp, float moveTime)
-	{
-		return Build.Prefab(name, false, go =>
-		{
-			go.tag = "Unit_Enemy";
-			go.AddComponent<CharacterStatus>().hp = hp;
-			var unit = go.AddComponent<Unit>();
-			unit.typeName = typeName;
-			unit.imageName = imageName;
-			unit.moveTime = moveTime;
-			unit.weapon = Prefabs.Gun;
-		});
-	}
-
 	// ---- the scene
 
 	static void Scene()
@@ -103,7 +85,9 @@ public static class MainMenuScene
 		var iconList = canvas.transform.Find("Menu_IconList").gameObject;
 		iconList.AddComponent<UI_MainMenu_MenuShopBuyUnit>().unitDatas = _shopUnits;
 		iconList.AddComponent<UI_MainMenu_MenuShopBuyParts>().partsDatas = _shopParts;
-		iconList.AddComponent<UI_MainMenu_MenuEnemy>().unitDatas = _enemies;
+		var enemies = new GameObject[IconCount];
+		for (int i = 0; i < Enemies.Length; i++) enemies[i] = (GameObject)Resources.Load("Prefab/Unit_Enemy_" + Enemies[i]);
+		iconList.AddComponent<UI_MainMenu_MenuEnemy>().unitDatas = enemies;
 		// the news ticker's width: as many characters as its text holds
 		canvas.transform.Find("Status_MessageBar/Text").gameObject.AddComponent<Text>().text = new string('　', 24);
 
@@ -113,7 +97,8 @@ public static class MainMenuScene
 		Pilot(characters, "本部隊員", new string[0], 2, 2, 2, 2, 2, 2, "本部から派遣された隊員。");
 		foreach (var unit in new[] { "ArmouredFighter:重装甲で前線を支える。:1000", "Fighter:軽快な主力機。:800", "BeamFighter:ビーム砲を積んだ戦闘機。:1500",
 			"Supporter:味方を補給する。:1200", "Cruiser:重武装の巡洋艦。:3000", "Bomber:ミサイルで爆撃する。:2000",
-			"Soldier:敵の兵隊。:0", "Soldier_Speed:足の速い兵隊。:0", "Ring:輪の形の敵。:0", "Squid:大きなイカ。:0" })
+			"Enemy_Soldier:敵の兵隊。:0", "Enemy_Soldier_Speed:足の速い兵隊。:0", "Enemy_Ring:輪の形の敵。:0", "Enemy_Squid:大きなイカ。:0",
+			"Enemy_GiantSquid:敵を送り出す巨大なイカ。:0", "Enemy_SpikeJellyfish:トゲを持つクラゲ。:0", "Enemy_TrainingCargo:訓練用の輸送機。:0", "Enemy_TrainingShipboardFighter:訓練用の艦載機。:0" })
 		{
 			var f = unit.Split(':');
 			var data = Build.Obj("Unit_" + f[0], characters, typeof(UnitData)).GetComponent<UnitData>();
@@ -147,6 +132,29 @@ public static class MainMenuScene
 		Build.Obj("Unit", dataObjs, typeof(CharacterStatus), typeof(Unit));
 		Build.Obj("Weapon", dataObjs, typeof(SphereCollider), typeof(Weapon));
 		Build.Obj("SubWeapon", dataObjs, typeof(SphereCollider), typeof(Weapon));
+
+		// the background: a scrolling nebula, frozen stars, stardust drifting across, a unit flying by
+		var bg = Build.Obj("BG");
+		var nebula = Build.Obj("Nebula", bg);
+		Build.Renderer<MeshRenderer>(nebula);
+		var scroll = nebula.AddComponent<Action_Roop_UvScroll>();
+		scroll.actionStart = true;
+		scroll.xMove = true;
+		scroll.speed = 0.02f;
+		Build.Obj("Stars", bg, typeof(ParticleSystem), typeof(BG_StarParticle));
+		for (int i = 0; i < 2; i++)
+		{
+			var dust = Build.Obj("Stardust_" + i, bg);
+			Build.Renderer<MeshRenderer>(dust);
+			var drift = dust.AddComponent<MainMenu_BGStardust>();
+			drift.x = -40;
+			drift.time = 60 + 30 * i;
+			dust.AddComponent<StardustEffect>();
+		}
+		var flyer = Build.Obj("BgUnit", bg);
+		flyer.transform.localPosition = new Vector3(-15, 2, 10);
+		Build.Renderer<MeshRenderer>(flyer);
+		flyer.AddComponent<MainMenu_BgUnitMove>().delay = 3;
 
 		var scene = Build.Obj("SceneMainMenu");
 		Build.Sound(scene, "決定");

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class Prefabs
 {
-	public static GameObject Explosion, ExplosionUnit, Shell, Missile, Beam, Support;
+	public static GameObject Explosion, ExplosionUnit, Booster, Shell, Missile, Beam, Support;
 	public static GameObject Gun, Launcher, BeamCannon, SupportArm;
 
 	public static void Register()
@@ -35,6 +35,13 @@ public static class Prefabs
 			e.attackNum = 2;
 		});
 		ExplosionUnit = Build.Prefab("Explosion_Unit", false, go => go.AddComponent<Explosion_Unit>());
+		// thrusters, played while the unit moves
+		Booster = Build.Prefab("Booster", false, go =>
+		{
+			Build.Obj("Jet_L", go, typeof(ParticleSystem));
+			Build.Obj("Jet_R", go, typeof(ParticleSystem));
+			go.AddComponent<Booster>();
+		});
 	}
 
 	static GameObject Point(GameObject bullet) { return Build.Obj("Point", bullet); }
@@ -127,6 +134,7 @@ public static class Prefabs
 			unit.weapon = weapon;
 			unit.subWeapon = subWeapon;
 			unit.explosionObj = ExplosionUnit;
+			unit.boosterObj = Booster;
 		});
 	}
 }

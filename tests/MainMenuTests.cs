@@ -194,7 +194,6 @@ public class MainMenuTests
 	{
 		var output = new StringWriter();
 		var host = Menu(output);
-		Engine.RegisterScene("Stage_001", () => { });
 		Do(host, "SceneMainMenu buttonClick_menuFormation", "SceneMainMenu menuFormation_unitIconClick 2", "Menu_IconList iconClick 0",
 			"SceneMainMenu buttonClick_menuStageSelect", "Menu_ButtonList buttonClick 0", "wait 1");
 		Assert.Equal("敵の偵察部隊を迎え撃て。", Shown("Menu_StageSelectDetails/Text_Details"));
@@ -223,11 +222,11 @@ public class MainMenuTests
 		Data_ClearFlag.setEnemyUnitRelease("Unit_Enemy_Ring");
 		Do(host, "SceneMainMenu buttonClick_menuEnemy");
 		Assert.Equal("Image/カーソル", GameObject.Find("Menu_IconList/Icons/Icon_0").GetComponent<Image>().sprite.name);
-		Assert.Equal("Image/ユニット_Ring", GameObject.Find("Menu_IconList/Icons/Icon_2").GetComponent<Image>().sprite.name);
+		Assert.Equal("Image/ユニット_Enemy_Ring", GameObject.Find("Menu_IconList/Icons/Icon_2").GetComponent<Image>().sprite.name);
 		Do(host, "Menu_IconList iconClick 0");
 		Assert.Null(GameObject.Find("Menu_EnemyDetails"));
 		Do(host, "Menu_IconList iconClick 2");
-		Assert.Equal("リング", Shown("Menu_EnemyDetails/UnitStatus/Text_Name"));
+		Assert.Equal("リングタイプ", Shown("Menu_EnemyDetails/UnitStatus/Text_Name"));
 		Assert.Equal("∞", Shown("Menu_EnemyDetails/UnitStatus/EN/Text"));
 		Assert.Equal("輪の形の敵。", Shown("Menu_EnemyDetails/Text_Details"));
 		Assert.Empty(Engine.Errors);
