@@ -78,6 +78,14 @@ public static class Prefabs
 			b.moveTime = 0.02f;
 			b.length = 0.3f;
 		});
+		// the supply's effect on the unit it reaches
+		var supplied = Build.Prefab("SupportEffect", false, go =>
+		{
+			Build.Renderer<MeshRenderer>(go);
+			Build.Sound(go, "回復");
+			go.AddComponent<TimerFunc_Simple>();
+			go.AddComponent<SupportEffect>();
+		});
 		Support = Build.Prefab("Bullet_Support", false, go =>
 		{
 			go.transform.localScale = new Vector3(8, 1, 8);
@@ -85,7 +93,9 @@ public static class Prefabs
 			Build.Renderer<MeshRenderer>(go);
 			Build.Sound(go, "補給");
 			go.AddComponent<SphereCollider>().radius = 0.5f;
-			go.AddComponent<Bullet_Support>().time = 0.5f;
+			var b = go.AddComponent<Bullet_Support>();
+			b.time = 0.5f;
+			b.explosionObj = supplied;
 		});
 	}
 
