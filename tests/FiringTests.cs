@@ -80,9 +80,13 @@ public class FiringTests
 		soldier.setWeaponActive(false);
 		var enemy = soldier.GetComponent<CharacterStatus>();
 		enemy.defense = 10;
-		// out of range, and the ally in range is no target
+		// out of range, and the ally in range is no target; nor is an enemy marked nonTarget
+		Engine.Run(2);
+		enemy.nonTarget = true;
+		soldier.transform.position = new Vector3(7, 0, 0);
 		Engine.Run(2);
 		Assert.Empty(Roots("Bullet_Shell(Clone)"));
+		enemy.nonTarget = false;
 		// in range: a volley of 2 at once, the next after shotWait; each hit 1 at least, the ally passed through
 		soldier.transform.position = new Vector3(7, 0, 0);
 		var shells = new HashSet<GameObject>();

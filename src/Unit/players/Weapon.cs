@@ -106,7 +106,7 @@ public class Weapon : MonoBehaviour
 		return 0;
 	}
 
-	// 射程内で一番近い敵 (自軍:敵ユニット、敵軍:プレイヤー側ユニット)
+	// 射程内で一番近い敵 (自軍:敵ユニット、敵軍:プレイヤー側ユニット。nonTarget のユニットは狙わない)
 	public virtual GameObject getTargetObj()
 	{
 		float shortDistance = getRadius();
@@ -115,7 +115,7 @@ public class Weapon : MonoBehaviour
 		for (int i = 0; i < objs.Length; i++)
 		{
 			float distance = (objs[i].transform.position - transform.position).magnitude;
-			if (distance < shortDistance)
+			if (distance < shortDistance && !((CharacterStatus) objs[i].GetComponent(typeof(CharacterStatus))).nonTarget)
 			{
 				shortDistance = distance;
 				targetObj = objs[i];
