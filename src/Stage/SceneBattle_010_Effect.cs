@@ -30,6 +30,10 @@ public class SceneBattle_010_Effect : MonoBehaviour
 		_sceneBattle = (SceneBattle)GetComponent(typeof(SceneBattle));
 		_sceneBattle.setStartEffect(new CallableAction(startEffect));
 		_sceneBattle.setEndEffect(new CallableAction(endEffect));
+		_sceneBattle.setSpecialGameStartFunc(new CallableAction(specialGameStart));
+		var transform = GameObject.Find("Enemys").transform;
+		_enemyObjs = new GameObject[4];
+		_enemyObjs[1] = transform.Find("Unit_Enemy_SpikeJellyfish").gameObject;
 	}
 
 	public virtual void startEffect()
