@@ -42,10 +42,10 @@ public static class BattleScenes
 		return all.ToArray();
 	}
 
-	static Placed[] Cargos()
+	static Placed[] Cargos(int n)
 	{
-		var list = new Placed[10];
-		for (int i = 0; i < 10; i++) list[i] = N("Unit_Player_Cargo", "Unit_Player_Cargo_" + (i + 1), 10 + (i % 2) * 2, -8 + i * 2);
+		var list = new Placed[n];
+		for (int i = 0; i < n; i++) list[i] = N("Unit_Player_Cargo", "Unit_Player_Cargo_" + (i + 1), 10 + (i % 2) * 2, -8 + i * 2);
 		return list;
 	}
 
@@ -55,15 +55,15 @@ public static class BattleScenes
 		Stage(1, typeof(SceneBattle_001_Effect), 1, new[] { E("TrainingCargo", "Unit_Enemy_TrainingCargo 1", -30, 0, 1) }, null);
 		Stage(2, typeof(SceneBattle_002_Effect), 2, new[] { E("Squid", "Unit_Enemy_Squid 1", -30, 6, 1), E("Squid", "Unit_Enemy_Squid 2", -30, -6, 2) }, null);
 		Stage(3, typeof(SceneBattle_003_Effect), 0, Squids("Unit_Enemy_Squid ", 4, 30), null);
-		Stage(4, typeof(SceneBattle_004_Effect), 4, Squids("Unit_Enemy_Squid ", 4, 30), null);
+		Stage(4, typeof(SceneBattle_004_Effect), 4, Squids("Unit_Enemy_Squid ", 4, 30), Cargos(9));
 		Stage(5, typeof(SceneBattle_005_Effect), 6, Join(new[] { E("GiantSquid", "Unit_Enemy_GiantSquid 1", -40, 0) }, Squids("Unit_Enemy_Squid ", 4, 30)), null);
 		Stage(6, typeof(SceneBattle_006_Effect), 0, new[] { E("TrainingCargo", "Unit_Enemy_TrainingCargo 1", -30, 5), E("TrainingCargo", "Unit_Enemy_TrainingCargo 2", -30, -5), E("TrainingCargo", "Unit_Enemy_TrainingCargo 3", 30, 0) }, null);
 		Stage(7, typeof(SceneBattle_007_Effect), 4, Join(new[] { E("GiantSquid", "Unit_Enemy_GiantSquid 1", -20, -20) }, Squids("Unit_Enemy_Squid ", 8, 35)),
 			new[] { N("Unit_Player_Energy", "Unit_Player_Energy", -4, 12), N("Unit_Player_Carrier", "Unit_Player_Carrier", 6, 0) }, Buildings);
 		Stage(8, typeof(SceneBattle_008_Effect), 7, new[] { E("GiantSquid", "Unit_Enemy_GiantSquid 1", -40, 10), E("GiantSquid", "Unit_Enemy_GiantSquid 2", 40, -10) }, null);
 		var cargoStage = new[] { E("GiantSquid", "Unit_Enemy_GiantSquid", -40, 30), E("SpikeJellyfish", "Unit_Enemy_SpikeJellyfish", -30, -20), E("Squid", "Unit_Enemy_Squid_1", 30, 30), E("Squid", "Unit_Enemy_Squid_2", 30, -30) };
-		Stage(9, typeof(SceneBattle_009_Effect), 2, cargoStage, Cargos());
-		Stage(10, typeof(SceneBattle_010_Effect), 2, cargoStage, Cargos());
+		Stage(9, typeof(SceneBattle_009_Effect), 2, cargoStage, Cargos(10));
+		Stage(10, typeof(SceneBattle_010_Effect), 2, cargoStage, Cargos(10));
 	}
 
 	// the stage's scene: routes 1..routes come in from around the field (route 1 from -x) towards the start markers
