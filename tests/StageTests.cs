@@ -113,6 +113,7 @@ public class StageTests
 		host.Do("Canvas/Buttons/Button_SerifSkip mouseClick");
 		host.Do("Canvas/Menus/Menu_EndScore mouseClick");
 		Assert.Equal("1000", Text("Canvas/Menus/Menu_EndScore/Money/Text"));
+		if (parts != null) Assert.Equal(Common.getPartsObj(parts).GetComponent<Unit_Parts>().detailsName, Text("Canvas/Menus/Menu_EndScore/Parts/Text"));
 		Assert.Equal(money + 1000 + Data_Stage.stageAddMoney, Data_Status.money);
 		Assert.True(Data_ClearFlag.getStageClearFlags(n - 1));
 		// a second clear (the stage chosen again): no rewards again
