@@ -99,6 +99,7 @@ public static class BattleScenes
 					p.transform.position = Build.At(Mathf.Cos(a) * 30 / (i + 1), 0, Mathf.Sin(a) * 30 / (i + 1));
 				}
 			}
+			Background();
 			Place("Enemys", enemies);
 			if (npcs != null) Place("NPCs", npcs);
 			if (more != null) more();
@@ -121,6 +122,16 @@ public static class BattleScenes
 			var enemy = Engine.FindComponent<Unit_Enemy>(go);
 			if (enemy != null) enemy.pointMarkerID = p.route;
 		}
+	}
+
+	// the field's background: frozen stars, twinkling stardust, a wait gauge (hidden until used) and a hit area
+	static void Background()
+	{
+		var bg = Build.Obj("BG");
+		Build.Obj("Stars", bg, typeof(ParticleSystem), typeof(BG_StarParticle));
+		Build.Renderer<MeshRenderer>(Build.Obj("Stardust", bg)).gameObject.AddComponent<StardustEffect>();
+		Build.Obj("WaitGauge", bg, typeof(MeshRenderer), typeof(Gauge_WaitEffect));
+		Build.Obj("HitArea", bg, typeof(SphereCollider), typeof(HitArea)).transform.position = Build.At(0, -10, 0);
 	}
 
 	// buildings of the city (stage 7): an explosion turns them to rubble
