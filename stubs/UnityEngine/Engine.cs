@@ -398,7 +398,7 @@ namespace UnityEngine
 
 		// ---- Instantiate
 
-		internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original, Transform parent)
 		{
 			if (!(original is GameObject) && !(original is Component)) return original.CloneAsset();
 			var srcGo = original is Component oc ? oc.gameObject : (GameObject)original;
@@ -411,8 +411,6 @@ namespace UnityEngine
 				copy.name = srcGo.name + "(Clone)";
 				foreach (var pair in map) if (pair.Value is Component c) CopyFields((Component)pair.Key, c, map);
 				if (parent != null) copy.transform.SetParent(parent, false);
-				if (position.HasValue) copy.transform.position = position.Value;
-				if (rotation.HasValue) copy.transform.rotation = rotation.Value;
 			}
 			finally { _deferAwake--; }
 			if (!copy._asset) WakeTree(copy.transform);

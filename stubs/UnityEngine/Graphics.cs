@@ -76,15 +76,7 @@ namespace UnityEngine
 		Vector3[] _positions = new Vector3[2];
 		public float startWidth = 1, endWidth = 1;
 
-		public int positionCount
-		{
-			get { return _positions.Length; }
-			set { Array.Resize(ref _positions, value); }
-		}
-
 		public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-
-		public Vector3 GetPosition(int index) { return _positions[index]; }
 
 		public void SetPositions(Vector3[] positions) { _positions = (Vector3[])positions.Clone(); }
 
@@ -224,7 +216,7 @@ namespace UnityEngine
 		public virtual int height { get; protected set; }
 	}
 
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+	public enum TextureFormat { RGB24 = 3 }
 
 	public class RenderTexture : Texture
 	{
@@ -245,11 +237,10 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		Color32[] _pixels;
-		readonly TextureFormat _format;
 
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain)
 		{
-			this.width = width; this.height = height; _format = format;
+			this.width = width; this.height = height;
 			_pixels = new Color32[width * height];
 			for (int i = 0; i < _pixels.Length; i++) _pixels[i] = new Color32(0, 0, 0, 255);
 		}
@@ -270,12 +261,9 @@ namespace UnityEngine
 
 		public void Apply() { }
 
-		public Color32 GetPixel32(int x, int y) { return _pixels[y * width + x]; }
-
+		// an RGB PNG of the pixels
 		internal byte[] EncodePng()
 		{
-			bool alpha = _format == TextureFormat.RGBA32;
-			int bpp = alpha ? 4 : 3;
 			var raw = new MemoryStream();
 			for (int y = height - 1; y >= 0; y--)   // PNG rows run top to bottom, Unity's bottom to top
 			{
@@ -284,14 +272,13 @@ namespace UnityEngine
 				{
 					var c = _pixels[y * width + x];
 					raw.WriteByte(c.r); raw.WriteByte(c.g); raw.WriteByte(c.b);
-					if (alpha) raw.WriteByte(c.a);
 				}
 			}
 			var png = new MemoryStream();
 			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
 			var header = new MemoryStream();
 			WriteInt(header, width); WriteInt(header, height);
-			header.WriteByte(8); header.WriteByte((byte)(alpha ? 6 : 2)); header.WriteByte(0); header.WriteByte(0); header.WriteByte(0);
+			header.WriteByte(8); header.WriteByte(2); header.WriteByte(0); header.WriteByte(0); header.WriteByte(0);
 			Chunk(png, "IHDR", header.ToArray());
 			var z = new MemoryStream();
 			using (var zl = new ZLibStream(z, CompressionLevel.Optimal, true)) { raw.Position = 0; raw.CopyTo(zl); }

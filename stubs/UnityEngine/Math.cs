@@ -38,15 +38,11 @@ namespace UnityEngine
 			get { float m = magnitude; return m > 1e-5f ? this / m : zero; }
 		}
 
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -151,7 +147,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
 
@@ -178,7 +173,6 @@ namespace UnityEngine
 
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public static class Mathf
@@ -197,7 +191,6 @@ namespace UnityEngine
 		// Unity rounds halves to the even number
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
 
 		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
@@ -213,8 +206,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random _random = new System.Random(1);
-
-		public static void InitState(int seed) { _random = new System.Random(seed); }
 
 		// int: max exclusive
 		public static int Range(int min, int max) { return max <= min ? min : _random.Next(min, max); }

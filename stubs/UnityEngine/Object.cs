@@ -51,19 +51,11 @@ namespace UnityEngine
 
 		public static void DestroyImmediate(Object obj) { if (IsAlive(obj)) Engine.DestroyNow(obj); }
 
-		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null, null); }
+		public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
 
-		public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, parent, null, null); }
+		public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, parent); }
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, null, position, rotation); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Engine.Clone(original, parent, position, rotation); }
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null, null); }
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, null, null); }
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, null, position, rotation); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
 
 		// a copy of a plain asset (material, mesh, ...): its fields copied
 		internal virtual Object CloneAsset() { var copy = (Object)MemberwiseClone(); copy._instanceID = ++_nextID; return copy; }

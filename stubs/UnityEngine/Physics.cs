@@ -58,10 +58,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
-
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public struct LayerMask
@@ -173,7 +169,7 @@ namespace UnityEngine
 				float t;
 				if (!Hit(ray, c, out t) || t > maxDistance || t >= best) continue;
 				best = t;
-				hitInfo = new RaycastHit { collider = c, distance = t, point = ray.GetPoint(t) };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return hitInfo.collider != null;
 		}

@@ -15,14 +15,13 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 		public static int captureFramerate;
 
-		internal static void Reset() { time = 0; deltaTime = 0; realtimeSinceStartup = 0; frameCount = 0; }
+		internal static void Reset() { time = 0; deltaTime = 0; realtimeSinceStartup = 0; }
 
 		internal static void Advance(float dt)
 		{
-			deltaTime = dt; time += dt; realtimeSinceStartup += dt; frameCount++;
+			deltaTime = dt; time += dt; realtimeSinceStartup += dt;
 		}
 	}
 
@@ -58,8 +57,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return _down[button]; }
 
 		public static bool GetMouseButtonUp(int button) { return _up[button]; }
-
-		public static bool GetMouseButton(int button) { return _held[button]; }
 
 		public static bool GetKey(string name) { return _keys.Contains(name.ToLowerInvariant()); }
 	}
@@ -153,8 +150,6 @@ namespace UnityEngine
 		}
 
 		public static void SetString(string key, string value) { Values[key] = value; Write(); }
-
-		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
 
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Write(); }
 

@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public int childCount { get { return _children.Count; } }
 
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
-
 		public Transform GetChild(int index) { return _children[index]; }
 
 		public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
@@ -114,8 +112,6 @@ namespace UnityEngine
 			get { return localRotation.eulerAngles; }
 			set { localRotation = Quaternion.Euler(value); }
 		}
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void LookAt(Transform target) { LookAt(target.position); }
 
