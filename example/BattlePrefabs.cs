@@ -36,26 +36,6 @@ public static class BattlePrefabs
 			s.shipboardPointMarkerIDs = new[] { 1 };
 			s.shipboardLengths = new[] { 2 };
 		});
-
-		// the parts that stages give or use, kept as the main menu registers them where it does
-		Parts("Parts_RareMetal_Yellow", "レアメタル(黄)", 0, 0, 3000);
-		Parts("Parts_Chip_Status_All", "ステータスチップ", 1, 10, 2000);
-		Parts("Parts_Engine_Subspace", "亜空間エンジン", 99, 0, 5000);
-	}
-
-	static void Parts(string name, string detailsName, int effectID, float effectNum, int cost)
-	{
-		if (Resources.Load("Prefab/" + name) != null) return;
-		Build.Prefab(name, true, go =>
-		{
-			go.AddComponent<ParticleSystem>();
-			var p = go.AddComponent<Unit_Parts>();
-			p.imageName = name.Replace("Parts_", "");
-			p.detailsName = detailsName;
-			p.partsEffectID = effectID;
-			p.effectNum = effectNum;
-			p.cost = cost;
-		});
 	}
 
 	// a unit prefab as the player's (Prefabs.PlayerUnit), that needs no energy to move
