@@ -158,7 +158,7 @@ public class StageTests
 
 	// stage 9: every cargo ship lost ends it lost; one at its goal and the others lost ends it won
 	[Fact]
-	public void Stage9_LosingEveryCargoShipEndsTheBattle()
+	public void Stage9_LosingEveryCargoShipLosesTheBattleAndOneAtItsGoalWinsIt()
 	{
 		var host = Enter(9, new StringWriter());
 		Skip(host);
@@ -182,6 +182,10 @@ public class StageTests
 		Assert.Equal("作戦完了", Text("Canvas/Status/Status_Phase/Text_Name"));
 		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Unit_Enemy"));
 		Assert.Equal(19, Data_Status.mailUnlockNum);
+		// the victory alone: the units lost after it bring no game over
+		foreach (var go in GameObject.FindGameObjectsWithTag("Unit")) Kill(go);
+		host.Do("wait 3");
+		Assert.Null(Find("Canvas/Menus/Menu_YesOrNo"));
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -194,6 +194,7 @@ public class SceneBattle_009_Effect : MonoBehaviour
 				((SceneBattle_OneSecondRoop)GetComponent(typeof(SceneBattle_OneSecondRoop))).setStatusSerif("本部隊員", "すべての輸送機が破壊されてしまいました…\n　作戦は失敗です。");
 				_sceneBattle.gameOverMode();
 			}
+			_sceneBattle.setEndFlag(true);
 			((SceneBattle)GetComponent(typeof(SceneBattle))).setSpecialOneSecondRoopFunc(null);
 		}
 	}
