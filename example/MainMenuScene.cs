@@ -95,6 +95,9 @@ public static class MainMenuScene
 		Pilot(characters, "しるびあ", new[] { "Repair", "Focus" }, 5, 5, 3, 2, 2, 5, "部隊の隊長。");
 		Pilot(characters, "エイティ", new[] { "Guard" }, 8, 3, 2, 3, 1, 3, "頼れる副官。");
 		Pilot(characters, "本部隊員", new string[0], 2, 2, 2, 2, 2, 2, "本部から派遣された隊員。");
+		// the pilots that stages 2 and 4 add
+		Pilot(characters, "ライス", new[] { "Focus" }, 4, 4, 5, 4, 3, 3, "元気な新人パイロット。");
+		Pilot(characters, "しふぉ", new[] { "Guard", "Repair" }, 6, 3, 3, 3, 4, 4, "冷静な狙撃手。");
 		foreach (var unit in new[] { "ArmouredFighter:重装甲で前線を支える。:1000", "Fighter:軽快な主力機。:800", "BeamFighter:ビーム砲を積んだ戦闘機。:1500",
 			"Supporter:味方を補給する。:1200", "Cruiser:重武装の巡洋艦。:3000", "Bomber:ミサイルで爆撃する。:2000",
 			"Enemy_Soldier:敵の兵隊。:0", "Enemy_Soldier_Speed:足の速い兵隊。:0", "Enemy_Ring:輪の形の敵。:0", "Enemy_Squid:大きなイカ。:0",
@@ -120,7 +123,8 @@ public static class MainMenuScene
 		}
 
 		var mails = Build.Obj("MailDatas");
-		for (int i = 1; i <= 6; i++)
+		// up to No.19, the last that a stage unlocks
+		for (int i = 1; i <= 19; i++)
 		{
 			var m = Build.Obj("Mail_" + i, mails, typeof(MailData)).GetComponent<MailData>();
 			m.iconImageName = i % 2 == 1 ? "しるびあ" : string.Empty;

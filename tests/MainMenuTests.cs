@@ -105,6 +105,32 @@ public class MainMenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// the pilots that stages 2 and 4 add, in the save: the menu opens in full, ライス's details show, she flies a stage
+	[Fact]
+	public void PilotsWonInStagesOpenTheMenuShowTheirDetailsAndFlyAStage()
+	{
+		Play.FreshSave();
+		Common.init();
+		Data_Status.money = 1500;
+		Data_Pilot.setPilotData("ライス");
+		Data_Pilot.setPilotData("しふぉ");
+		Data_Formation.setFormationPilotID(0, 2);
+		Common.dataSave();
+		var output = new StringWriter();
+		var host = Play.Start(output, "MainMenu");
+		Do(host, "wait 4");
+		Assert.Equal("1500", Shown("Status_Money/Text"));
+		Assert.Contains("Canvas/Character: [Image/パイロット_", output.ToString());
+		Assert.Contains("Canvas/Status_MessageBar/Text: 新着メールが届いています！", output.ToString());
+		Do(host, "SceneMainMenu buttonClick_menuPilot", "Menu_IconList iconClick 2");
+		Assert.Equal("元気な新人パイロット。", Shown("Menu_PilotDetails/Text_Details"));
+		Do(host, "SceneMainMenu menuClose", "SceneMainMenu buttonClick_menuStageSelect", "Menu_ButtonList buttonClick 0", "Menu_StageSelectDetails touchAreaClick",
+			"Menu_StageSelectDetails touchAreaClick", "SceneMainMenu menuStageSelectDetails_yesClick", "wait 1");
+		Assert.Contains("scene Stage_001", output.ToString());
+		Assert.Equal("ライス、出撃します！", Data_Stage.getPilotSerifs("ライス_開始"));
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void PartsDetailsThenSell()
 	{
@@ -355,14 +381,20 @@ public class MainMenuTests
 	[Fact]
 	public void ListsArePagedByTheirButtonsShowingUnlockedMailsAndClearedStagesWithTheNext()
 	{
-		var host = Menu(new StringWriter());
+		// the mails up to No.19 that stages 9 and 10 unlock, in the save: all kept and listed when the menu opens
+		Play.FreshSave();
+		Common.init();
 		Data_Status.setMailUnlockNum(19);
-		Do(host, "SceneMainMenu buttonClick_menuMail");
-		Assert.Equal("No.6", Shown("Menu_ButtonList/Buttons/Button_0/Text_ID"));
-		Do(host, "Menu_ButtonList pageNext", "Menu_ButtonList pageNext");
+		Common.dataSave();
+		var host = Play.Start(new StringWriter(), "MainMenu");
+		Do(host, "wait 1", "SceneMainMenu buttonClick_menuMail");
+		Assert.Equal(19, Data_Status.mailUnlockNum);
+		Assert.Equal("No.19", Shown("Menu_ButtonList/Buttons/Button_0/Text_ID"));
+		Do(host, "Menu_ButtonList pageNext", "Menu_ButtonList pageNext", "Menu_ButtonList pageNext", "Menu_ButtonList pageNext");
 		var list = GameObject.Find("Menu_ButtonList").GetComponent<UI_MainMenu_ButtonList>();
-		Assert.Equal(1, list.getPageNum());
-		Assert.Equal("No.1", Shown("Menu_ButtonList/Buttons/Button_1/Text_ID"));
+		Assert.Equal(4, list.getPageNum());
+		Assert.Equal("No.1", Shown("Menu_ButtonList/Buttons/Button_2/Text_ID"));
+		Assert.Null(GameObject.Find("Menu_ButtonList/Button_Next"));
 		for (int i = 0; i < 5; i++) Data_ClearFlag.setStageClearFlags(i, true);
 		Do(host, "SceneMainMenu buttonClick_menuStageSelect");
 		Assert.Equal(0, list.getPageNum());
