@@ -77,6 +77,8 @@ public static class BattleScenes
 				canvas.transform.Find("Status/Status_All/UnitIcons/UnitIcon_" + i);
 				canvas.transform.Find("Menus/Menu_EndScore/Pilots/Pilot_" + i);
 			}
+			// the retreat button: shown when the battle starts
+			canvas.transform.Find("Buttons/Button_GameRetire").gameObject.SetActive(false);
 			Engine.MarkPlaceholderRoot(Build.Obj("SceneUI"));
 			var camera = Build.Obj("Main Camera", typeof(Camera), typeof(CameraControl));
 			camera.transform.position = Build.At(0, 20, 0);

@@ -72,7 +72,8 @@ public class Host
 		Input.mousePosition = new Vector3(float.Parse(x, CultureInfo.InvariantCulture), float.Parse(y, CultureInfo.InvariantCulture), 0);
 	}
 
-	// the click of the control that the scene wires to METHOD of the object at PATH
+	// a click on the shown control at PATH, wired to METHOD of the first script that has it, from the
+	// control up through its parents
 	void Click(string[] words)
 	{
 		int n = words.Length, arg;
@@ -81,8 +82,7 @@ public class Host
 		string path = string.Join(" ", words, 0, methodAt);
 		var target = GameObject.Find(path);
 		if (target == null) { _out.WriteLine("no active object " + path); return; }
-		if (hasArg) target.SendMessage(words[methodAt], int.Parse(words[n - 1]));
-		else target.SendMessage(words[methodAt]);
+		if (!Engine.Click(target, words[methodAt], hasArg ? (object)int.Parse(words[n - 1]) : null, hasArg)) Debug.LogError("no " + words[methodAt] + " on " + path);
 		Engine.Step();
 	}
 

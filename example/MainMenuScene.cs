@@ -82,7 +82,9 @@ public static class MainMenuScene
 		// the text panels are kept inactive in the scene until opened (their OnDisable wants them loaded)
 		canvas.transform.Find("Menu_MailDetails").gameObject.SetActive(false);
 		canvas.transform.Find("Menu_StageSelectDetails").gameObject.SetActive(false);
+		// the icons' pointer events go to the list's script (held first), which calls the open panel back
 		var iconList = canvas.transform.Find("Menu_IconList").gameObject;
+		iconList.AddComponent<UI_MainMenu_IconList>();
 		iconList.AddComponent<UI_MainMenu_MenuShopBuyUnit>().unitDatas = _shopUnits;
 		iconList.AddComponent<UI_MainMenu_MenuShopBuyParts>().partsDatas = _shopParts;
 		var enemies = new GameObject[IconCount];

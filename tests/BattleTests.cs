@@ -77,9 +77,9 @@ public class BattleTests
 		var output = new StringWriter();
 		var host = Enter(output);
 		host.Do("wait 2");
-		host.Do("Canvas/SerifWindow mouseClick");
+		host.Do("Canvas/SerifWindow/SerifTouchArea mouseClick");
 		Assert.EndsWith("長かったー！", Text("Canvas/SerifWindow/Text_Serif"));
-		host.Do("Canvas/SerifWindow mouseClick");
+		host.Do("Canvas/SerifWindow/SerifTouchArea mouseClick");
 		host.Do("wait 2.5");
 		Assert.Equal("エイティ", Text("Canvas/SerifWindow/Text_Name2"));
 		Assert.StartsWith("ちょっとしるびあさん！", Text("Canvas/SerifWindow/Text_Serif"));
@@ -268,6 +268,8 @@ public class BattleTests
 		Assert.Equal("作戦完了", Text("Canvas/Status/Status_Phase/Text_Name"));
 		Assert.Equal("ふうっ！何事もなく作戦完了！！", Text("Canvas/SerifWindow/Text_Serif"));
 		host.Do("Canvas/Buttons/Button_SerifSkip mouseClick");
+		// the dialogue over, its touch area is gone: a tap more pays nothing again
+		host.Do("Canvas/SerifWindow/SerifTouchArea mouseClick");
 		host.Do("Canvas/Menus/Menu_EndScore mouseClick");
 		Assert.Equal("100", Text("Canvas/Menus/Menu_EndScore/Exp/Text"));
 		Assert.Equal("1000", Text("Canvas/Menus/Menu_EndScore/Money/Text"));
@@ -325,6 +327,9 @@ public class BattleTests
 		var host = Enter(output);
 		Skip(host);
 		Place(host, 1, 0);
+		// not offered before the battle starts
+		host.Do("Canvas/Buttons/Button_GameRetire mouseClick");
+		Assert.Null(Find("Canvas/Menus/Menu_YesOrNo"));
 		Begin(host);
 		host.Do("Canvas/Buttons/Button_GameRetire mouseClick");
 		Assert.Equal("撤退しますか？", Text("Canvas/Menus/Menu_YesOrNo/Text_Details"));

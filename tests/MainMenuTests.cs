@@ -131,6 +131,23 @@ public class MainMenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// a hover on an icon previews the item of the list that is open: shop units and parts, the unit list, the picture book
+	[Fact]
+	public void HoverInEachIconListPreviewsItsOwnItem()
+	{
+		var host = Menu(new StringWriter());
+		Data_ClearFlag.setEnemyUnitRelease("Unit_Enemy_Ring");
+		Do(host, "SceneMainMenu buttonClick_menuShop", "SceneMainMenu buttonClick_menuShop_BuyUnit", "Menu_IconList iconEnter 10");
+		Assert.Equal(new[] { "戦闘機", "80", "値段:800" }, new[] { Shown("MenuBase_Status/UnitStatus/Text_Name"), Shown("MenuBase_Status/UnitStatus/HP/Text"), Shown("MenuBase_Status/UnitStatus/Text_Cost") });
+		Do(host, "SceneMainMenu menuClose", "SceneMainMenu buttonClick_menuShop_BuyParts", "Menu_IconList iconEnter 1");
+		Assert.Equal("増設ブースター", Shown("MenuBase_Status/PartsStatus/Text_Name"));
+		Do(host, "SceneMainMenu menuClose", "SceneMainMenu menuClose", "SceneMainMenu buttonClick_menuUnit", "Menu_IconList iconEnter 0");
+		Assert.Equal("重装戦闘機", Shown("MenuBase_Status/UnitStatus/Text_Name"));
+		Do(host, "SceneMainMenu menuClose", "SceneMainMenu buttonClick_menuEnemy", "Menu_IconList iconEnter 2");
+		Assert.Equal(new[] { "リングタイプ", "∞" }, new[] { Shown("MenuBase_Status/UnitStatus/Text_Name"), Shown("MenuBase_Status/UnitStatus/EN/Text") });
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void PartsDetailsThenSell()
 	{

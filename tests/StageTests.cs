@@ -29,7 +29,7 @@ public class StageTests
 		for (int i = 0; i < most && Find("Canvas/SerifWindow/SerifTouchArea") != null; i++)
 		{
 			last = Text("Canvas/SerifWindow/Text_Serif");
-			host.Do("Canvas/SerifWindow mouseClick");
+			host.Do("Canvas/SerifWindow/SerifTouchArea mouseClick");
 		}
 		return last;
 	}

@@ -66,6 +66,16 @@ namespace UnityEngine
 			return null;
 		}
 
+		// a click on a UI control (the player's event system): the method of the first behaviour, from the
+		// control up through its parents, that has it; false where none has
+		public static bool Click(GameObject control, string method, object value, bool hasValue)
+		{
+			for (var t = control.transform; t != null; t = t._parent)
+				foreach (var c in t.gameObject._components.ToArray())
+					if (!c._destroyed && c is MonoBehaviour && CallByName(c, method, value, hasValue)) return true;
+			return false;
+		}
+
 		// ---- scenes
 
 		internal static void RequestScene(string name) { _pendingScene = name; }

@@ -138,10 +138,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false); }
-
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true); }
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, options, true); }
 
 		internal bool SendMessage(string methodName, object value, SendMessageOptions options, bool hasValue)
@@ -188,10 +184,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-
-		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 
 		internal virtual void OnAddedInternal() { }
 
