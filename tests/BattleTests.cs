@@ -21,7 +21,7 @@ public class BattleTests
 	}
 
 	// the start dialogue skipped: the placing phase
-	static void Skip(Host host)
+	internal static void Skip(Host host)
 	{
 		host.Do("wait 1.5");
 		host.Do("Canvas/Buttons/Button_SerifSkip mouseClick");
@@ -32,7 +32,7 @@ public class BattleTests
 	static string Px(float x, float z) { return (640 + x * 36) + " " + (360 + z * 36); }
 
 	// a click on start marker 1..4 ((0, 3), (0, -3), (4, 3), (4, -3)), then a unit chosen in Menu_Unit
-	static void Place(Host host, int marker, int unit)
+	internal static void Place(Host host, int marker, int unit)
 	{
 		string at = Px(marker > 2 ? 4 : 0, marker % 2 == 1 ? 3 : -3);
 		host.Do("down 0 " + at);
@@ -40,7 +40,7 @@ public class BattleTests
 		host.Do("Canvas/Menus/Menu_Unit iconClick " + unit);
 	}
 
-	static void Begin(Host host)
+	internal static void Begin(Host host)
 	{
 		host.Do("Canvas/Buttons/Button_GameStart mouseClick");
 		host.Do("Canvas/Menus/Menu_YesOrNo yesClick");

@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Job B8 (firing, damage, explosions) through Weapon, the bullets, CharacterStatus, Explosion,
-// Building and Item, with units from the host's prefabs set on an empty field.
+// Job B8 (firing, damage, explosions) through Weapon, the bullets, CharacterStatus, Explosion and
+// Building, with units from the host's prefabs set on an empty field; the items of stage 1.
 public class FiringTests
 {
 	static void Field()
@@ -28,7 +28,7 @@ public class FiringTests
 	}
 
 	[Fact]
-	public void B8_BulletsHitKillAndExplodeBuildingsBreakItemsAndSupplyWork()
+	public void B8_BulletsHitKillAndExplodeBuildingsBreakAndSupplyWorks()
 	{
 		Field();
 		var fighter = Spawn("Unit_Player_Fighter", 0, 0);   // gun and missile launcher
@@ -44,15 +44,9 @@ public class FiringTests
 		var building = new GameObject("Building", typeof(BoxCollider), typeof(Building));
 		building.transform.SetParent(new GameObject("Buildings").transform, false);
 		building.transform.position = new Vector3(5.5f, 0, 1);
-		var item = new GameObject("Item", typeof(BoxCollider), typeof(Item));
-		item.GetComponent<Item>().type = 2;
-		item.transform.position = new Vector3(0, 0, -0.9f);
 
 		Engine.Run(1.1f);
 		Assert.NotEmpty(Roots("Bullet_Shell(Clone)"));
-		Assert.Null(GameObject.Find("Item"));
-		Assert.Equal(4, fighter.getWeapon().attackNum);
-		Assert.Equal(6, fighter.getSubWeapon().attackNum);
 		Engine.Run(4.5f);
 		Assert.True(status.hp < 80);   // the squid's beam
 		Assert.Equal(60, fighter.energy);   // the supply bullet: +50
@@ -65,6 +59,31 @@ public class FiringTests
 		Assert.False(squid);
 		Assert.Equal(1, Data_Stage.enemykillNum);
 		Assert.NotEmpty(Roots("Explosion_Unit(Clone)"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// units moved onto stage 1's items: type 1 starts the pilot's skill (しるびあ's repair, at half HP),
+	// type 2 raises the attack of both weapons; each item is gone once taken
+	[Fact]
+	public void B8_UnitsMovedOntoTheItemsOfStage1TakeThem()
+	{
+		var host = MainMenuTests.Menu(new StringWriter());   // the pilots' skills set from their data
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Stage_001");
+		BattleTests.Skip(host);
+		BattleTests.Place(host, 1, 0);
+		BattleTests.Place(host, 2, 1);
+		BattleTests.Begin(host);
+		var armoured = GameObject.Find("Unit_1").GetComponent<CharacterStatus>();
+		var fighter = GameObject.Find("Unit_2").GetComponent<Unit>();
+		Assert.Equal(2, GameObject.Find("Items").transform.childCount);
+		armoured.hp = armoured.getSkillStartHp();
+		foreach (var (from, to) in new[] { ("640 468", "460 576"), ("640 252", "460 144") })
+			foreach (var line in new[] { "down 0 " + from, "up 0 " + from, "move " + to, "down 0 " + to, "up 0 " + to }) host.Do(line);
+		host.Do("wait 3");
+		Assert.Null(GameObject.Find("Items/Item_1"));
+		Assert.Null(GameObject.Find("Items/Item_2"));
+		Assert.True(armoured.hp >= armoured.getSkillStartHp() + armoured.getMaxHp() * 3 / 10 - 3, armoured.hp.ToString());
+		Assert.Equal((4, 6), (fighter.getWeapon().attackNum, fighter.getSubWeapon().attackNum));
 		Assert.Empty(Engine.Errors);
 	}
 

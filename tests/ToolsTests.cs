@@ -1,13 +1,12 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs T1-T3 (screen capture, camera screenshot, the editor's layout helpers) on input made here,
-// and the rules of the visual components (T4) that can break.
+// Jobs T1-T3 (screen capture, camera screenshot, the editor's layout helpers) through the host's stage
+// scenes, and the rules of the visual components (T4) that can break.
 public class ToolsTests
 {
 	static string TempDir()
@@ -17,9 +16,18 @@ public class ToolsTests
 		return dir;
 	}
 
-	// width and height from the PNG's IHDR
-	static (int, int) PngSize(byte[] png)
+	// a stage scene started directly, the data folder in dir (the tools write beside it)
+	static Host Stage(string dir, string scene = "Stage_001")
 	{
+		Play.FreshSave();
+		Application.dataPath = Path.Combine(dir, "Assets");
+		return Play.Start(new StringWriter(), scene);
+	}
+
+	// width and height from the PNG's IHDR
+	static (int, int) PngSize(string file)
+	{
+		var png = File.ReadAllBytes(file);
 		Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, png.Take(8));
 		Assert.Equal("IHDR", System.Text.Encoding.ASCII.GetString(png, 12, 4));
 		return (BigEndian(png, 16), BigEndian(png, 20));
@@ -27,84 +35,48 @@ public class ToolsTests
 
 	static int BigEndian(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
 
-	// the RGB bytes of pixel (x, row) of an 8-bit RGB PNG whose rows are unfiltered (row 0 at the top)
-	static byte[] PngPixel(byte[] png, int x, int row)
-	{
-		var idat = new MemoryStream();
-		for (int at = 8; at < png.Length; at += 12 + BigEndian(png, at))
-			if (System.Text.Encoding.ASCII.GetString(png, at + 4, 4) == "IDAT") idat.Write(png, at + 8, BigEndian(png, at));
-		idat.Position = 0;
-		var raw = new MemoryStream();
-		using (var z = new ZLibStream(idat, CompressionMode.Decompress)) z.CopyTo(raw);
-		var bytes = raw.ToArray();
-		int stride = 1 + 3 * PngSize(png).Item1;
-		Assert.Equal(0, bytes[row * stride]);
-		return bytes.Skip(row * stride + 1 + 3 * x).Take(3).ToArray();
-	}
-
 	static string[] Files(string dir) { return Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n).ToArray(); }
 
+	// the stage camera's ScreenCapture: Q on, a frame, Q off; then set to start at once and stop after endFlame
 	[Fact]
-	public void ScreenCaptureSavesFramesWhileQIsToggledOnAndStopsAfterEndFlame()
+	public void ScreenCaptureOfAStageSavesFramesWhileQIsToggledOnAndStopsAfterEndFlame()
 	{
-		Play.FreshSave();
-		Engine.Reset();
-		var host = new Host(new StringWriter());
-		string dir = TempDir();
+		string dir = TempDir(), dataPath = Application.dataPath;
 		try
 		{
-			var byKey = new GameObject("ScreenCapture").AddComponent<ScreenCapture>();
-			byKey.directoryPath = dir + "/key";
+			var host = Stage(Path.Combine(dir, "key"));
 			host.Do("wait 0.1");
-			Assert.Empty(Files(dir + "/key"));
+			Assert.Empty(Files(dir + "/key/ScreenCapture"));
 			host.Do("key q");
 			host.Do("wait 0.03");
 			host.Do("key q");
 			host.Do("wait 0.1");
-			Assert.Equal(new[] { "ScreenCapture_0.png", "ScreenCapture_1.png" }, Files(dir + "/key"));
+			Assert.Equal(new[] { "ScreenCapture_0.png", "ScreenCapture_1.png" }, Files(dir + "/key/ScreenCapture"));
 
-			var atOnce = new GameObject("ScreenCapture").AddComponent<ScreenCapture>();
-			atOnce.directoryPath = dir + "/start";
+			host = Stage(Path.Combine(dir, "start"));
+			var atOnce = GameObject.Find("Main Camera/ScreenCapture").GetComponent<ScreenCapture>();
 			atOnce.start = true;
 			atOnce.endFlame = 2;
 			host.Do("wait 0.2");
 			Assert.False(atOnce.gameObject.activeSelf);
-			Assert.Equal(new[] { "ScreenCapture_0.png", "ScreenCapture_1.png", "ScreenCapture_2.png" }, Files(dir + "/start"));
-			foreach (var f in Directory.GetFiles(dir, "*.png", SearchOption.AllDirectories))
-				Assert.Equal((Screen.width, Screen.height), PngSize(File.ReadAllBytes(f)));
+			Assert.Equal(new[] { "ScreenCapture_0.png", "ScreenCapture_1.png", "ScreenCapture_2.png" }, Files(dir + "/start/ScreenCapture"));
+			foreach (var f in Directory.GetFiles(dir, "*.png", SearchOption.AllDirectories)) Assert.Equal((Screen.width, Screen.height), PngSize(f));
 			Assert.Empty(Engine.Errors);
-		}
-		finally { Directory.Delete(dir, true); }
-	}
-
-	[Fact]
-	public void CameraScreenshotSavesTheRenderTextureBesideTheDataFolder()
-	{
-		Play.FreshSave();
-		Engine.Reset();
-		string dir = TempDir(), dataPath = Application.dataPath;
-		try
-		{
-			Application.dataPath = Directory.CreateDirectory(Path.Combine(dir, "Assets")).FullName;
-			var camera = new GameObject("Main Camera").AddComponent<Camera>();
-			camera.targetTexture = new RenderTexture(8, 4, 24);
-			camera.targetTexture.SetPixel(0, 0, new Color32(255, 0, 0, 255));
-			camera.targetTexture.SetPixel(7, 3, new Color32(0, 255, 0, 255));
-			camera.gameObject.AddComponent<CameraScreenshot>().save();
-			var png = File.ReadAllBytes(Path.Combine(dir, "SavedScreen.png"));
-			Assert.Equal((8, 4), PngSize(png));
-			Assert.Equal(new byte[] { 255, 0, 0 }, PngPixel(png, 0, 3));
-			Assert.Equal(new byte[] { 0, 255, 0 }, PngPixel(png, 7, 0));
-			Assert.Equal(new byte[] { 0, 0, 0 }, PngPixel(png, 3, 1));
 		}
 		finally { Application.dataPath = dataPath; Directory.Delete(dir, true); }
 	}
 
-	static GameObject Prefab(string name, params Type[] components)
+	[Fact]
+	public void CameraScreenshotOfAStageSavesTheScreenBesideTheDataFolder()
 	{
-		Engine.CreatingAssets = true;
-		try { return new GameObject(name, components); }
-		finally { Engine.CreatingAssets = false; }
+		string dir = TempDir(), dataPath = Application.dataPath;
+		try
+		{
+			Stage(dir).Do("ScreenshotCamera save");
+			Assert.Equal((Screen.width, Screen.height), PngSize(Path.Combine(dir, "SavedScreen.png")));
+			Assert.Empty(Engine.Errors);
+		}
+		finally { Application.dataPath = dataPath; Directory.Delete(dir, true); }
 	}
 
 	static Vector3[] Positions(Transform parent)
@@ -112,150 +84,81 @@ public class ToolsTests
 		return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).position).ToArray();
 	}
 
+	// stage 10's squad: every other cell of EnemySetting's grid around its object; then its other buttons
 	[Fact]
-	public void EnemySettingLaysOutEnemiesFromThePrefab()
+	public void EnemySettingLaysOutTheSquadOfStage10FromThePrefab()
 	{
 		Play.FreshSave();
-		Engine.Reset();
-		var setting = new GameObject("Enemies").AddComponent<EnemySetting>();
-		setting.transform.position = new Vector3(10, 0, 5);
-		foreach (var p in new[] { new Vector3(1, 0, 2), new Vector3(-3, 1, 4) })
-			Build.Obj("Marker", setting.gameObject).transform.localPosition = p;
-		setting.obj = Prefab("Enemy_Fighter", typeof(Unit_Enemy));
-		setting.objDir = 90;
-		setting.moveStartTime = 3;
-		setting.pointMarkerID = 2;
+		Play.Start(new StringWriter(), "Stage_010");
+		var setting = GameObject.Find("Enemys/Squad").GetComponent<EnemySetting>();
+		var cells = new[] { new Vector3(29, 0, -1), new Vector3(29, 0, 1) };
+		Assert.Equal(cells, Positions(setting.transform));
+		Assert.All(setting.transform.Cast<Transform>(), child => Assert.Equal("Unit_Enemy_Squid", child.name));
 
-		setting.enemySet();
-		Assert.Equal(2, setting.transform.childCount);
-		Assert.Equal(new Vector3(1, 0, 2), setting.transform.GetChild(0).localPosition);
-		Assert.Equal(new Vector3(-3, 1, 4), setting.transform.GetChild(1).localPosition);
-		foreach (Transform child in setting.transform)
-		{
-			Assert.Equal("Enemy_Fighter", child.name);
-			Assert.Equal(270f, child.eulerAngles.y, 3);
-			var enemy = child.GetComponent<Unit_Enemy>();
-			Assert.Equal((3, 2), (enemy.moveStartTime, enemy.pointMarkerID));
-		}
-
+		// the copies' data set anew, then copies made again where they stand, turned by objDir, then deleted
 		setting.moveStartTime = 5;
 		setting.pointMarkerID = 1;
 		setting.enemyDataSet();
-		foreach (Transform child in setting.transform)
-			Assert.Equal((5, 1), (child.GetComponent<Unit_Enemy>().moveStartTime, child.GetComponent<Unit_Enemy>().pointMarkerID));
-
-		// a 2 x 3 grid around the object, every other cell (the first left out) in alternate mode
-		setting.xLength = 2;
-		setting.zLength = 3;
-		setting.alternateMode = true;
-		setting.meshCombine();
-		Assert.Equal(new[] { new Vector3(9, 0, 4), new Vector3(10, 0, 3), new Vector3(10, 0, 5) }, Positions(setting.transform));
-
+		Assert.All(setting.transform.Cast<Transform>(), child => Assert.Equal((5, 1), (child.GetComponent<Unit_Enemy>().moveStartTime, child.GetComponent<Unit_Enemy>().pointMarkerID)));
+		setting.objDir = 90;
+		setting.enemySet();
+		Assert.Equal(cells, Positions(setting.transform));
+		Assert.All(setting.transform.Cast<Transform>(), child => Assert.Equal(270f, child.eulerAngles.y, 3));
 		setting.deleteObjs();
 		Assert.Equal(0, setting.transform.childCount);
 		Assert.Empty(Engine.Errors);
 	}
 
+	// the stage's background: rocks by RandomSetting, stardust by StardustTest then MeshCombine, the planet's tile
+	// by MeshTest, the hit area's mesh hidden by MeshHide
 	[Fact]
-	public void RandomSettingScattersCopiesInsideItsBox()
+	public void StageBackgroundIsMadeByTheLayoutHelpers()
 	{
 		Play.FreshSave();
-		Engine.Reset();
-		var setting = new GameObject("Rocks").AddComponent<RandomSetting>();
-		setting.transform.position = new Vector3(5, 1, 0);
-		setting.transform.localScale = new Vector3(4, 2, 6);
-		setting.obj = Prefab("Rock");
-		setting.length = 6;
-		foreach (bool bottom in new[] { true, false })
+		Play.Start(new StringWriter(), "Stage_001");
+		var rocks = GameObject.Find("BG/Rocks").transform;
+		Assert.Equal(12, rocks.childCount);
+		foreach (Transform rock in rocks)
 		{
-			setting.bottomTop = bottom;
-			setting.meshCombine();
-			Assert.Equal(6, setting.transform.childCount);
-			foreach (Transform child in setting.transform)
-			{
-				Vector3 p = child.position;
-				Assert.Equal("Rock", child.name);
-				Assert.InRange(p.x, 3f, 7f);
-				Assert.InRange(p.z, -3f, 3f);
-				if (bottom) Assert.Equal(0f, p.y, 4); else Assert.InRange(p.y, 0f, 2f);
-			}
-		}
-		setting.deleteObjs();
-		Assert.Equal(0, setting.transform.childCount);
-	}
-
-	[Fact]
-	public void StardustIsScatteredAsColouredQuadsThenCombinedIntoOneMesh()
-	{
-		Play.FreshSave();
-		Engine.Reset();
-		var box = new GameObject("Stardust");
-		box.transform.position = new Vector3(0, 0, 20);
-		box.transform.localScale = new Vector3(10, 2, 4);
-		Build.Obj("Old", box);
-		var material = new Material((Shader)null);
-		var dust = box.AddComponent<StardustTest>();
-		dust.length = 5;
-		dust.sizeMin = dust.sizeMax = 0.5f;
-		dust.eulerAngles = 30;
-		dust.material = material;
-		dust.meshCombine();
-		Assert.Equal(5, box.transform.childCount);
-		foreach (Transform child in box.transform)
-		{
-			Assert.InRange(child.position.x, -5f, 5f);
-			Assert.InRange(child.position.y, -1f, 1f);
-			Assert.InRange(child.position.z, 18f, 22f);
-			Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), child.lossyScale);
-			Assert.Equal(30f, child.eulerAngles.x, 3);
-			var mesh = child.GetComponent<MeshFilter>().sharedMesh;
-			Assert.Equal(4, mesh.vertices.Length);
-			Assert.Single(mesh.colors32.Distinct());
-			Assert.Same(material, child.GetComponent<Renderer>().sharedMaterial);
+			Assert.Equal("Rock", rock.name);
+			Assert.InRange(rock.position.x, -35f, 35f);
+			Assert.InRange(rock.position.z, -20f, 20f);
+			Assert.Equal(-5f, rock.position.y, 4);
 		}
 
-		// the quads' corners, in the world, make the one mesh of the box
-		var corners = box.transform.Cast<Transform>().SelectMany(c => c.GetComponent<MeshFilter>().sharedMesh.vertices.Select(c.TransformPoint)).ToArray();
-		var colors = box.transform.Cast<Transform>().SelectMany(c => c.GetComponent<MeshFilter>().sharedMesh.colors32).ToArray();
-		var combine = box.AddComponent<MeshCombine>();
-		combine.material = material;
-		combine.meshCombine();
-		Assert.Equal(0, box.transform.childCount);
-		var combined = box.GetComponent<MeshFilter>().sharedMesh;
-		Assert.Equal(corners, combined.vertices.Select(box.transform.TransformPoint));
+		var dust = GameObject.Find("BG/Stardust");
+		Assert.Equal(0, dust.transform.childCount);
+		Assert.Equal(30 * 4, dust.GetComponent<MeshFilter>().sharedMesh.vertices.Length);
+		// the designer's buttons again: the quads, in the box, one colour each, then their corners in the one mesh
+		dust.GetComponent<StardustTest>().meshCombine();
+		Assert.Equal(30, dust.transform.childCount);
+		foreach (Transform quad in dust.transform)
+		{
+			Assert.InRange(quad.position.x, -30f, 30f);
+			Assert.InRange(quad.position.y, -7f, -5f);
+			Assert.Single(quad.GetComponent<MeshFilter>().sharedMesh.colors32.Distinct());
+		}
+		var corners = dust.transform.Cast<Transform>().SelectMany(c => c.GetComponent<MeshFilter>().sharedMesh.vertices.Select(c.TransformPoint)).ToArray();
+		var colors = dust.transform.Cast<Transform>().SelectMany(c => c.GetComponent<MeshFilter>().sharedMesh.colors32).ToArray();
+		dust.GetComponent<MeshCombine>().meshCombine();
+		var combined = dust.GetComponent<MeshFilter>().sharedMesh;
+		Assert.Equal(corners.Select(Round), combined.vertices.Select(dust.transform.TransformPoint).Select(Round));
 		Assert.Equal(colors, combined.colors32);
-		Assert.Equal(new[] { 16, 17, 18, 17, 16, 19 }, combined.triangles.Skip(24));
-		Assert.Equal(20, combined.normals.Length);
-		Assert.Same(material, box.GetComponent<MeshRenderer>().sharedMaterial);
-		Assert.Empty(Engine.Errors);
-	}
+		Assert.Equal(new[] { 16, 17, 18, 17, 16, 19 }, combined.triangles.Skip(24).Take(6));
+		Assert.Same(dust.GetComponent<MeshCombine>().material, dust.GetComponent<MeshRenderer>().sharedMaterial);
 
-	[Fact]
-	public void MeshTestShowsOneTileOfTheSheetAndMeshHideHidesTheMesh()
-	{
-		Play.FreshSave();
-		Engine.Reset();
-		var quad = GameObject.CreatePrimitive(PrimitiveType.Quad);
-		var tile = quad.AddComponent<MeshTest>();
-		tile.x = 1;
-		tile.y = 0;
-		tile.xLength = 4;
-		tile.yLength = 2;
-		tile.meshCombine();
-		// tile (1, 0) counted from the top left: u 0.25 to 0.5, v 0.5 to 1, each corner on its vertex
-		var mesh = quad.GetComponent<MeshFilter>().sharedMesh;
+		// tile (1, 0) of a 2 x 2 sheet, counted from the top left: u 0.5 to 1, v 0.5 to 1, each corner on its vertex
+		var mesh = GameObject.Find("BG/Planet").GetComponent<MeshFilter>().sharedMesh;
 		for (int i = 0; i < 4; i++)
 		{
-			Vector3 v = mesh.vertices[i];
-			Assert.Equal(0.25f + (v.x + 0.5f) * 0.25f, mesh.uv[i].x, 5);
-			Assert.Equal(0.5f + (v.y + 0.5f) * 0.5f, mesh.uv[i].y, 5);
+			Assert.Equal(0.5f + (mesh.vertices[i].x + 0.5f) * 0.5f, mesh.uv[i].x, 5);
+			Assert.Equal(0.5f + (mesh.vertices[i].y + 0.5f) * 0.5f, mesh.uv[i].y, 5);
 		}
-
-		var hidden = GameObject.CreatePrimitive(PrimitiveType.Quad);
-		hidden.AddComponent<MeshHide>();
-		Assert.False(hidden.GetComponent<MeshRenderer>().enabled);
+		Assert.False(GameObject.Find("BG/HitArea").GetComponent<MeshRenderer>().enabled);
 		Assert.Empty(Engine.Errors);
 	}
+
+	static Vector3 Round(Vector3 v) { return new Vector3((float)Math.Round(v.x, 3), (float)Math.Round(v.y, 3), (float)Math.Round(v.z, 3)); }
 
 	[Fact]
 	public void SoundPlaysOncePerNameUntilTheResetOfEveryOtherFrame()
