@@ -150,7 +150,7 @@ public class iTween : MonoBehaviour
 	{
 		if (!_args.Contains(key)) return;
 		var target = _args[key + "target"] as GameObject ?? gameObject;
-		if (target) target.SendMessage(_args[key].ToString(), value, SendMessageOptions.DontRequireReceiver, value != null);
+		if (target) target.SendMessage(_args[key].ToString(), value, value != null);
 	}
 
 	static Func<float, float> Ease(string name)

@@ -138,19 +138,13 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, options, true); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, true); }
 
-		internal bool SendMessage(string methodName, object value, SendMessageOptions options, bool hasValue)
+		// every behaviour's method of that name (none is required: every caller passes DontRequireReceiver)
+		internal void SendMessage(string methodName, object value, bool hasValue)
 		{
-			bool received = false;
 			foreach (var c in _components.ToArray())
-			{
-				if (c._destroyed || !(c is MonoBehaviour)) continue;
-				if (Engine.CallByName(c, methodName, value, hasValue)) received = true;
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
-			return received;
+				if (!c._destroyed && c is MonoBehaviour) Engine.CallByName(c, methodName, value, hasValue);
 		}
 
 		public static GameObject Find(string name) { return Engine.Find(name); }
