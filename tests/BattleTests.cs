@@ -29,7 +29,7 @@ public class BattleTests
 	}
 
 	// screen pixels of a point of the field (the camera looks down from 20 above (0, 0))
-	static string Px(float x, float z) { return (640 + x * 36) + " " + (360 + z * 36); }
+	internal static string Px(float x, float z) { return (640 + x * 36) + " " + (360 + z * 36); }
 
 	// a click on start marker 1..4 ((0, 3), (0, -3), (4, 3), (4, -3)), then a unit chosen in Menu_Unit
 	internal static void Place(Host host, int marker, int unit)

@@ -77,7 +77,7 @@ public class FiringTests
 		var fighter = GameObject.Find("Unit_2").GetComponent<Unit>();
 		Assert.Equal(2, GameObject.Find("Items").transform.childCount);
 		armoured.hp = armoured.getSkillStartHp();
-		foreach (var (from, to) in new[] { ("640 468", "460 576"), ("640 252", "460 144") })
+		foreach (var (from, to) in new[] { (BattleTests.Px(0, 3), BattleTests.Px(-5, 6)), (BattleTests.Px(0, -3), BattleTests.Px(-5, -6)) })
 			foreach (var line in new[] { "down 0 " + from, "up 0 " + from, "move " + to, "down 0 " + to, "up 0 " + to }) host.Do(line);
 		host.Do("wait 3");
 		Assert.Null(GameObject.Find("Items/Item_1"));

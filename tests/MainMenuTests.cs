@@ -6,12 +6,13 @@ using Xunit;
 // Jobs M3-M15 (the main menu), each from the start as a player clicks.
 public class MainMenuTests
 {
-	// a new game's main menu (with the money saved before), opened and its buttons slid in
-	internal static Host Menu(StringWriter output, int money = 0)
+	// a new game's main menu (with the money and what `save` sets saved before), opened and its buttons slid in
+	internal static Host Menu(StringWriter output, int money = 0, System.Action save = null)
 	{
 		Play.FreshSave();
 		Common.init();
 		Data_Status.money = money;
+		if (save != null) save();
 		Common.dataSave();
 		var host = Play.Start(output, "MainMenu");
 		host.Do("wait 1");
@@ -109,16 +110,14 @@ public class MainMenuTests
 	[Fact]
 	public void PilotsWonInStagesOpenTheMenuShowTheirDetailsAndFlyAStage()
 	{
-		Play.FreshSave();
-		Common.init();
-		Data_Status.money = 1500;
-		Data_Pilot.setPilotData("ライス");
-		Data_Pilot.setPilotData("しふぉ");
-		Data_Formation.setFormationPilotID(0, 2);
-		Common.dataSave();
 		var output = new StringWriter();
-		var host = Play.Start(output, "MainMenu");
-		Do(host, "wait 4");
+		var host = Menu(output, 1500, () =>
+		{
+			Data_Pilot.setPilotData("ライス");
+			Data_Pilot.setPilotData("しふぉ");
+			Data_Formation.setFormationPilotID(0, 2);
+		});
+		Do(host, "wait 3");
 		Assert.Equal("1500", Shown("Status_Money/Text"));
 		Assert.Contains("Canvas/Character: [Image/パイロット_", output.ToString());
 		Assert.Contains("Canvas/Status_MessageBar/Text: 新着メールが届いています！", output.ToString());
@@ -399,12 +398,8 @@ public class MainMenuTests
 	public void ListsArePagedByTheirButtonsShowingUnlockedMailsAndClearedStagesWithTheNext()
 	{
 		// the mails up to No.19 that stages 9 and 10 unlock, in the save: all kept and listed when the menu opens
-		Play.FreshSave();
-		Common.init();
-		Data_Status.setMailUnlockNum(19);
-		Common.dataSave();
-		var host = Play.Start(new StringWriter(), "MainMenu");
-		Do(host, "wait 1", "SceneMainMenu buttonClick_menuMail");
+		var host = Menu(new StringWriter(), 0, () => Data_Status.setMailUnlockNum(19));
+		Do(host, "SceneMainMenu buttonClick_menuMail");
 		Assert.Equal(19, Data_Status.mailUnlockNum);
 		Assert.Equal("No.19", Shown("Menu_ButtonList/Buttons/Button_0/Text_ID"));
 		Do(host, "Menu_ButtonList pageNext", "Menu_ButtonList pageNext", "Menu_ButtonList pageNext", "Menu_ButtonList pageNext");
