@@ -81,8 +81,8 @@ public class UI_SerifText : MonoBehaviour
 	 *	
 	 *	@param	num	表示文字数
 	 */
-	protected virtual void textAnimation (int num) {
-		_textSerif.text = _textStr.Substring (0, num);
+	protected virtual void textAnimation (float num) {
+		_textSerif.text = _textStr.Substring (0, (int)num);
 	}
 
 	/**

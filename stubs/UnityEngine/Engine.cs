@@ -290,20 +290,16 @@ namespace UnityEngine
 			MethodInfo m = hasValue ? FindMethod(type, name, 1) : null;
 			if (m != null)
 			{
-				Invoke(target, m, new[] { ConvertTo(value, m.GetParameters()[0].ParameterType) });
+				// as in Unity, the value is not converted: a parameter of another type fails the call
+				var parameter = m.GetParameters()[0].ParameterType;
+				if (value != null && !parameter.IsInstanceOfType(value)) LogException(new MissingMethodException("Failed to call function " + name + " of class " + type.Name + " with a " + value.GetType().Name + " for its " + parameter.Name));
+				else Invoke(target, m, new[] { value });
 				return true;
 			}
 			m = FindMethod(type, name, 0);
 			if (m == null) return false;
 			Invoke(target, m, null);
 			return true;
-		}
-
-		static object ConvertTo(object value, Type type)
-		{
-			if (value == null || type.IsInstanceOfType(value)) return value;
-			if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(type)) return Convert.ChangeType(value, type);
-			return value;
 		}
 
 		internal static void Log(string line) { Output.WriteLine(line); }
