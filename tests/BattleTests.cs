@@ -190,6 +190,15 @@ public class BattleTests
 		host.Do("wait 1");
 		Assert.Equal(new Vector3(2, 0, 2.5f), armoured.transform.position);
 		Assert.False(armoured.transform.Find("SelectUnitIcon(Clone)").gameObject.activeSelf);
+		// a move with a callback (as on an enemy's route), then a plain one: the callback runs once
+		int called = 0;
+		var move = armoured.GetComponent<CharacterMove>();
+		move.move(2, 5, new CallableAction(() => called++));
+		host.Do("wait 2");
+		move.move(2, 2);
+		host.Do("wait 2");
+		Assert.Equal(new Vector3(2, 0, 2), armoured.transform.position);
+		Assert.Equal(1, called);
 		Assert.Empty(Engine.Errors);
 	}
 

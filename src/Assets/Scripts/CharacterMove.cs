@@ -179,7 +179,9 @@ public class CharacterMove : MonoBehaviour
         }
         if (this._compFunc != null)
         {
-            this._compFunc.Call(new object[0]);
+            ICallable func = this._compFunc;
+            this._compFunc = null;
+            func.Call(new object[0]);
         }
     }
     
