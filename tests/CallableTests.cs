@@ -39,4 +39,26 @@ public class CallableTests
 		Engine.Run(0.2f);
 		Assert.Equal(1, called);
 	}
+
+	// timers paused and resumed run once each, in their own slots, and are gone after they ran
+	[Fact]
+	public void PausedTimersResumeOnceEach()
+	{
+		Engine.Reset();
+		int first = 0, second = 0;
+		var timer = Build.Obj("timer", typeof(TimerFunc)).GetComponent<TimerFunc>();
+		timer.setLength(3);
+		timer.setFunc(new kr(() => first++), 1f);
+		timer.setFunc(new kr(() => second++), 2f);
+		Engine.Run(0.5f);
+		timer.pauseAllFunc();
+		Engine.Run(3f);
+		Assert.Equal(0, first + second);
+		timer.startAllFunc();
+		Engine.Run(2f);
+		timer.pauseAllFunc();
+		timer.startAllFunc();
+		Engine.Run(2f);
+		Assert.Equal(new[] { 1, 1 }, new[] { first, second });
+	}
 }

@@ -105,7 +105,7 @@ public class TimerFunc : MonoBehaviour
 		for(int i = 0; i < length; i++)
 			if(_coroutines[i] != null && _savePauseTime[i] != -1)
 				if(_savePauseTime[i] > 0)
-					setFunc(_savefunc[i], _savePauseTime[i]);
+					_coroutines[i] = StartCoroutine(onFunc(i, _savePauseTime[i], _savefunc[i]));	//元の番号で再開
 				else
 				{
 					_coroutines[i] = null;
