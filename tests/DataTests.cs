@@ -42,4 +42,18 @@ public class DataTests
 		Assert.Equal(1, Data_Formation.getFormationUnitID(2));
 		Assert.Equal("本部隊員", Data_Pilot.getPilots_Name(2));
 	}
+
+	// experience raised past the cap: the last level with its bar full, the max-level flag set
+	[Fact]
+	public void PilotExperienceCappedIsTheLastLevelFull()
+	{
+		Engine.Reset();
+		Play.FreshSave();
+		Common.init();
+		Data_Pilot.setPilots_Exp(0, 99999);
+		Data_Pilot.settingPilotLevels();
+		Assert.Equal(30, Data_Pilot.getPilotLevel(0));
+		Assert.Equal(Data_Pilot.getPilotLevelUpNextExp(0), Data_Pilot.getPilotLevelUpExp(0));
+		Assert.True(Data_Pilot.getPilotLevelMaxFlag(0));
+	}
 }

@@ -46,7 +46,7 @@ public class Data_Pilot : MonoBehaviour
     private static int[] _pilotLevelUpNextExp;
 
     [NonSerialized]
-    private static int _maxExp = 2514;
+    private static int _maxExp = 2888;
 
     [NonSerialized]
     private static int _maxLevel = 30;
