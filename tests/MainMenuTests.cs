@@ -91,6 +91,7 @@ public class MainMenuTests
 		var output = new StringWriter();
 		var host = Menu(output);
 		Data_Pilot.setPilotData("本部隊員");
+		Data_Pilot.setExpPilotLevel(2, 25);
 		Data_Formation.setFormationPilotID(3, 2);
 		Do(host, "SceneMainMenu buttonClick_menuPilot", "Menu_IconList iconClick 0");
 		Assert.Null(GameObject.Find("Menu_PilotDetails/Button_Sale"));
@@ -98,9 +99,10 @@ public class MainMenuTests
 		Assert.Equal("Image/パイロット_本部隊員", GameObject.Find("Menu_CharacterImage/Character").GetComponent<Image>().sprite.name);
 		Assert.NotNull(GameObject.Find("Menu_PilotDetails/Button_Sale"));
 		Do(host, "SceneMainMenu menuPilot_sale");
-		Assert.Equal("除隊させますか？\n除隊による獲得資金:1200", Shown("Menu_YesOrNo/Text_Details"));
+		// level 3: 1200 and 40 a level above the first, shown then paid
+		Assert.Equal("除隊させますか？\n除隊による獲得資金:1280", Shown("Menu_YesOrNo/Text_Details"));
 		Do(host, "Menu_YesOrNo yesClick");
-		Assert.Equal(1200, Data_Status.money);
+		Assert.Equal(1280, Data_Status.money);
 		Assert.Equal(string.Empty, Data_Pilot.getPilots_Name(2));
 		Assert.Equal(-1, Data_Formation.getFormationPilotID(3));
 		Assert.Empty(Engine.Errors);

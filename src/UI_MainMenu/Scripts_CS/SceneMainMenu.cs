@@ -657,7 +657,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuClose();
         menuClose();
-        Data_Status.addMoney(((int)(1200 + (20 * System.Convert.ToDouble(Data_Pilot.getPilotLevel(_tmpSelectID) - 1)))));
+        Data_Status.addMoney(((int)(1200 + (40 * System.Convert.ToDouble(Data_Pilot.getPilotLevel(_tmpSelectID) - 1)))));
         updateMoney();
         Data_Pilot.initPilotData(_tmpSelectID);
         _menuFormation.loadDatas();
