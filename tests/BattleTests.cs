@@ -243,6 +243,8 @@ public class BattleTests
 	{
 		var output = new StringWriter();
 		var host = Enter(output, "Stage_007");
+		// the ring carries parts of another kind than the subspace engine: it moves as without them
+		Resources.Load<GameObject>("Prefab/Unit_Enemy_Ring").GetComponent<Unit_Enemy_AdvancedLevel>().parts = Common.getPartsObj("Parts_Armor");
 		Skip(host);
 		Place(host, 4, 0);
 		Begin(host);

@@ -46,6 +46,10 @@ public class Unit_Enemy_AdvancedLevel : MonoBehaviour
 			{
 				_moveFunc = new CallableAction(moveSubspace);
 			}
+			else
+			{
+				_moveFunc = new CallableAction(moveNormal);
+			}
 		}
 		else
 		{
