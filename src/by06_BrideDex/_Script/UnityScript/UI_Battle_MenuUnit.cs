@@ -64,7 +64,10 @@ public class UI_Battle_MenuUnit : UnityEngine.MonoBehaviour
     public virtual void iconEnter(int id)
     {
         _cursor.SetActive(true);
-        _cursor.transform.position = this.transform.Find(("Icons/Icon_" + id)).transform.position;
+        if ((id != (-1)))
+        {
+            _cursor.transform.position = this.transform.Find(("Icons/Icon_" + id)).transform.position;
+        }
         if (((id != (-1)) && _units[id]))
         {
             Unit unit = _units[id];
