@@ -38,6 +38,12 @@ public class CallableTests
 		Assert.Equal(0, called);
 		Engine.Run(0.2f);
 		Assert.Equal(1, called);
+		// a second delay set while the first is pending: both run
+		timer.setFunc(new kr(() => called++), 1f);
+		Engine.Run(0.5f);
+		timer.setFunc(new kr(() => called += 10), 1f);
+		Engine.Run(1.1f);
+		Assert.Equal(12, called);
 	}
 
 	// timers paused and resumed run once each, in their own slots, and are gone after they ran

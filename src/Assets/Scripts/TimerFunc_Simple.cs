@@ -9,12 +9,13 @@ using System.Linq;							//LINQを使う場合に必要
 public class TimerFunc_Simple : MonoBehaviour
 {
 	private Coroutine	_coroutines;	//コルーチン
+	private int			_count;			//最後に登録した遅延関数の番号
 	
 	
 	//遅延関数((1秒なので重複可能)(void)
 	public virtual void setFunc(Boo.Lang.ICallable func, float time)
 	{
-		_coroutines = StartCoroutine(onFunc(time, func));	//遅延関数を呼ぶ
+		_coroutines = StartCoroutine(onFunc(time, func, ++_count));	//遅延関数を呼ぶ
 	}
 	
 	//遅延関数のキャンセル
@@ -30,13 +31,14 @@ public class TimerFunc_Simple : MonoBehaviour
 	
 	
 	//コルーチン処理
-	private IEnumerator onFunc(float time, Boo.Lang.ICallable func)	//時間, 関数
+	private IEnumerator onFunc(float time, Boo.Lang.ICallable func, int id)	//時間, 関数, 番号
 	{
 		//待機
 		yield return new WaitForSeconds(time);
 		
 		//停止
-		stopFunc();
+		if(id == _count)	//後から登録された遅延関数は止めない
+			stopFunc();
 		
 		if(func != null)
 		{
