@@ -18,6 +18,9 @@ public class ScreenCapture : MonoBehaviour {
 	
 	[System.NonSerialized]
 	private bool _inputFlag=false;
+	
+	[System.NonSerialized]
+	private string _filePath="";
 	public bool start=false;
 	public int endFlame=0;
 	public void Start(){
@@ -38,7 +41,7 @@ public class ScreenCapture : MonoBehaviour {
 		
 		// ディレクトリ
 		if(!Directory.Exists(directoryPath)){Directory.CreateDirectory(directoryPath);}
-		directoryPath = directoryPath + "/ScreenCapture_";
+		_filePath = directoryPath + "/ScreenCapture_";
 		// 出現して即開始
 		if(start==checkTrue){_recFlag = true;}
 	}
@@ -62,7 +65,7 @@ public class ScreenCapture : MonoBehaviour {
         }
 
         if(_recFlag==checkTrue){
-			UnityEngine.ScreenCapture.CaptureScreenshot(directoryPath + _flame + ".png");
+			UnityEngine.ScreenCapture.CaptureScreenshot(_filePath + _flame + ".png");
 			_flame++;
 			
 			if(endFlame>0){
