@@ -95,7 +95,7 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 		}
 		
 		//NEWマークオブジェクトを表示する前の前処理
-		int newsLogoIndex = 1;
+		int newsLogoIndex = 0;
 		for(int i = 0; i < _partsLength; i++)
 		{
 			//パーツフラグをチェック、取得したいパーツが販売されているかどうか

@@ -12,7 +12,7 @@ public class UI_MainMenu_MenuBase : MonoBehaviour {
 	}
 
 	public void setTitleText(string str) {
-		if(_title) _title.text = str;
+		if(getTitle()) _title.text = str;
 	}
 
 	public UI_ButtonSetting_OnMouse getButtonClose() {

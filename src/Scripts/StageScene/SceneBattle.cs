@@ -375,7 +375,7 @@ public class SceneBattle : MonoBehaviour
 				if(_selectObj != null){
 					string _num = _selectObj.name.Replace("Unit_", string.Empty);
 
-					if(Regex.IsMatch(_num, "[0-9]")){
+					if(Regex.IsMatch(_num, "^[0-9]+$")){
 						playSe();
 
 						_selectPointMarkerID = Convert.ToInt32(_num);
