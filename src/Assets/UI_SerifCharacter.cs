@@ -204,6 +204,7 @@ public class UI_SerifCharacter : MonoBehaviour
 	 *	エフェクト強制終了
 	 */
 	public virtual void endEffect () {
+		bool changeFlag = _effectMode == "changeEffect";
 		iTween.Stop (gameObject);
 		_effectFlag = false;
 		
@@ -234,6 +235,11 @@ public class UI_SerifCharacter : MonoBehaviour
 		
 		if (_compFunc != null) {
 			_compFunc.Call (new object[0]);
+		}
+		
+		//入れ替えの退場中だった場合は、続く登場エフェクトも終了
+		if (changeFlag && _effectFlag) {
+			endEffect ();
 		}
 	}
 }
