@@ -18,6 +18,7 @@ public class UI_Battle_StatusSerif : UnityEngine.MonoBehaviour
     private bool _exitFlag;
     private string _serif;
     private ICallable _func;
+    private ICallable _exitFunc;
 
     public UI_Battle_StatusSerif()
     {
@@ -81,7 +82,7 @@ public class UI_Battle_StatusSerif : UnityEngine.MonoBehaviour
     public virtual void changeEffect(string name, string str, ICallable func)
     {
         _timerFunc.stopFunc();
-        if (_exitFlag)
+        if (_exitFlag || !_entryFlag)
         {
             this.entryEffect(name, str, func);
             return;
@@ -93,7 +94,7 @@ public class UI_Battle_StatusSerif : UnityEngine.MonoBehaviour
     // time 秒後にウィンドウを消し、消えきったら func を実行 (null: なし)
     public virtual void endTimerExitEffect(float time, ICallable func)
     {
-        _func = func;
+        _exitFunc = func;
         _timerFunc.stopFunc();
         _timerFunc.setFunc(new CallableAction(delegate() {
             _entryFlag = false;
@@ -106,9 +107,9 @@ public class UI_Battle_StatusSerif : UnityEngine.MonoBehaviour
     {
         _exitFlag = true;
         _noise.SetActive(false);
-        if ((_func != null))
+        if ((_exitFunc != null))
         {
-            _func.Call(new object[] {});
+            _exitFunc.Call(new object[] {});
         }
     }
 
