@@ -112,7 +112,7 @@ public class UI_MainMenu_MenuStageSelect : MonoBehaviour
 		}
 		else
 		{
-			if(buttons[showPageMaxCount-1].gameObject.activeSelf == enabled && maxStageClearFlagNo > (_uiMainMenuButtonList.getPageNum() + 1) * buttons.Length)
+			if(maxStageClearFlagNo > (_uiMainMenuButtonList.getPageNum() + 1) * buttons.Length)
 				transform.Find("Button_Next").gameObject.SetActive(true);
 			else
 				transform.Find("Button_Next").gameObject.SetActive(false);

@@ -35,7 +35,6 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 
 	public virtual void loadDatas(){
 
-		bool flag = true;
 		
 		GameObject[] objs = _uiMainMenuButtonList.getButtons();
 		
@@ -99,7 +98,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 			(transform.Find("Button_Back")).gameObject.SetActive(false);
 
 		}else{
-			if(objs[allLength - 1].gameObject.activeSelf == flag && mailUnlockNum > (_uiMainMenuButtonList.getPageNum() + 1) * objs.Length){
+			if(mailUnlockNum > (_uiMainMenuButtonList.getPageNum() + 1) * objs.Length){
 				(transform.Find("Button_Next")).gameObject.SetActive(true);
 			}else{
 				(transform.Find("Button_Next")).gameObject.SetActive(false);
