@@ -90,7 +90,6 @@ namespace UnityEngine
 		public int[] triangles = new int[0];
 		public Color32[] colors32 = new Color32[0];
 		public Vector3[] normals = new Vector3[0];
-		public bool dynamic;
 
 		public void RecalculateNormals()
 		{
@@ -117,7 +116,7 @@ namespace UnityEngine
 			bounds = new Bounds((min + max) / 2, max - min);
 		}
 
-		public void MarkDynamic() { dynamic = true; }
+		public void MarkDynamic() { }
 
 		internal override Object CloneAsset()
 		{
@@ -201,6 +200,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
+		// not Unity's: how often Play was called (for the tests)
 		public int playCount;
 
 		public bool isPlaying { get; private set; }
@@ -328,12 +328,11 @@ namespace UnityEngine
 
 	public class Sprite : Object { }
 
-	// a camera looking straight down at the x/z plane: its height (y) is the zoom
+	// a camera looking straight down at the x/z plane: its height (y) is the zoom, as many world units
+	// seen across the screen's height as the plane lies below it
 	public class Camera : Behaviour
 	{
 		public RenderTexture targetTexture;
-		// world units seen across the screen's height per unit of the camera's height
-		public float viewScale = 1f;
 
 		public static Camera main
 		{
@@ -344,7 +343,7 @@ namespace UnityEngine
 			}
 		}
 
-		float UnitsPerPixel(float depth) { return depth * viewScale / Screen.height; }
+		float UnitsPerPixel(float depth) { return depth / Screen.height; }
 
 		// screen pixels onto the plane `z` units below the camera (z: the point's distance from the camera)
 		public Vector3 ScreenToWorldPoint(Vector3 p)

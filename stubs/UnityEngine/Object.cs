@@ -208,7 +208,6 @@ namespace UnityEngine
 		internal float _waitUntil = -1;
 		internal Coroutine _waitFor;
 		internal bool _done;
-		internal bool _waitFrame;
 	}
 
 	public class YieldInstruction { }
