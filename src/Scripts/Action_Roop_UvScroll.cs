@@ -33,9 +33,9 @@ public class Action_Roop_UvScroll : MonoBehaviour
 		_actionBase.setOnFunc(new CallableFunc(args => { on(); return null; }));
 		_actionBase.setOffFunc(new CallableFunc(args => { off(); return null; }));
 		_actionBase.setSwitchFunc(new CallableFunc(args => { flip((bool)args[0]); return null; }));
-		GameObject gameObject = new GameObject();
-		gameObject.transform.parent = ((Component)this).transform;
-		_actionRoop = (Action_Roop)((object)gameObject.gameObject.AddComponent(typeof(Action_Roop)));
+		GameObject roopObject = new GameObject();
+		roopObject.transform.parent = ((Component)this).transform;
+		_actionRoop = (Action_Roop)((object)roopObject.gameObject.AddComponent(typeof(Action_Roop)));
 		((Component)_actionRoop).gameObject.SetActive(actionStart);
 		if (xMove == flag && yMove == flag)
 		{
