@@ -28,15 +28,15 @@ public class Action_Roop_UvScroll : MonoBehaviour
 	public virtual void Awake()
 	{
 		bool flag = true;
-		_actionBase = (Action_Base)((object)((Component)this).gameObject.AddComponent(typeof(Action_Base)));
+		_actionBase = (Action_Base)gameObject.AddComponent(typeof(Action_Base));
 		_actionBase.setSelectMode(selectMode);
 		_actionBase.setOnFunc(new CallableFunc(args => { on(); return null; }));
 		_actionBase.setOffFunc(new CallableFunc(args => { off(); return null; }));
 		_actionBase.setSwitchFunc(new CallableFunc(args => { flip((bool)args[0]); return null; }));
 		GameObject roopObject = new GameObject();
-		roopObject.transform.parent = ((Component)this).transform;
-		_actionRoop = (Action_Roop)((object)roopObject.gameObject.AddComponent(typeof(Action_Roop)));
-		((Component)_actionRoop).gameObject.SetActive(actionStart);
+		roopObject.transform.parent = transform;
+		_actionRoop = (Action_Roop)roopObject.AddComponent(typeof(Action_Roop));
+		_actionRoop.gameObject.SetActive(actionStart);
 		if (xMove == flag && yMove == flag)
 		{
 			_actionRoop.setUpdateFunc(new CallableFunc(args => { moveXY(); return null; }));
@@ -49,17 +49,17 @@ public class Action_Roop_UvScroll : MonoBehaviour
 		{
 			_actionRoop.setUpdateFunc(new CallableFunc(args => { moveY(); return null; }));
 		}
-		_material = ((Renderer)((Component)this).GetComponent(typeof(Renderer))).material;
+		_material = ((Renderer)GetComponent(typeof(Renderer))).material;
 	}
 
 	public virtual void on()
 	{
-		((Component)_actionRoop).gameObject.SetActive(true);
+		_actionRoop.gameObject.SetActive(true);
 	}
 
 	public virtual void off()
 	{
-		((Component)_actionRoop).gameObject.SetActive(false);
+		_actionRoop.gameObject.SetActive(false);
 	}
 
 	public virtual void moveXY()

@@ -7,7 +7,7 @@ public class BG_StarParticle : MonoBehaviour
 {
 	public virtual void Start()
 	{
-		ParticleSystem particleSystem = (ParticleSystem)((Component)this).GetComponent(typeof(ParticleSystem));
+		ParticleSystem particleSystem = (ParticleSystem)GetComponent(typeof(ParticleSystem));
 		particleSystem.Pause(true);
 	}
 }
