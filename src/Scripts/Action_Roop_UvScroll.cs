@@ -27,7 +27,7 @@ public class Action_Roop_UvScroll : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		bool flag = true;
+		bool checkTrue = true;
 		_actionBase = (Action_Base)gameObject.AddComponent(typeof(Action_Base));
 		_actionBase.setSelectMode(selectMode);
 		_actionBase.setOnFunc(new CallableFunc(args => { on(); return null; }));
@@ -37,15 +37,15 @@ public class Action_Roop_UvScroll : MonoBehaviour
 		roopObject.transform.parent = transform;
 		_actionRoop = (Action_Roop)roopObject.AddComponent(typeof(Action_Roop));
 		_actionRoop.gameObject.SetActive(actionStart);
-		if (xMove == flag && yMove == flag)
+		if (xMove == checkTrue && yMove == checkTrue)
 		{
 			_actionRoop.setUpdateFunc(new CallableFunc(args => { moveXY(); return null; }));
 		}
-		else if (xMove == flag)
+		else if (xMove == checkTrue)
 		{
 			_actionRoop.setUpdateFunc(new CallableFunc(args => { moveX(); return null; }));
 		}
-		else if (yMove == flag)
+		else if (yMove == checkTrue)
 		{
 			_actionRoop.setUpdateFunc(new CallableFunc(args => { moveY(); return null; }));
 		}
