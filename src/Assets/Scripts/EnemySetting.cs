@@ -23,7 +23,7 @@ public class EnemySetting : MonoBehaviour {
 		GameObject[] objs = new GameObject[obj_num];
 		int tFor1 = 0;
 		for(int i=0;tFor1<obj_num;i=++tFor1){
-			objs[i] = transform.GetChild(i).gameObject as GameObject;
+			objs[i] = transform.GetChild(i).gameObject;
 			pos[i] = new Vector3(objs[i].transform.localPosition.x,objs[i].transform.localPosition.y,objs[i].transform.localPosition.z);
 		}
 
@@ -47,7 +47,7 @@ public class EnemySetting : MonoBehaviour {
 			bufRot.y = -objDir;//小数点以下が密かにバグの入り口になってる
 			bufObj.transform.eulerAngles = bufRot;
 			{
-				Unit_Enemy ue = (((Unit_Enemy )(bufObj.GetComponent(typeof(Unit_Enemy))) as Unit_Enemy ));// Unit_Enemyを読み込む
+				Unit_Enemy ue = bufObj.GetComponent(typeof(Unit_Enemy)) as Unit_Enemy;// Unit_Enemyを読み込む
 				if(ue){
 					ue.moveStartTime = moveStartTime;
 					ue.pointMarkerID = pointMarkerID;
@@ -61,7 +61,7 @@ public class EnemySetting : MonoBehaviour {
 		int obj_num = transform.childCount;
 		int tFor1 = 0;
 		for(int i=0;tFor1<obj_num;i=++tFor1){
-			Unit_Enemy ue = (((Unit_Enemy )(transform.GetChild(i).GetComponent(typeof(Unit_Enemy))) as Unit_Enemy ));// Unit_Enemyを読み込む
+			Unit_Enemy ue = transform.GetChild(i).GetComponent(typeof(Unit_Enemy)) as Unit_Enemy;// Unit_Enemyを読み込む
 			if(ue){
 				ue.moveStartTime = moveStartTime;
 				ue.pointMarkerID = pointMarkerID;
@@ -73,7 +73,7 @@ public class EnemySetting : MonoBehaviour {
 		GameObject[] objs = new GameObject[obj_num];
 		int tFor1 = 0;
 		for(int i=0;tFor1<obj_num;i=++tFor1){
-			objs[i] = transform.GetChild(i).gameObject as GameObject;
+			objs[i] = transform.GetChild(i).gameObject;
 		}
 
 		tFor1 = 0;
@@ -88,7 +88,7 @@ public class EnemySetting : MonoBehaviour {
 		GameObject[] objs = new GameObject[obj_num];
 		int tFor1 = 0;
 		for(int i=0;tFor1<obj_num;i=++tFor1){
-			objs[i] = transform.GetChild(i).gameObject as GameObject;
+			objs[i] = transform.GetChild(i).gameObject;
 		}
 
 		tFor1 = 0;
@@ -122,7 +122,7 @@ public class EnemySetting : MonoBehaviour {
 					bufRot.y = -objDir;//小数点以下が密かにバグの入り口になってる
 					bufObj.transform.eulerAngles = bufRot;
 					{
-						Unit_Enemy ue = (((Unit_Enemy )(bufObj.GetComponent(typeof(Unit_Enemy))) as Unit_Enemy ));// Unit_Enemyを読み込む
+						Unit_Enemy ue = bufObj.GetComponent(typeof(Unit_Enemy)) as Unit_Enemy;// Unit_Enemyを読み込む
 						if(ue){
 							ue.moveStartTime = moveStartTime;
 							ue.pointMarkerID = pointMarkerID;

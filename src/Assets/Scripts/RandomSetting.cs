@@ -16,7 +16,7 @@ public class RandomSetting : MonoBehaviour {
 		GameObject[] objs = new GameObject[obj_num];
 		int tFor1 = 0;
 		for(int i=0;tFor1<obj_num;i=++tFor1){
-			objs[i] = transform.GetChild(i).gameObject as GameObject;
+			objs[i] = transform.GetChild(i).gameObject;
 		}
 
 		tFor1 = 0;
@@ -31,7 +31,7 @@ public class RandomSetting : MonoBehaviour {
 		GameObject[] objs = new GameObject[obj_num];
 		int tFor1 = 0;
 		for(int i=0;tFor1<obj_num;i=++tFor1){
-			objs[i] = transform.GetChild(i).gameObject as GameObject;
+			objs[i] = transform.GetChild(i).gameObject;
 		}
 
 		tFor1 = 0;
