@@ -19,11 +19,11 @@ public class SceneName : MonoBehaviour{
 	
 	public virtual void Awake()
 	{
-		Transform transform;
+		Transform canvas;
 		UI_Fade uI_Fade;
 		
-		transform = GameObject.Find("Canvas").transform;
-		uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
+		canvas = GameObject.Find("Canvas").transform;
+		uI_Fade = ((UI_Fade)(canvas.Find("FadeImage").GetComponent(typeof(UI_Fade))));
 		uI_Fade.fadeInEffect(new kr(delegate() {
 			_timerFunc = ((TimerFunc_Simple)(gameObject.AddComponent(typeof(TimerFunc_Simple))));
 			_timerFunc.setFunc(new kr(delegate() {
@@ -41,8 +41,8 @@ public class SceneName : MonoBehaviour{
 		if (_inputFlag == true)
 		{
 			_inputFlag = false;
-			var transform = GameObject.Find("Canvas").transform;
-			var uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
+			var canvas = GameObject.Find("Canvas").transform;
+			var uI_Fade = ((UI_Fade)(canvas.Find("FadeImage").GetComponent(typeof(UI_Fade))));
 			uI_Fade.stopEffect();
 			uI_Fade.entry();
 			

@@ -20,16 +20,16 @@ public class SceneStartMenu : MonoBehaviour{
 	
 	public virtual void Awake()
 	{
-		Transform transform;
+		Transform canvas;
 		UI_Fade uI_Fade;
 		
 		Common.init();
 		_audioSource = ((AudioSource)(GetComponent(typeof(AudioSource))));
-		transform = GameObject.Find("Canvas").transform;
-		uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
+		canvas = GameObject.Find("Canvas").transform;
+		uI_Fade = ((UI_Fade)(canvas.Find("FadeImage").GetComponent(typeof(UI_Fade))));
 		uI_Fade.fadeInEffect(new kr(delegate() {
 		}));
-		_clickToStart = ((Text)(transform.Find("Text_ClickToStart").GetComponent(typeof(Text))));
+		_clickToStart = ((Text)(canvas.Find("Text_ClickToStart").GetComponent(typeof(Text))));
 		textEffect();
 	}
 	
@@ -69,11 +69,11 @@ public class SceneStartMenu : MonoBehaviour{
 	public virtual void Click()
 	{
 		playSe();
-		Transform transform;
+		Transform canvas;
 		UI_Fade uI_Fade;
 		
-		transform = GameObject.Find("Canvas").transform;
-		uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
+		canvas = GameObject.Find("Canvas").transform;
+		uI_Fade = ((UI_Fade)(canvas.Find("FadeImage").GetComponent(typeof(UI_Fade))));
 		uI_Fade.fadeOutEffect(new kr(delegate() {
 			SceneManager.LoadScene("MainMenu");
 		}));
