@@ -55,12 +55,10 @@ public class SceneStartMenu : MonoBehaviour{
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0.3f, "to", 1, "time", _textEffectTime, "onupdate", "setAlpha", "easeType", "linear", "oncomplete", "textEffect"));
 	}
 	
-	public virtual void setAlpha(float num)
+	public virtual void setAlpha(float alpha)
 	{
-		float alpha;
 		Color color;
 		
-		alpha = num;
 		color = _clickToStart.color;
 		color.a = alpha;
 		_clickToStart.color = color;
