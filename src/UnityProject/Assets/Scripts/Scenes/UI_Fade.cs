@@ -41,10 +41,10 @@ public class UI_Fade : MonoBehaviour{
 		iTween.ValueTo(gameObject, iTween.Hash("from", from, "to", to, "time", fadeTime, "easeType", "linear", "onupdate", "setAlpha", "oncomplete", "completeEffect"));
 	}
 	
-	public virtual void setAlpha(float num)
+	public virtual void setAlpha(float alpha)
 	{
 		Color color = _image.color;
-		color.a = num;
+		color.a = alpha;
 		_image.color = color;
 	}
 	
