@@ -44,11 +44,11 @@ public class StardustEffect : MonoBehaviour{
 		_renderer.material.SetColor("_TintColor", _color);
 	}
 	
-	public virtual void setColor(float num)
+	public virtual void setColor(float brightness)
 	{
-		_color.r = num;
-		_color.g = num;
-		_color.b = num;
+		_color.r = brightness;
+		_color.g = brightness;
+		_color.b = brightness;
 		_renderer.material.SetColor("_TintColor", _color);
 	}
 	
