@@ -21,7 +21,7 @@ public class StardustTest : MonoBehaviour
 	public virtual void deleteObjs()
 	{
 		//すべてのオブジェクトを削除
-		int @childCount = transform.childCount;
+		int childCount = transform.childCount;
 		GameObject[] obj = new GameObject[childCount];
 		
 		for(int j = 0; j < childCount; j++)
@@ -41,7 +41,7 @@ public class StardustTest : MonoBehaviour
 	{
 		//全部の連鎖を削除する
 		//すべてのオブジェクトを削除
-		int @childCount = transform.childCount;
+		int childCount = transform.childCount;
 		GameObject[] obj = new GameObject[childCount];
 		
 		for(int j = 0; j < childCount; j++)
