@@ -20,16 +20,16 @@ public class SceneStartMenu : MonoBehaviour{
 	
 	public virtual void Awake()
 	{
-		Transform transform;
+		Transform canvas;
 		UI_Fade uI_Fade;
 		
 		Common.init();
 		_audioSource = ((AudioSource)(GetComponent(typeof(AudioSource))));
-		transform = GameObject.Find("Canvas").transform;
-		uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
+		canvas = GameObject.Find("Canvas").transform;
+		uI_Fade = ((UI_Fade)(canvas.Find("FadeImage").GetComponent(typeof(UI_Fade))));
 		uI_Fade.fadeInEffect(new kr(delegate() {
 		}));
-		_clickToStart = ((Text)(transform.Find("Text_ClickToStart").GetComponent(typeof(Text))));
+		_clickToStart = ((Text)(canvas.Find("Text_ClickToStart").GetComponent(typeof(Text))));
 		textEffect();
 	}
 	
@@ -55,12 +55,10 @@ public class SceneStartMenu : MonoBehaviour{
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0.3f, "to", 1, "time", _textEffectTime, "onupdate", "setAlpha", "easeType", "linear", "oncomplete", "textEffect"));
 	}
 	
-	public virtual void setAlpha(float num)
+	public virtual void setAlpha(float alpha)
 	{
-		float alpha;
 		Color color;
 		
-		alpha = num;
 		color = _clickToStart.color;
 		color.a = alpha;
 		_clickToStart.color = color;
@@ -69,11 +67,11 @@ public class SceneStartMenu : MonoBehaviour{
 	public virtual void Click()
 	{
 		playSe();
-		Transform transform;
+		Transform canvas;
 		UI_Fade uI_Fade;
 		
-		transform = GameObject.Find("Canvas").transform;
-		uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
+		canvas = GameObject.Find("Canvas").transform;
+		uI_Fade = ((UI_Fade)(canvas.Find("FadeImage").GetComponent(typeof(UI_Fade))));
 		uI_Fade.fadeOutEffect(new kr(delegate() {
 			SceneManager.LoadScene("MainMenu");
 		}));
