@@ -2,7 +2,7 @@ using CompilerGenerated;
 using UnityEngine;
 using Xunit;
 
-// The callback forms (CallableAction with and without arguments, Boo's kr and kv) reaching their
+// The callback forms (CallableAction with and without arguments, Boo's Callback and kv) reaching their
 // targets through the game's own code.
 public class CallableTests
 {
@@ -28,20 +28,20 @@ public class CallableTests
 	}
 
 	[Fact]
-	public void TimerCallsAKrAfterItsTime()
+	public void TimerCallsACallbackAfterItsTime()
 	{
 		Engine.Reset();
 		int called = 0;
 		var timer = Build.Obj("timer", typeof(TimerFunc_Simple)).GetComponent<TimerFunc_Simple>();
-		timer.setFunc(new kr(() => called++), 1f);
+		timer.setFunc(new Callback(() => called++), 1f);
 		Engine.Run(0.9f);
 		Assert.Equal(0, called);
 		Engine.Run(0.2f);
 		Assert.Equal(1, called);
 		// a second delay set while the first is pending: both run
-		timer.setFunc(new kr(() => called++), 1f);
+		timer.setFunc(new Callback(() => called++), 1f);
 		Engine.Run(0.5f);
-		timer.setFunc(new kr(() => called += 10), 1f);
+		timer.setFunc(new Callback(() => called += 10), 1f);
 		Engine.Run(1.1f);
 		Assert.Equal(12, called);
 	}
@@ -54,8 +54,8 @@ public class CallableTests
 		int first = 0, second = 0;
 		var timer = Build.Obj("timer", typeof(TimerFunc)).GetComponent<TimerFunc>();
 		timer.setLength(3);
-		timer.setFunc(new kr(() => first++), 1f);
-		timer.setFunc(new kr(() => second++), 2f);
+		timer.setFunc(new Callback(() => first++), 1f);
+		timer.setFunc(new Callback(() => second++), 2f);
 		Engine.Run(0.5f);
 		timer.pauseAllFunc();
 		Engine.Run(3f);

@@ -4,9 +4,9 @@ namespace CompilerGenerated
 {
 	// Boo の callable: 引数なしの処理 (void())
 	[Serializable]
-	public sealed class kr : CallableAction
+	public sealed class Callback : CallableAction
 	{
-		public kr (Action action) : base (action) {
+		public Callback (Action action) : base (action) {
 		}
 	}
 

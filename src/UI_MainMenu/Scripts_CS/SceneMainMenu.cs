@@ -82,7 +82,7 @@ public class SceneMainMenu : MonoBehaviour
         _menuOptionSaveDelete = (canvasTransform.Find("Menu_Option_SaveDelete")).gameObject;
         _menuOptionSaveDelete.SetActive(false);
         _menuYesOrNo = ((UI_MainMenu_MenuYesOrNo)((canvasTransform.Find("Menu_YesOrNo")).GetComponent(typeof(UI_MainMenu_MenuYesOrNo))));
-        _menuYesOrNo.setNoClickFunc(new CompilerGenerated.kr(menuYesOrNo_no));
+        _menuYesOrNo.setNoClickFunc(new CompilerGenerated.Callback(menuYesOrNo_no));
         _menuYesOrNo.gameObject.SetActive(false);
         _menuWarning = ((UI_MainMenu_Warning)((canvasTransform.Find("Menu_Warning")).GetComponent(typeof(UI_MainMenu_Warning))));
         _menuWarning.gameObject.SetActive(false);
@@ -136,9 +136,9 @@ public class SceneMainMenu : MonoBehaviour
         _menuFormation.loadDatas();
         Data_Pilot.settingPilotLevels();
         _character.changeImage();
-        fade.fadeInEffect(new CompilerGenerated.kr(delegate()
+        fade.fadeInEffect(new CompilerGenerated.Callback(delegate()
         {
-            _statusMessageBar.entryEffect(new CompilerGenerated.kr(statusMessage));
+            _statusMessageBar.entryEffect(new CompilerGenerated.Callback(statusMessage));
             _statusMoney.entryEffect(Data_Status.money, null);
             buttons.entryEffect(null);
         }));
@@ -158,7 +158,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         if (_messageCount < ((Data_Status.statusMessageStrs).Length))
         {
-            _statusMessageBar.setSerifAnimation(Data_Status.statusMessageStrs[_messageCount], new CompilerGenerated.kr(_statusMessage));
+            _statusMessageBar.setSerifAnimation(Data_Status.statusMessageStrs[_messageCount], new CompilerGenerated.Callback(_statusMessage));
             _messageCount++;
         }
         else
@@ -384,7 +384,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuOpen(_menuYesOrNo.gameObject, "確認");
         _menuYesOrNo.setText(RuntimeServices.op_Addition("資金:1200を支払って", "「本部隊員」をパイロットに追加しますか？"));
-        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_RequestPilot));
+        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_RequestPilot));
     }
 
     public virtual void buttonClick_menuMail()
@@ -428,7 +428,7 @@ public class SceneMainMenu : MonoBehaviour
         if (menuOpen(_menuYesOrNo.gameObject, "セーブ", true) == value)
         {
             _menuYesOrNo.setText("セーブしますか？");
-            _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_Save));
+            _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_Save));
             _menuButtons.selectMode_Save();
         }
     }
@@ -555,7 +555,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuOpen(_menuMailDetails.gameObject, "メール詳細");
         _menuMailDetails.loadData(((UI_MainMenu_MenuMail)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuMail)))).getMailData(id));
-        _menuMailDetails.setCloseFunc(new CompilerGenerated.kr(menuClose));
+        _menuMailDetails.setCloseFunc(new CompilerGenerated.Callback(menuClose));
     }
 
     public virtual void menuMailDetails_touchAreaClick()
@@ -568,7 +568,7 @@ public class SceneMainMenu : MonoBehaviour
         _tmpSelectID = id;
         menuOpen(_menuStageSelectDetails.gameObject, "ステージ詳細");
         _menuStageSelectDetails.loadData(((UI_MainMenu_MenuStageSelect)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuStageSelect)))).getStageData(id));
-        _menuStageSelectDetails.setCloseFunc(new CompilerGenerated.kr(menuClose));
+        _menuStageSelectDetails.setCloseFunc(new CompilerGenerated.Callback(menuClose));
     }
 
     public virtual void menuShop_enemyIconClick(int id)
@@ -587,14 +587,14 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuOpen(_menuYesOrNo.gameObject, "確認");
         _menuYesOrNo.setText("本当に「全セーブデータ」を初期化しますか？");
-        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_AllDelete));
+        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_AllDelete));
     }
 
     public virtual void menuOption_otherThanPilotDeleteButtonClick()
     {
         menuOpen(_menuYesOrNo.gameObject, "確認");
         _menuYesOrNo.setText("本当に「パイロットデータ以外の全セーブデータ」を初期化しますか？");
-        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_OtherThanPilotDelete));
+        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_OtherThanPilotDelete));
     }
 
     public virtual void menuOption_fullscreenButtonClick()
@@ -612,7 +612,7 @@ public class SceneMainMenu : MonoBehaviour
             playSe();
             Transform canvasTransform = GameObject.Find("Canvas").transform;
             UI_Fade fade = ((UI_Fade)((canvasTransform.Find("FadeImage")).GetComponent(typeof(UI_Fade))));
-            fade.fadeOutEffect(new CompilerGenerated.kr(() =>
+            fade.fadeOutEffect(new CompilerGenerated.Callback(() =>
             {
                 StageData stageData = ((UI_MainMenu_MenuStageSelect)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuStageSelect)))).getStageData(_tmpSelectID);
                 Data_Stage.stageID = ((UI_MainMenu_MenuStageSelect)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuStageSelect)))).getSelectStageID(_tmpSelectID);
@@ -650,7 +650,7 @@ public class SceneMainMenu : MonoBehaviour
         int cost = ((int)(1200 + (40 * System.Convert.ToDouble(Data_Pilot.getPilotLevel(_tmpSelectID) - 1))));
         menuOpen(_menuYesOrNo.gameObject, "確認");
         _menuYesOrNo.setText(RuntimeServices.op_Addition("除隊させますか？\n除隊による獲得資金:", (object)cost));
-        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_PilotSell));
+        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_PilotSell));
     }
 
     public virtual void menuYesOrNo_yes_PilotSell()
@@ -668,7 +668,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuOpen(_menuYesOrNo.gameObject, "確認");
         _menuYesOrNo.setText("売却しますか？");
-        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_UnitSell));
+        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_UnitSell));
     }
 
     public virtual void menuYesOrNo_yes_UnitSell()
@@ -689,7 +689,7 @@ public class SceneMainMenu : MonoBehaviour
         {
             menuOpen(_menuYesOrNo.gameObject, "確認");
             _menuYesOrNo.setText("購入しますか？");
-            _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_UnitBuy));
+            _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_UnitBuy));
         }
         else
         {
@@ -713,7 +713,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuOpen(_menuYesOrNo.gameObject, "確認");
         _menuYesOrNo.setText("売却しますか？");
-        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_PartsSell));
+        _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_PartsSell));
     }
 
     public virtual void menuYesOrNo_yes_PartsSell()
@@ -734,7 +734,7 @@ public class SceneMainMenu : MonoBehaviour
         {
             menuOpen(_menuYesOrNo.gameObject, "確認");
             _menuYesOrNo.setText("購入しますか？");
-            _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_PartsBuy));
+            _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_PartsBuy));
         }
         else
         {
@@ -791,7 +791,7 @@ public class SceneMainMenu : MonoBehaviour
         playSe();
         Transform canvasTransform = GameObject.Find("Canvas").transform;
         UI_Fade fade = ((UI_Fade)((canvasTransform.Find("FadeImage")).GetComponent(typeof(UI_Fade))));
-        fade.fadeOutEffect(new CompilerGenerated.kr(() =>
+        fade.fadeOutEffect(new CompilerGenerated.Callback(() =>
         {
             Common.setInitFlag(false);
             Common.dataAllDelete();
@@ -804,7 +804,7 @@ public class SceneMainMenu : MonoBehaviour
         playSe();
         Transform canvasTransform = GameObject.Find("Canvas").transform;
         UI_Fade fade = ((UI_Fade)((canvasTransform.Find("FadeImage")).GetComponent(typeof(UI_Fade))));
-        fade.fadeOutEffect(new CompilerGenerated.kr(() =>
+        fade.fadeOutEffect(new CompilerGenerated.Callback(() =>
         {
             Common.setInitFlag(false);
             Common.dataAllDelete_OtherThanPilot();

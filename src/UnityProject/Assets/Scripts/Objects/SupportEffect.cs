@@ -36,7 +36,7 @@ public class SupportEffect : MonoBehaviour{
 		TimerFunc_Simple tf;
 		
 		tf = ((TimerFunc_Simple)(GetComponent(typeof(TimerFunc_Simple))));
-		tf.setFunc(new kr(delegate() {
+		tf.setFunc(new Callback(delegate() {
 			UnityEngine.Object.Destroy(gameObject);
 		}), 4);
 	}

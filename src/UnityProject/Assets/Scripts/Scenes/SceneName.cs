@@ -24,10 +24,10 @@ public class SceneName : MonoBehaviour{
 		
 		transform = GameObject.Find("Canvas").transform;
 		uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
-		uI_Fade.fadeInEffect(new kr(delegate() {
+		uI_Fade.fadeInEffect(new Callback(delegate() {
 			_timerFunc = ((TimerFunc_Simple)(gameObject.AddComponent(typeof(TimerFunc_Simple))));
-			_timerFunc.setFunc(new kr(delegate() {
-				uI_Fade.fadeOutEffect(new kr(delegate() {
+			_timerFunc.setFunc(new Callback(delegate() {
+				uI_Fade.fadeOutEffect(new Callback(delegate() {
 					SceneManager.LoadScene("StartMenu");
 				}));
 			}), 2);

@@ -27,7 +27,7 @@ public class SceneStartMenu : MonoBehaviour{
 		_audioSource = ((AudioSource)(GetComponent(typeof(AudioSource))));
 		transform = GameObject.Find("Canvas").transform;
 		uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
-		uI_Fade.fadeInEffect(new kr(delegate() {
+		uI_Fade.fadeInEffect(new Callback(delegate() {
 		}));
 		_clickToStart = ((Text)(transform.Find("Text_ClickToStart").GetComponent(typeof(Text))));
 		textEffect();
@@ -74,7 +74,7 @@ public class SceneStartMenu : MonoBehaviour{
 		
 		transform = GameObject.Find("Canvas").transform;
 		uI_Fade = ((UI_Fade)(transform.Find("FadeImage").GetComponent(typeof(UI_Fade))));
-		uI_Fade.fadeOutEffect(new kr(delegate() {
+		uI_Fade.fadeOutEffect(new Callback(delegate() {
 			SceneManager.LoadScene("MainMenu");
 		}));
 	}

@@ -13,8 +13,8 @@ public class SceneBattle_001_Effect : UnityEngine.MonoBehaviour
 		gameObject.AddComponent(typeof(SceneBattle_BaseEffect));
 		SceneBattle _SceneBattle = ((SceneBattle) GetComponent(typeof(SceneBattle)));
 		
-		_SceneBattle.setStartEffect(new CompilerGenerated.kr(this.startEffect));
-		_SceneBattle.setEndEffect(new CompilerGenerated.kr(this.endEffect));
+		_SceneBattle.setStartEffect(new CompilerGenerated.Callback(this.startEffect));
+		_SceneBattle.setEndEffect(new CompilerGenerated.Callback(this.endEffect));
 		
 		UnityEngine.Transform Enemys = UnityEngine.GameObject.Find("Enemys").transform;
 		Unit_Enemy _Unit_Enemy = null;
@@ -34,20 +34,20 @@ public class SceneBattle_001_Effect : UnityEngine.MonoBehaviour
 		state.cameraControl = state._SceneBattle_SerifEffect.getCamera();
 		
 		Boo.Lang.ICallable[] effects = new Boo.Lang.ICallable[20];
-		effects[0] = new CompilerGenerated.kr( new SceneBattle_001_Effect.ShowSilvia( state).Invoke);
-		effects[1] = new CompilerGenerated.kr( new SceneBattle_001_Effect.SilviaLongWait( state).Invoke);
-		effects[2] = new CompilerGenerated.kr( new SceneBattle_001_Effect.ShowEighty( state).Invoke);
-		effects[3] = new CompilerGenerated.kr( new SceneBattle_001_Effect.SilviaApologize( state).Invoke);
-		effects[4] = new CompilerGenerated.kr( new SceneBattle_001_Effect.SilviaJump( state).Invoke);
-		effects[5] = new CompilerGenerated.kr( new SceneBattle_001_Effect.ChildUnitsNote( state).Invoke);
-		effects[6] = new CompilerGenerated.kr( new SceneBattle_001_Effect.VictoryConditionNote( state).Invoke);
-		effects[7] = new CompilerGenerated.kr( new SceneBattle_001_Effect.RouteLineNote( state).Invoke);
-		effects[8] = new CompilerGenerated.kr( new SceneBattle_001_Effect.IrregularRouteNote( state).Invoke);
-		effects[9] = new CompilerGenerated.kr( new SceneBattle_001_Effect.ImportantNote( state).Invoke);
-		effects[10] = new CompilerGenerated.kr( new SceneBattle_001_Effect.InitialPositionNote( state).Invoke);
-		effects[11] = new CompilerGenerated.kr( new SceneBattle_001_Effect.MoveEnergyNote( state).Invoke);
-		effects[12] = new CompilerGenerated.kr( new SceneBattle_001_Effect.RemainderNote( state).Invoke);
-		effects[13] = new CompilerGenerated.kr( new SceneBattle_001_Effect.EightyRetort( state).Invoke);
+		effects[0] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.ShowSilvia( state).Invoke);
+		effects[1] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.SilviaLongWait( state).Invoke);
+		effects[2] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.ShowEighty( state).Invoke);
+		effects[3] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.SilviaApologize( state).Invoke);
+		effects[4] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.SilviaJump( state).Invoke);
+		effects[5] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.ChildUnitsNote( state).Invoke);
+		effects[6] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.VictoryConditionNote( state).Invoke);
+		effects[7] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.RouteLineNote( state).Invoke);
+		effects[8] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.IrregularRouteNote( state).Invoke);
+		effects[9] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.ImportantNote( state).Invoke);
+		effects[10] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.InitialPositionNote( state).Invoke);
+		effects[11] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.MoveEnergyNote( state).Invoke);
+		effects[12] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.RemainderNote( state).Invoke);
+		effects[13] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.EightyRetort( state).Invoke);
 		
 		_SceneBattle_BaseEffect.effectStart("作戦タイム", effects);
 	}
@@ -61,12 +61,12 @@ public class SceneBattle_001_Effect : UnityEngine.MonoBehaviour
 		CameraControl cameraControl = state._SceneBattle_SerifEffect.getCamera();
 		
 		Boo.Lang.ICallable[] effects = new Boo.Lang.ICallable[50];
-		effects[0] = new CompilerGenerated.kr( new SceneBattle_001_Effect.EndShowSilvia( state).Invoke);
-		effects[1] = new CompilerGenerated.kr( new SceneBattle_001_Effect.MissionCompleteNote( state).Invoke);
-		effects[2] = new CompilerGenerated.kr( new SceneBattle_001_Effect.EndShowEighty( state).Invoke);
-		effects[3] = new CompilerGenerated.kr( new SceneBattle_001_Effect.SilviaProtest( state).Invoke);
-		effects[4] = new CompilerGenerated.kr( new SceneBattle_001_Effect.CurryPromise( state).Invoke);
-		effects[5] = new CompilerGenerated.kr( new SceneBattle_001_Effect.SilviaCheer( state).Invoke);
+		effects[0] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.EndShowSilvia( state).Invoke);
+		effects[1] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.MissionCompleteNote( state).Invoke);
+		effects[2] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.EndShowEighty( state).Invoke);
+		effects[3] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.SilviaProtest( state).Invoke);
+		effects[4] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.CurryPromise( state).Invoke);
+		effects[5] = new CompilerGenerated.Callback( new SceneBattle_001_Effect.SilviaCheer( state).Invoke);
 		
 		end();
 		
@@ -154,7 +154,7 @@ public class SceneBattle_001_Effect : UnityEngine.MonoBehaviour
 		{
 			state.serifWindow.characterSetImage(0, "パイロット_しるびあ");
 			
-			state.serifWindow.characterEntryEffect(0, ( new CompilerGenerated.kr( new SceneBattle_001_Effect.SilviaEntered( state).Invoke) ));
+			state.serifWindow.characterEntryEffect(0, ( new CompilerGenerated.Callback( new SceneBattle_001_Effect.SilviaEntered( state).Invoke) ));
 		}
 
 		internal StartEffectState state;
@@ -210,7 +210,7 @@ public class SceneBattle_001_Effect : UnityEngine.MonoBehaviour
 			
 			state.serifWindow.setWindowImageMode("R");
 			
-			state.serifWindow.characterEntryEffect(1, ( new CompilerGenerated.kr( new SceneBattle_001_Effect.EightyEntered( state).Invoke) ));
+			state.serifWindow.characterEntryEffect(1, ( new CompilerGenerated.Callback( new SceneBattle_001_Effect.EightyEntered( state).Invoke) ));
 		}
 
 		internal StartEffectState state;
@@ -264,7 +264,7 @@ public class SceneBattle_001_Effect : UnityEngine.MonoBehaviour
 
 		public virtual void  Invoke()
 		{
-			state.serifWindow.characterJumpEffect(0, ( new CompilerGenerated.kr( new SceneBattle_001_Effect.TargetIntroduction( state).Invoke) ));
+			state.serifWindow.characterJumpEffect(0, ( new CompilerGenerated.Callback( new SceneBattle_001_Effect.TargetIntroduction( state).Invoke) ));
 		}
 
 		internal StartEffectState state;
@@ -455,7 +455,7 @@ public class SceneBattle_001_Effect : UnityEngine.MonoBehaviour
 			
 			state.serifWindow.setWindowImageMode("L");
 			
-			state.serifWindow.characterEntryEffect(0, ( new CompilerGenerated.kr( new SceneBattle_001_Effect.EndSilviaEntered( state).Invoke) ));
+			state.serifWindow.characterEntryEffect(0, ( new CompilerGenerated.Callback( new SceneBattle_001_Effect.EndSilviaEntered( state).Invoke) ));
 		}
 
 		internal EndEffectState state;
@@ -509,7 +509,7 @@ public class SceneBattle_001_Effect : UnityEngine.MonoBehaviour
 			
 			state.serifWindow.setWindowImageMode("R");
 			
-			state.serifWindow.characterEntryEffect(1, ( new CompilerGenerated.kr( new SceneBattle_001_Effect.EndEightyEntered( state).Invoke) ));
+			state.serifWindow.characterEntryEffect(1, ( new CompilerGenerated.Callback( new SceneBattle_001_Effect.EndEightyEntered( state).Invoke) ));
 		}
 
 		internal EndEffectState state;

@@ -13,8 +13,8 @@ public class SceneBattle_002_Effect : UnityEngine.MonoBehaviour
 		gameObject.AddComponent(typeof(SceneBattle_BaseEffect));
 		SceneBattle _SceneBattle = ((SceneBattle) GetComponent(typeof(SceneBattle)));
 		
-		_SceneBattle.setStartEffect(new CompilerGenerated.kr(this.startEffect));
-		_SceneBattle.setEndEffect(new CompilerGenerated.kr(this.endEffect));
+		_SceneBattle.setStartEffect(new CompilerGenerated.Callback(this.startEffect));
+		_SceneBattle.setEndEffect(new CompilerGenerated.Callback(this.endEffect));
 		
 		UnityEngine.Transform Enemys = UnityEngine.GameObject.Find("Enemys").transform;
 		Unit_Enemy _Unit_Enemy = null;
@@ -39,15 +39,15 @@ public class SceneBattle_002_Effect : UnityEngine.MonoBehaviour
 		state.cameraControl = state._SceneBattle_SerifEffect.getCamera();
 		
 		Boo.Lang.ICallable[] effects = new Boo.Lang.ICallable[20];
-		effects[0] = new CompilerGenerated.kr( new SceneBattle_002_Effect.ShowPilots( state).Invoke);
-		effects[1] = new CompilerGenerated.kr( new SceneBattle_002_Effect.Nervous( state).Invoke);
-		effects[2] = new CompilerGenerated.kr( new SceneBattle_002_Effect.EightyResolve( state).Invoke);
-		effects[3] = new CompilerGenerated.kr( new SceneBattle_002_Effect.SilviaEncourage( state).Invoke);
-		effects[4] = new CompilerGenerated.kr( new SceneBattle_002_Effect.EightyGo( state).Invoke);
-		effects[5] = new CompilerGenerated.kr( new SceneBattle_002_Effect.EightyJump( state).Invoke);
-		effects[6] = new CompilerGenerated.kr( new SceneBattle_002_Effect.SquidNote( state).Invoke);
-		effects[7] = new CompilerGenerated.kr( new SceneBattle_002_Effect.WaitStrategy( state).Invoke);
-		effects[8] = new CompilerGenerated.kr( new SceneBattle_002_Effect.SilviaAcknowledge( state).Invoke);
+		effects[0] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.ShowPilots( state).Invoke);
+		effects[1] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.Nervous( state).Invoke);
+		effects[2] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.EightyResolve( state).Invoke);
+		effects[3] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.SilviaEncourage( state).Invoke);
+		effects[4] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.EightyGo( state).Invoke);
+		effects[5] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.EightyJump( state).Invoke);
+		effects[6] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.SquidNote( state).Invoke);
+		effects[7] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.WaitStrategy( state).Invoke);
+		effects[8] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.SilviaAcknowledge( state).Invoke);
 		
 		_SceneBattle_BaseEffect.effectStart("作戦タイム", effects);
 	}
@@ -61,9 +61,9 @@ public class SceneBattle_002_Effect : UnityEngine.MonoBehaviour
 		CameraControl cameraControl = state._SceneBattle_SerifEffect.getCamera();
 		
 		Boo.Lang.ICallable[] effects = new Boo.Lang.ICallable[50];
-		effects[0] = new CompilerGenerated.kr( new SceneBattle_002_Effect.EndShowPilots( state).Invoke);
-		effects[1] = new CompilerGenerated.kr( new SceneBattle_002_Effect.EightyRelief( state).Invoke);
-		effects[2] = new CompilerGenerated.kr( new SceneBattle_002_Effect.SilviaPraise( state).Invoke);
+		effects[0] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.EndShowPilots( state).Invoke);
+		effects[1] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.EightyRelief( state).Invoke);
+		effects[2] = new CompilerGenerated.Callback( new SceneBattle_002_Effect.SilviaPraise( state).Invoke);
 		
 		end();
 		
@@ -163,11 +163,11 @@ public class SceneBattle_002_Effect : UnityEngine.MonoBehaviour
 		{
 			state.serifWindow.characterSetImage(0, "パイロット_しるびあ");
 			
-			state.serifWindow.characterEntryEffect(0, ( new CompilerGenerated.kr( new SceneBattle_002_Effect.SilviaEntered( state).Invoke) ));
+			state.serifWindow.characterEntryEffect(0, ( new CompilerGenerated.Callback( new SceneBattle_002_Effect.SilviaEntered( state).Invoke) ));
 			
 			state.serifWindow.characterChangeEffect(1, "パイロット_エイティ", null);
 			
-			state.serifWindow.characterEntryEffect(1, ( new CompilerGenerated.kr( new SceneBattle_002_Effect.EightyEntered( state).Invoke) ));
+			state.serifWindow.characterEntryEffect(1, ( new CompilerGenerated.Callback( new SceneBattle_002_Effect.EightyEntered( state).Invoke) ));
 		}
 
 		internal StartEffectState state;
@@ -269,7 +269,7 @@ public class SceneBattle_002_Effect : UnityEngine.MonoBehaviour
 
 		public virtual void  Invoke()
 		{
-			state.cameraControl.move(-15, 20, 15, 2, ( new CompilerGenerated.kr( new SceneBattle_002_Effect.CameraToEndPosition( state).Invoke) ));
+			state.cameraControl.move(-15, 20, 15, 2, ( new CompilerGenerated.Callback( new SceneBattle_002_Effect.CameraToEndPosition( state).Invoke) ));
 		}
 
 		internal StartEffectState state;
@@ -289,7 +289,7 @@ public class SceneBattle_002_Effect : UnityEngine.MonoBehaviour
 			
 			state._SceneBattle_SerifEffect.setEndCameraPosition(-20, 20, 4);
 			
-			state.cameraControl.move(-30, 20, 0, 2, ( new CompilerGenerated.kr( new SceneBattle_002_Effect.CameraPanSecond( state).Invoke) ));
+			state.cameraControl.move(-30, 20, 0, 2, ( new CompilerGenerated.Callback( new SceneBattle_002_Effect.CameraPanSecond( state).Invoke) ));
 		}
 
 		internal StartEffectState state;
@@ -305,7 +305,7 @@ public class SceneBattle_002_Effect : UnityEngine.MonoBehaviour
 
 		public virtual void  Invoke()
 		{
-			state.serifWindow.characterJumpEffect(1, ( new CompilerGenerated.kr( new SceneBattle_002_Effect.TargetIntroduction( state).Invoke) ));
+			state.serifWindow.characterJumpEffect(1, ( new CompilerGenerated.Callback( new SceneBattle_002_Effect.TargetIntroduction( state).Invoke) ));
 		}
 
 		internal StartEffectState state;
@@ -410,11 +410,11 @@ public class SceneBattle_002_Effect : UnityEngine.MonoBehaviour
 		{
 			state.serifWindow.characterSetImage(0, "パイロット_しるびあ");
 			
-			state.serifWindow.characterEntryEffect(0, ( new CompilerGenerated.kr( new SceneBattle_002_Effect.EndSilviaEntered( state).Invoke) ));
+			state.serifWindow.characterEntryEffect(0, ( new CompilerGenerated.Callback( new SceneBattle_002_Effect.EndSilviaEntered( state).Invoke) ));
 			
 			state.serifWindow.characterChangeEffect(1, "パイロット_エイティ", null);
 			
-			state.serifWindow.characterEntryEffect(1, ( new CompilerGenerated.kr( new SceneBattle_002_Effect.EndEightyEntered( state).Invoke) ));
+			state.serifWindow.characterEntryEffect(1, ( new CompilerGenerated.Callback( new SceneBattle_002_Effect.EndEightyEntered( state).Invoke) ));
 		}
 
 		internal EndEffectState state;

@@ -187,7 +187,7 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 		Action_Roop action_Roop;
 		
 		action_Roop = ((Action_Roop)(_roopObj.GetComponent(typeof(Action_Roop))));
-		action_Roop.setUpdateFunc(new kr(effectUpdate));
+		action_Roop.setUpdateFunc(new Callback(effectUpdate));
 	}
 	
 	public virtual bool checkEffectActive()
