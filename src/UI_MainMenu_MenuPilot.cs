@@ -14,7 +14,7 @@ public class UI_MainMenu_MenuPilot : MonoBehaviour
 		_uiMainMenuIconList.getPilotStatus().gameObject.SetActive(true);
 
 		//UI_MainMenu_IconListにコールバック関数登録
-		_uiMainMenuIconList.setIconEnterFunc(new CompilerGenerated.kv(iconEnter));
+		_uiMainMenuIconList.setIconEnterFunc(new CompilerGenerated.IdCallback(iconEnter));
 		_uiMainMenuIconList.setLoadDataFunc(new CallableAction(loadDatas));
 
 		//番号ロゴと必要パーツ表示

@@ -17,7 +17,7 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 		_uiMainMenuIconList.gameObject.SetActive(true);
 		
 		//UI_MainMenu_IconListにコールバック関数登録
-		_uiMainMenuIconList.setIconEnterFunc(new CompilerGenerated.kv(iconEnter));
+		_uiMainMenuIconList.setIconEnterFunc(new CompilerGenerated.IdCallback(iconEnter));
 		_uiMainMenuIconList.setLoadDataFunc(new CallableAction(loadDatas));
 
 		//番号ロゴと必要パーツ表示

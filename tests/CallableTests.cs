@@ -2,7 +2,7 @@ using CompilerGenerated;
 using UnityEngine;
 using Xunit;
 
-// The callback forms (CallableAction with and without arguments, Boo's Callback and kv) reaching their
+// The callback forms (CallableAction with and without arguments, Boo's Callback and IdCallback) reaching their
 // targets through the game's own code.
 public class CallableTests
 {
@@ -17,7 +17,7 @@ public class CallableTests
 		list.init();
 		int entered = -1, clicked = -1, loaded = 0;
 		list.setIconEnterFunc(CallableAction.withArgs(args => entered = System.Convert.ToInt32(args[0])));
-		list.setIconClickFunc(new kv(id => clicked = id));
+		list.setIconClickFunc(new IdCallback(id => clicked = id));
 		list.setLoadDataFunc(new CallableAction(() => loaded++));
 		list.iconEnter(2);
 		list.iconClick(1);

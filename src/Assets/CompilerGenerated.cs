@@ -12,9 +12,9 @@ namespace CompilerGenerated
 
 	// Boo の callable: id を受け取る処理 (void(int id))、args[0] が id
 	[Serializable]
-	public sealed class kv : CallableAction
+	public sealed class IdCallback : CallableAction
 	{
-		public kv (Action<int> action) : base (args => action (Convert.ToInt32 (args[0]))) {
+		public IdCallback (Action<int> action) : base (args => action (Convert.ToInt32 (args[0]))) {
 		}
 	}
 }

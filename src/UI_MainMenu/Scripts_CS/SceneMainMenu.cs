@@ -323,7 +323,7 @@ public class SceneMainMenu : MonoBehaviour
         if (menuOpen(_menuIconList.gameObject, "ユニット一覧", true) == value)
         {
             ((UI_MainMenu_MenuUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuUnit)))).init();
-            _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuUnit_unitIconClick));
+            _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuUnit_unitIconClick));
             _menuButtons.selectMode_Unit();
         }
     }
@@ -334,7 +334,7 @@ public class SceneMainMenu : MonoBehaviour
         if (menuOpen(_menuIconList.gameObject, "パイロット一覧", true) == value)
         {
             ((UI_MainMenu_MenuPilot)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuPilot)))).init();
-            _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuPilot_pilotIconClick));
+            _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuPilot_pilotIconClick));
             _menuButtons.selectMode_Pilot();
         }
     }
@@ -345,7 +345,7 @@ public class SceneMainMenu : MonoBehaviour
         if (menuOpen(_menuIconList.gameObject, "パーツ一覧", true) == value)
         {
             ((UI_MainMenu_MenuParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuParts)))).init();
-            _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuParts_partsIconClick));
+            _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuParts_partsIconClick));
             _menuButtons.selectMode_Parts();
         }
     }
@@ -366,7 +366,7 @@ public class SceneMainMenu : MonoBehaviour
         if (menuOpen(_menuIconList.gameObject, "ユニット購入") == value)
         {
             ((UI_MainMenu_MenuShopBuyUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyUnit)))).init();
-            _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuShop_unitIconClick));
+            _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuShop_unitIconClick));
         }
     }
 
@@ -376,7 +376,7 @@ public class SceneMainMenu : MonoBehaviour
         if (menuOpen(_menuIconList.gameObject, "パーツ購入") == value)
         {
             ((UI_MainMenu_MenuShopBuyParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyParts)))).init();
-            _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuShop_partsIconClick));
+            _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuShop_partsIconClick));
         }
     }
 
@@ -394,7 +394,7 @@ public class SceneMainMenu : MonoBehaviour
         {
             _menuButtonList.initMode();
             ((UI_MainMenu_MenuMail)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuMail)))).init();
-            _menuButtonList.setButtonClickFunc(new CompilerGenerated.kv(menuMail_iconClick));
+            _menuButtonList.setButtonClickFunc(new CompilerGenerated.IdCallback(menuMail_iconClick));
             _menuButtons.selectMode_Mail();
         }
     }
@@ -406,7 +406,7 @@ public class SceneMainMenu : MonoBehaviour
         {
             _menuButtonList.initMode();
             ((UI_MainMenu_MenuStageSelect)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuStageSelect)))).init();
-            _menuButtonList.setButtonClickFunc(new CompilerGenerated.kv(menuStageSelect_iconClick));
+            _menuButtonList.setButtonClickFunc(new CompilerGenerated.IdCallback(menuStageSelect_iconClick));
             _menuButtons.selectMode_StageSelect();
         }
     }
@@ -417,7 +417,7 @@ public class SceneMainMenu : MonoBehaviour
         if (menuOpen(_menuIconList.gameObject, "敵図鑑", true) == value)
         {
             ((UI_MainMenu_MenuEnemy)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuEnemy)))).init();
-            _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuShop_enemyIconClick));
+            _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuShop_enemyIconClick));
             _menuButtons.selectMode_PictureBook();
         }
     }
@@ -508,7 +508,7 @@ public class SceneMainMenu : MonoBehaviour
         _tmpSelectID = id;
         menuOpen(_menuIconList.gameObject, "部隊編成＿ユニット選択");
         ((UI_MainMenu_MenuUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuUnit)))).init();
-        _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuUnit_unitIconClick));
+        _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuUnit_unitIconClick));
     }
 
     public virtual void menuFormation_pilotIconClick(int id)
@@ -516,7 +516,7 @@ public class SceneMainMenu : MonoBehaviour
         _tmpSelectID = id;
         menuOpen(_menuIconList.gameObject, (string)RuntimeServices.op_Addition("部隊編成", "＿パイロット選択"));
         ((UI_MainMenu_MenuPilot)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuPilot)))).init();
-        _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuPilot_pilotIconClick));
+        _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuPilot_pilotIconClick));
     }
 
     public virtual void menuFormation_partsIconClick(int id)
@@ -524,7 +524,7 @@ public class SceneMainMenu : MonoBehaviour
         _tmpSelectID = id;
         menuOpen(_menuIconList.gameObject, (string)RuntimeServices.op_Addition("部隊編成", "＿パーツ選択"));
         ((UI_MainMenu_MenuParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuParts)))).init();
-        _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuParts_partsIconClick));
+        _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuParts_partsIconClick));
     }
 
     public virtual void menuShop_unitIconClick(int id)
