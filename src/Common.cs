@@ -263,26 +263,26 @@ public class Common : MonoBehaviour
 
     public static GameObject getShortDistanceEnemyUnitObj(Vector3 vec3, int distance)
     {
-        float num = -1f;
-        int num2 = -1;
-        int num3 = Extensions.get_length(_enemyUnitObjs);
-        for (int i = 0; i < num3; i++)
+        float shortDistance = -1f;
+        int shortID = -1;
+        int length = Extensions.get_length(_enemyUnitObjs);
+        for (int i = 0; i < length; i++)
         {
             if (_enemyUnitObjs[i] != null)
             {
-                float num4 = (_enemyUnitObjs[i].transform.position - vec3).magnitude;
-                if (!(num4 >= (float)distance) && (num4 < num || num == -1f))
+                float unitDistance = (_enemyUnitObjs[i].transform.position - vec3).magnitude;
+                if (!(unitDistance >= (float)distance) && (unitDistance < shortDistance || shortDistance == -1f))
                 {
-                    num2 = i;
-                    num = num4;
+                    shortID = i;
+                    shortDistance = unitDistance;
                 }
             }
         }
-        if (num2 == -1)
+        if (shortID == -1)
         {
             return null;
         }
-        return _enemyUnitObjs[num2].gameObject;
+        return _enemyUnitObjs[shortID].gameObject;
     }
 
     public static void setPlayerUnitObjs(GameObject[] objs)
@@ -293,52 +293,52 @@ public class Common : MonoBehaviour
 
     public static GameObject getShortDistancePlayerUnitObj(Vector3 vec3)
     {
-        float num = -1f;
-        int num2 = -1;
-        int num3 = Extensions.get_length(_playerUnitObjs);
-        for (int i = 0; i < num3; i++)
+        float shortDistance = -1f;
+        int shortID = -1;
+        int length = Extensions.get_length(_playerUnitObjs);
+        for (int i = 0; i < length; i++)
         {
             if (_playerUnitObjs[i] != null)
             {
-                float num4 = (_playerUnitObjs[i].transform.position - vec3).magnitude;
-                if (num4 < num || num == -1f)
+                float unitDistance = (_playerUnitObjs[i].transform.position - vec3).magnitude;
+                if (unitDistance < shortDistance || shortDistance == -1f)
                 {
-                    num2 = i;
-                    num = num4;
+                    shortID = i;
+                    shortDistance = unitDistance;
                 }
             }
         }
-        if (num2 == -1)
+        if (shortID == -1)
         {
             return null;
         }
-        return _playerUnitObjs[num2].gameObject;
+        return _playerUnitObjs[shortID].gameObject;
     }
 
     public static GameObject getMaxHpHighPlayerUnitObj()
     {
         if (_playerUnit_maxHpHighID == -1 || _playerUnitObjs[_playerUnit_maxHpHighID] == null)
         {
-            float num = -1f;
-            int num2 = -1;
-            int num3 = Extensions.get_length(_playerUnitObjs);
-            for (int i = 0; i < num3; i++)
+            float maxHp = -1f;
+            int maxHpID = -1;
+            int length = Extensions.get_length(_playerUnitObjs);
+            for (int i = 0; i < length; i++)
             {
                 if (_playerUnitObjs[i] != null)
                 {
-                    float num4 = ((CharacterStatus)_playerUnitObjs[i].GetComponent(typeof(CharacterStatus))).getMaxHp();
-                    if (num4 > num || num == -1f)
+                    float unitMaxHp = ((CharacterStatus)_playerUnitObjs[i].GetComponent(typeof(CharacterStatus))).getMaxHp();
+                    if (unitMaxHp > maxHp || maxHp == -1f)
                     {
-                        num2 = i;
-                        num = num4;
+                        maxHpID = i;
+                        maxHp = unitMaxHp;
                     }
                 }
             }
-            if (num2 == -1)
+            if (maxHpID == -1)
             {
                 return null;
             }
-            return _playerUnitObjs[num2].gameObject;
+            return _playerUnitObjs[maxHpID].gameObject;
         }
         return _playerUnitObjs[_playerUnit_maxHpHighID].gameObject;
     }
