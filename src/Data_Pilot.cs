@@ -160,35 +160,35 @@ public class Data_Pilot : MonoBehaviour
 
     private static void _settingPilotLevel(int id)
     {
-        int num = 1;
-        int num2 = _pilotExps[id];
-        int num3 = 0;
-        int num4 = 0;
-        int num5 = 0;
+        int level = 1;
+        int exp = _pilotExps[id];
+        int levelUpNextExp = 0;
+        int totalExp = 0;
+        int levelStartExp = 0;
         for (int i = 0; i < _maxLevel; i++)
         {
-            num5 = num4;
-            if (num3 == 0)
+            levelStartExp = totalExp;
+            if (levelUpNextExp == 0)
             {
-                num3 = 10;
+                levelUpNextExp = 10;
             }
             else
             {
-                num3 = Mathf.FloorToInt((float)(Common.convertDouble(num3) * 1.15f));
+                levelUpNextExp = Mathf.FloorToInt((float)(Common.convertDouble(levelUpNextExp) * 1.15f));
             }
-            num4 += num3;
-            if (num4 > num2)
+            totalExp += levelUpNextExp;
+            if (totalExp > exp)
             {
                 break;
             }
-            if (num < _maxLevel)
+            if (level < _maxLevel)
             {
-                num++;
+                level++;
             }
         }
-        _pilotLevel[id] = num;
-        _pilotLevelUpExp[id] = num2 - num5;
-        _pilotLevelUpNextExp[id] = num3;
+        _pilotLevel[id] = level;
+        _pilotLevelUpExp[id] = exp - levelStartExp;
+        _pilotLevelUpNextExp[id] = levelUpNextExp;
         if (_pilotLevel[id] == _maxLevel && _pilotLevelUpExp[id] > _pilotLevelUpNextExp[id])
         {
             _pilotLevelUpExp[id] = _pilotLevelUpNextExp[id];
