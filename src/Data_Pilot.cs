@@ -343,16 +343,16 @@ public class Data_Pilot : MonoBehaviour
 
     public static int getHeadquartersPilotLength()
     {
-        int num = 0;
-        int num2 = 40;
-        for (int i = 0; i < num2; i++)
+        int count = 0;
+        int length = 40;
+        for (int i = 0; i < length; i++)
         {
             if (_pilotNames[i] == "本部隊員")
             {
-                num++;
+                count++;
             }
         }
-        return num;
+        return count;
     }
 
     public virtual void Main()
