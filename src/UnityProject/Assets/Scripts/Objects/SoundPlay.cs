@@ -9,7 +9,7 @@ public class SoundPlay : MonoBehaviour{
 	[NonSerialized]
 	private static Hash _seNames = new Hash();
 	[NonSerialized]
-	private static int _test;
+	private static int _resetCallCount;
 	
 	public static void playSE(AudioSource se)
 	{
@@ -26,10 +26,10 @@ public class SoundPlay : MonoBehaviour{
 	{
 		
 		
-		_test += 1;
-		if (_test == 2)
+		_resetCallCount += 1;
+		if (_resetCallCount == 2)
 		{
-			_test = 0;
+			_resetCallCount = 0;
 			int i;
 			int num;
 			string[] array;
