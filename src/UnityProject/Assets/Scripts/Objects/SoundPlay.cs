@@ -42,17 +42,17 @@ public class SoundPlay : MonoBehaviour{
 			
 			while (enumerator.MoveNext())
 			{
-				object a;
+				object key;
 				
-				a = enumerator.Current;
-				array[i] = System.Convert.ToString(a);
-				global::UnityScript.Lang.UnityRuntimeServices.Update(enumerator, a);
+				key = enumerator.Current;
+				array[i] = System.Convert.ToString(key);
+				global::UnityScript.Lang.UnityRuntimeServices.Update(enumerator, key);
 				i += 1;
 			}
 			
-			for (int i_1 = 0; (i_1 < num); i_1++)
+			for (int j = 0; (j < num); j++)
 			{
-				_seNames[array[i_1]] = false;
+				_seNames[array[j]] = false;
 			}
 		}
 	}
