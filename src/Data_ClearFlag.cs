@@ -77,8 +77,8 @@ public class Data_ClearFlag : MonoBehaviour
         DataSave.setData("ShopUnitReleaseFlag", _shopUnitReleaseFlags);
         DataSave.setData("ShopPartsReleaseFlag", _shopPartsReleaseFlags);
         int num = 0;
-        string[] array = new string[((Hashtable)_enemyUnitReleaseNames).Count];
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(((Hashtable)_enemyUnitReleaseNames).Keys);
+        string[] array = new string[_enemyUnitReleaseNames.Count];
+        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(_enemyUnitReleaseNames.Keys);
         while (enumerator.MoveNext())
         {
             object key = enumerator.Current;
