@@ -52,13 +52,13 @@ public class Data_ClearFlag : MonoBehaviour
             Common.setBoolArray(_mailClearFlags, DataSave.getData_BoolArray("MailClearFlag"));
             Common.setBoolArray(_shopUnitReleaseFlags, DataSave.getData_BoolArray("ShopUnitReleaseFlag"));
             Common.setBoolArray(_shopPartsReleaseFlags, DataSave.getData_BoolArray("ShopPartsReleaseFlag"));
-            string[] array = DataSave.getData_StringArray("EnemyUnitReleaseNames");
-            if (array != null)
+            string[] names = DataSave.getData_StringArray("EnemyUnitReleaseNames");
+            if (names != null)
             {
-                int num = Extensions.get_length(array);
-                for (int i = 0; i < num; i++)
+                int length = Extensions.get_length(names);
+                for (int i = 0; i < length; i++)
                 {
-                    _enemyUnitReleaseNames[array[i]] = 1;
+                    _enemyUnitReleaseNames[names[i]] = 1;
                 }
             }
             if (!_shopPartsReleaseFlags[0] || !_shopPartsReleaseFlags[1])
@@ -76,17 +76,17 @@ public class Data_ClearFlag : MonoBehaviour
         DataSave.setData("MailClearFlag", _mailClearFlags);
         DataSave.setData("ShopUnitReleaseFlag", _shopUnitReleaseFlags);
         DataSave.setData("ShopPartsReleaseFlag", _shopPartsReleaseFlags);
-        int num = 0;
-        string[] array = new string[_enemyUnitReleaseNames.Count];
+        int i = 0;
+        string[] names = new string[_enemyUnitReleaseNames.Count];
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(_enemyUnitReleaseNames.Keys);
         while (enumerator.MoveNext())
         {
             object key = enumerator.Current;
-            array[num] = Convert.ToString(key);
+            names[i] = Convert.ToString(key);
             UnityRuntimeServices.Update(enumerator, key);
-            num++;
+            i++;
         }
-        DataSave.setData("EnemyUnitReleaseNames", array);
+        DataSave.setData("EnemyUnitReleaseNames", names);
     }
 
     public static void deleteSaveData()
@@ -146,9 +146,9 @@ public class Data_ClearFlag : MonoBehaviour
 
     public static bool getUnreadMailClearFlag(int length)
     {
-        for (int num = 0; num < length; num++)
+        for (int i = 0; i < length; i++)
         {
-            if (!_mailClearFlags[num])
+            if (!_mailClearFlags[i])
             {
                 return true;
             }
