@@ -157,22 +157,22 @@ public class Data_Status : MonoBehaviour
 	public static void createStatusMessageStrs()
 	{
 		var flag = true;
-		var num = 0;
+		var mailNum = 0;
 		
 		// メールの最大数（未登場のメールを除く）
 		for(var i = 0; i < GameObject.Find("MailDatas").transform.childCount; i++)
 		{
 			var obj = Common.getMailDataObj(System.Convert.ToString((i+1)));
-			if(obj && obj.activeSelf == flag) num += 1;
+			if(obj && obj.activeSelf == flag) mailNum += 1;
 		}
-		if(mailUnlockNum > num) mailUnlockNum = num;
+		if(mailUnlockNum > mailNum) mailUnlockNum = mailNum;
 		
 		var mailClearFlag = Data_ClearFlag.getMailClearFlags(mailUnlockNum - 1);	// メール解放の確認
 		var mailStatusUnread = Data_ClearFlag.getUnreadMailClearFlag(mailUnlockNum);	// 未読メール解放の確認
 		
 		// メッセージの数
 		var len = 0;
-		var num2 = 0;
+		var messageID = 0;
 		if(_mailUnlockFlag == flag || !mailClearFlag || mailStatusUnread == flag) len += 1;
 		if(_shopUnitUnlockFlag == flag) len += 1;
 		if(_shopPartsUnlockFlag == flag) len += 1;
@@ -182,26 +182,26 @@ public class Data_Status : MonoBehaviour
 		if(_mailUnlockFlag == flag || !mailClearFlag)
 		{
 			_mailUnlockFlag = false;
-			statusMessageStrs[num2] = "新着メールが届いています！";
-			num2++;
+			statusMessageStrs[messageID] = "新着メールが届いています！";
+			messageID++;
 		}
 		else if(mailStatusUnread == flag)
 		{
-			statusMessageStrs[num2] = "未読のメールがあります！";
-			num2++;
+			statusMessageStrs[messageID] = "未読のメールがあります！";
+			messageID++;
 		}
 
 		if(_shopUnitUnlockFlag == flag)
 		{
 			_shopUnitUnlockFlag = false;
-			statusMessageStrs[num2] = "ショップのユニットに商品が追加されました！";
-			num2++;
+			statusMessageStrs[messageID] = "ショップのユニットに商品が追加されました！";
+			messageID++;
 		}
 		
 		if(_shopPartsUnlockFlag == flag)
 		{
 			_shopPartsUnlockFlag = false;
-			statusMessageStrs[num2] = "ショップのパーツに商品が追加されました！";
+			statusMessageStrs[messageID] = "ショップのパーツに商品が追加されました！";
 		}
 	}
 }
