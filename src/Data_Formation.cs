@@ -85,8 +85,8 @@ public class Data_Formation : MonoBehaviour
     {
         if (!RuntimeServices.EqualityOperator(Data_Pilot.getPilots_Name(num), string.Empty))
         {
-            int num2 = Extensions.get_length(_formationPilotIDs);
-            for (int i = 0; i < num2; i++)
+            int length = Extensions.get_length(_formationPilotIDs);
+            for (int i = 0; i < length; i++)
             {
                 if (_formationPilotIDs[i] == num)
                 {
@@ -105,8 +105,8 @@ public class Data_Formation : MonoBehaviour
     {
         if (!RuntimeServices.EqualityOperator(Data_Unit.getUnits_Name(num), string.Empty))
         {
-            int num2 = Extensions.get_length(_formationUnitIDs);
-            for (int i = 0; i < num2; i++)
+            int length = Extensions.get_length(_formationUnitIDs);
+            for (int i = 0; i < length; i++)
             {
                 if (_formationUnitIDs[i] == num)
                 {
@@ -125,8 +125,8 @@ public class Data_Formation : MonoBehaviour
     {
         if (!RuntimeServices.EqualityOperator(Data_Parts.getParts_Name(num), string.Empty))
         {
-            int num2 = Extensions.get_length(_formationPartsIDs);
-            for (int i = 0; i < num2; i++)
+            int length = Extensions.get_length(_formationPartsIDs);
+            for (int i = 0; i < length; i++)
             {
                 if (_formationPartsIDs[i] == num)
                 {
