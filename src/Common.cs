@@ -345,27 +345,27 @@ public class Common : MonoBehaviour
 
     public static GameObject[] getMovePointMarkerObjs(int id)
     {
-        GameObject[] array = null;
+        GameObject[] markerObjs = null;
         if (GameObject.Find(RuntimeServices.op_Addition("MovePointMarkers_", id) as string))
         {
             Transform transform = GameObject.Find(RuntimeServices.op_Addition("MovePointMarkers_", id) as string).transform;
             if (transform != null)
             {
-                int num = 0;
-                int num2 = transform.transform.childCount;
-                array = new GameObject[num2];
-                for (int i = 0; i < num2; i++)
+                int count = 0;
+                int childCount = transform.transform.childCount;
+                markerObjs = new GameObject[childCount];
+                for (int i = 0; i < childCount; i++)
                 {
                     GameObject gameObject = transform.Find(RuntimeServices.op_Addition(string.Empty, i + 1)).gameObject;
                     if (gameObject != null)
                     {
-                        array[num] = gameObject;
-                        num++;
+                        markerObjs[count] = gameObject;
+                        count++;
                     }
                 }
             }
         }
-        return array;
+        return markerObjs;
     }
 
     public static void setDebugText(string str)
