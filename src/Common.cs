@@ -248,11 +248,11 @@ public class Common : MonoBehaviour
 
     public static void uiButtonsRaycastActive(bool flag)
     {
-        GameObject[] array = GameObject.FindGameObjectsWithTag("UI_Button");
-        int num = Extensions.get_length(array);
-        for (int i = 0; i < num; i++)
+        GameObject[] buttonObjs = GameObject.FindGameObjectsWithTag("UI_Button");
+        int length = Extensions.get_length(buttonObjs);
+        for (int i = 0; i < length; i++)
         {
-            ((UI_ButtonSetting_OnMouse)array[i].GetComponent(typeof(UI_ButtonSetting_OnMouse))).setRaycastTarget(flag);
+            ((UI_ButtonSetting_OnMouse)buttonObjs[i].GetComponent(typeof(UI_ButtonSetting_OnMouse))).setRaycastTarget(flag);
         }
     }
 
