@@ -8,24 +8,24 @@ using System.Linq;							//LINQを使う場合に必要
 
 public class TimerFunc_Simple : MonoBehaviour
 {
-	private Coroutine	_coroutines;	//コルーチン
+	private Coroutine	_coroutine;	//コルーチン
 	private int			_count;			//最後に登録した遅延関数の番号
 	
 	
 	//遅延関数((1秒なので重複可能)(void)
 	public virtual void setFunc(Boo.Lang.ICallable func, float time)
 	{
-		_coroutines = StartCoroutine(onFunc(time, func, ++_count));	//遅延関数を呼ぶ
+		_coroutine = StartCoroutine(onFunc(time, func, ++_count));	//遅延関数を呼ぶ
 	}
 	
 	//遅延関数のキャンセル
 	public virtual void stopFunc()
 	{
 		//停止
-		if(_coroutines != null)
+		if(_coroutine != null)
 		{
-			StopCoroutine(_coroutines);
-			_coroutines = null;
+			StopCoroutine(_coroutine);
+			_coroutine = null;
 		}
 	}
 	
