@@ -55,10 +55,10 @@ public class SceneBattle : MonoBehaviour
 	Vector2 _saveMousePosition = new Vector2();
 	Boo.Lang.Hash _settingEnemyNames = new Boo.Lang.Hash();
 
-	private class CallableFunc : Boo.Lang.ICallable
+	private class CallableAction : Boo.Lang.ICallable
 	{
 		Action _func;
-		public CallableFunc(Action func) { _func = func; }
+		public CallableAction(Action func) { _func = func; }
 		public object Call(object[] args) { _func(); return null; }
 	}
 
@@ -94,7 +94,7 @@ public class SceneBattle : MonoBehaviour
 
 		_menuUnit = (UI_Battle_MenuUnit)trans.Find("Menus/Menu_Unit").GetComponent(typeof(UI_Battle_MenuUnit));
 		_menuUnit.setIconClickFunc(new CallableIntFunc(settingUnitIconClick));
-		_menuUnit.setIconRemoveClickFunc(new CallableFunc(settingUnitIconRemoveClick));
+		_menuUnit.setIconRemoveClickFunc(new CallableAction(settingUnitIconRemoveClick));
 		_menuUnit.gameObject.SetActive(true);
 		_menuYesOrNo = (UI_MainMenu_MenuYesOrNo)trans.Find("Menus/Menu_YesOrNo").GetComponent(typeof(UI_MainMenu_MenuYesOrNo));
 		_menuYesOrNo.gameObject.SetActive(true);
@@ -104,29 +104,29 @@ public class SceneBattle : MonoBehaviour
 		_menuEndScore.gameObject.SetActive(true);
 
 		UI_Battle_SerifWindow _serifWindow = (UI_Battle_SerifWindow)trans.Find("SerifWindow").GetComponent(typeof(UI_Battle_SerifWindow));
-		_serifWindow.setMouseClickFunc(new CallableFunc(touchAreaClick));
+		_serifWindow.setMouseClickFunc(new CallableAction(touchAreaClick));
 
 		UI_ButtonSetting_OnMouse _zoomIn = (UI_ButtonSetting_OnMouse)trans.Find("Buttons/Button_ZoomIn").GetComponent(typeof(UI_ButtonSetting_OnMouse));
-		_zoomIn.setMouseClickFunc(new CallableFunc(buttonClick_zoomIn));
+		_zoomIn.setMouseClickFunc(new CallableAction(buttonClick_zoomIn));
 
 		UI_ButtonSetting_OnMouse _zoomOut = (UI_ButtonSetting_OnMouse)trans.Find("Buttons/Button_ZoomOut").GetComponent(typeof(UI_ButtonSetting_OnMouse));
-		_zoomOut.setMouseClickFunc(new CallableFunc(buttonClick_zoomOut));
+		_zoomOut.setMouseClickFunc(new CallableAction(buttonClick_zoomOut));
 
 		UI_ButtonSetting_OnMouse _gameRetire = (UI_ButtonSetting_OnMouse)trans.Find("Buttons/Button_GameRetire").GetComponent(typeof(UI_ButtonSetting_OnMouse));
-		_gameRetire.setMouseClickFunc(new CallableFunc(gameRetireMode));
+		_gameRetire.setMouseClickFunc(new CallableAction(gameRetireMode));
 
 		UI_ButtonSetting_OnMouse _gameStart = (UI_ButtonSetting_OnMouse)trans.Find("Buttons/Button_GameStart").GetComponent(typeof(UI_ButtonSetting_OnMouse));
-		_gameStart.setMouseClickFunc(new CallableFunc(gameStart));
+		_gameStart.setMouseClickFunc(new CallableAction(gameStart));
 
 		UI_ButtonSetting_OnMouse _serifSkip = (UI_ButtonSetting_OnMouse)trans.Find("Buttons/Button_SerifSkip").GetComponent(typeof(UI_ButtonSetting_OnMouse));
-		_serifSkip.setMouseClickFunc(new CallableFunc(skipSerifEffect));
+		_serifSkip.setMouseClickFunc(new CallableAction(skipSerifEffect));
 
-		_menuEndScore.setMouseClickFunc(new CallableFunc(menuEndScoreClick));
+		_menuEndScore.setMouseClickFunc(new CallableAction(menuEndScoreClick));
 
-		_menuUnit.setCloseButtonClickFunc(new CallableFunc(menuUnit_close));
-		_menuYesOrNo.setYesClickFunc(new CallableFunc(menuYesOrNo_yes));
-		_menuYesOrNo.setNoClickFunc(new CallableFunc(menuYesOrNo_no));
-		_menuWarning.setOkButtonClickFunc(new CallableFunc(menuWarning_ok));
+		_menuUnit.setCloseButtonClickFunc(new CallableAction(menuUnit_close));
+		_menuYesOrNo.setYesClickFunc(new CallableAction(menuYesOrNo_yes));
+		_menuYesOrNo.setNoClickFunc(new CallableAction(menuYesOrNo_no));
+		_menuWarning.setOkButtonClickFunc(new CallableAction(menuWarning_ok));
 	}
 
 	public virtual void Start()
@@ -652,7 +652,7 @@ public class SceneBattle : MonoBehaviour
 		trans.Find("Buttons/Button_GameStart").gameObject.SetActive(_false);
 		trans.Find("Buttons/Button_GameRetire").gameObject.SetActive(_true);
 
-		setEndTimerStatusPhaseName("作戦開始", 2, new CallableFunc(delegate(){_oneSecondRoop.initFirstStatusSerifFlag();}));
+		setEndTimerStatusPhaseName("作戦開始", 2, new CallableAction(delegate(){_oneSecondRoop.initFirstStatusSerifFlag();}));
 
 		_oneSecondRoop.setPlayerUnits(_playerUnits);
 
@@ -746,7 +746,7 @@ public class SceneBattle : MonoBehaviour
 	public virtual void setStatusPhaseName(string name) { _statusPhase.changeEffect(name, null); }
 	public virtual void setEndTimerStatusPhaseName(string name, int num, Boo.Lang.ICallable func)
 	{
-		_statusPhase.changeEffect(name, new CallableFunc(delegate(){_statusPhase.endTimerExitEffect(num, func);}));
+		_statusPhase.changeEffect(name, new CallableAction(delegate(){_statusPhase.endTimerExitEffect(num, func);}));
 	}
 
 	public virtual void gameOverMode()
@@ -852,7 +852,7 @@ public class SceneBattle : MonoBehaviour
 
 		Transform trans = GameObject.Find("Canvas").transform;
 		UI_Fade _fade = (UI_Fade)trans.Find("FadeImage").GetComponent(typeof(UI_Fade));
-		_fade.fadeOutEffect(new CallableFunc(delegate(){SceneManager.LoadScene(name);}));
+		_fade.fadeOutEffect(new CallableAction(delegate(){SceneManager.LoadScene(name);}));
 	}
 
 	public virtual Boo.Lang.Hash getSettingEnemyNames(string name) { return _settingEnemyNames; }
