@@ -131,10 +131,7 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool _true = true;
-		bool _false = false;
-
-		_inputFlag = _true;
+		_inputFlag = true;
 		Transform trans = GameObject.Find("Canvas").transform;
 
 		int _num = 10;
@@ -146,7 +143,7 @@ public class SceneBattle : MonoBehaviour
 
 			_playerUnits[_i] = (Unit)Common.createResourcesObj("Prefab/" + Data_Unit.getUnits_Name(Data_Formation.getFormationUnitID(_i))).GetComponent(typeof(Unit));
 
-			_playerUnits[_i].gameObject.SetActive(_false);
+			_playerUnits[_i].gameObject.SetActive(false);
 			((CharacterStatus)_playerUnits[_i].GetComponent(typeof(CharacterStatus))).setPilotID(Data_Formation.getFormationPilotID(_i));
 			((CharacterStatus)_playerUnits[_i].GetComponent(typeof(CharacterStatus))).setPartsID(Data_Formation.getFormationPartsID(_i));
 
@@ -154,10 +151,10 @@ public class SceneBattle : MonoBehaviour
 
 			_playerUnits[_i].setUnitID(_i + 1);
 
-			_playerUnits[_i].setWeaponActive(_false);
+			_playerUnits[_i].setWeaponActive(false);
 
 			// プレイヤーユニット設定
-			_playerUnits[_i].playerUnit = _true;
+			_playerUnits[_i].playerUnit = true;
 
 			_playerUnits[_i].setSelectUnitIcon();
 
@@ -184,10 +181,10 @@ public class SceneBattle : MonoBehaviour
 		for(var _i = 0; _i < _length; _i++){
 			Unit _unit = (Unit)_objs[_i].GetComponent(typeof(Unit));
 
-			_unit.setWeaponActive(_false);
+			_unit.setWeaponActive(false);
 
 			// プレイヤーユニットカーソルを設定
-			if(_unit.playerUnit == _true){
+			if(_unit.playerUnit == true){
 				_unit.setSelectUnitIcon();
 			}
 		}
@@ -196,20 +193,20 @@ public class SceneBattle : MonoBehaviour
 
 		_length = _objs.Length;
 		for(var _i = 0; _i < _length; _i++){
-			((Unit)_objs[_i].GetComponent(typeof(Unit))).setWeaponActive(_false);
+			((Unit)_objs[_i].GetComponent(typeof(Unit))).setWeaponActive(false);
 		}
 
-		_statusAll.gameObject.SetActive(_false);
-		_statusUnit.gameObject.SetActive(_false);
-		_effectRange.gameObject.SetActive(_false);
-		_effectRangeSub.gameObject.SetActive(_false);
+		_statusAll.gameObject.SetActive(false);
+		_statusUnit.gameObject.SetActive(false);
+		_effectRange.gameObject.SetActive(false);
+		_effectRangeSub.gameObject.SetActive(false);
 
-		_menuUnit.gameObject.SetActive(_false);
-		_menuYesOrNo.gameObject.SetActive(_false);
-		_menuWarning.gameObject.SetActive(_false);
-		_menuEndScore.gameObject.SetActive(_false);
+		_menuUnit.gameObject.SetActive(false);
+		_menuYesOrNo.gameObject.SetActive(false);
+		_menuWarning.gameObject.SetActive(false);
+		_menuEndScore.gameObject.SetActive(false);
 
-		setButtonActive(_false);
+		setButtonActive(false);
 
 		_statusAll.setStageName("[" + Data_Stage.stageTitle + "]");
 		_statusAll.setUnitIconsClickFunc(new CallableIntFunc(statusAllUnitIconClick));
@@ -217,14 +214,12 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool _true = true;
-
 		SoundPlay.resetPlaySEData();
 
 		if(!_updateLockFlag && !Common.uiEnter){
 			_selectCursor.hitCheck();
 
-			if(_inputFlag == _true){
+			if(_inputFlag == true){
 				bool _mouseMove = false;
 				if(Input.mousePosition.x != _saveMousePosition.x || Input.mousePosition.y != _saveMousePosition.y){
 					_saveMousePosition.x = Input.mousePosition.x;
@@ -257,32 +252,32 @@ public class SceneBattle : MonoBehaviour
 				if(Input.GetMouseButtonUp(1)){
 					_mouseButtonRightDownFlag = false;
 
-					if(_gameStartFlag == _true && !_moveFlag){
+					if(_gameStartFlag == true && !_moveFlag){
 						_selectObjs = _selectLine.getSelectUnits();
 
 						if(_selectObjs != null){
-							_selectLine.setMoveLineEnabled(_true);
+							_selectLine.setMoveLineEnabled(true);
 
 							_statusUnit.gameObject.SetActive(false);
 							_effectRange.gameObject.SetActive(false);
 							_effectRangeSub.gameObject.SetActive(false);
 
-							_moveFlag = _true;
-							_mouseMove = _true;
+							_moveFlag = true;
+							_mouseMove = true;
 						}
 						_selectLine.selectEnd();
 					}
 				}
 
 				// カメラ移動
-				if(_mouseButtonLeftDownFlag == _true){
+				if(_mouseButtonLeftDownFlag == true){
 					_camera.endPosition(Input.mousePosition.x, Input.mousePosition.y);
 					_statusAll.setPoint(_camera.transform.position.x, _camera.transform.position.z); 
 				}
 
 
 				// 右クリック中の選択ユニットを設定
-				if(_mouseButtonRightDownFlag == _true && _gameStartFlag == _true && !_moveFlag){
+				if(_mouseButtonRightDownFlag == true && _gameStartFlag == true && !_moveFlag){
 					_selectLine.selectMove(MousePosition.getPosition());
 				}
 
@@ -307,14 +302,14 @@ public class SceneBattle : MonoBehaviour
 				// ユニット移動
 				}else{
 					if(_selectObjs != null){
-						if(_mouseMove == _true){
+						if(_mouseMove == true){
 							int _num = _selectLine.getSelectUnitCount();
 							for(int _i = 0; _i < _num; _i++){
 								if(_selectObjs[_i]) _selectLine.setMoveLinePosition(MousePosition.getPosition());
 							}
 						}
 					}else if(_selectObj){
-						if(_mouseMove == _true){
+						if(_mouseMove == true){
 							Vector3 _pos = MousePosition.getPosition();
 							((CharacterMove)_selectObj.GetComponent(typeof(CharacterMove))).setLinePosition(_pos.x, _pos.z);
 						}
@@ -328,9 +323,7 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void pointSelectLeft()
 	{
-		bool _true = true;
-
-		if(_moveFlag == _true){
+		if(_moveFlag == true){
 			if(_selectObjs != null){
 				int _num = _selectLine.getSelectUnitCount();
 
@@ -357,11 +350,11 @@ public class SceneBattle : MonoBehaviour
 			}
 		}else{
 			// ユニット選択
-			if(_gameStartFlag == _true){
+			if(_gameStartFlag == true){
 				GameObject _selectObj = _selectCursor.getSelectObj();
 				if(_selectObj != null){
 					Unit _unit = (Unit)_selectObj.GetComponent(typeof(Unit));
-					if(_unit && _unit.playerUnit == _true){
+					if(_unit && _unit.playerUnit == true){
 						_statusUnit.gameObject.SetActive(false);
 						_effectRange.gameObject.SetActive(false);
 						_effectRangeSub.gameObject.SetActive(false);
@@ -380,9 +373,9 @@ public class SceneBattle : MonoBehaviour
 
 						_selectPointMarkerID = Convert.ToInt32(_num);
 
-						_menuUnit.gameObject.SetActive(_true);
+						_menuUnit.gameObject.SetActive(true);
 
-						menuMode(_true);
+						menuMode(true);
 					}
 				}
 			}
@@ -390,9 +383,7 @@ public class SceneBattle : MonoBehaviour
 	}
 	public virtual void pointSelectRight()
 	{
-		bool _true = true;
-
-		if(_moveFlag == _true){
+		if(_moveFlag == true){
 			if(_selectObjs != null){
 				int _num = _selectLine.getSelectUnitCount();
 				for(int _i = 0; _i < _num; _i++){
@@ -416,10 +407,8 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void setUpdateLockFlag(bool flag)
 	{
-		bool _true = true;
-
 		_updateLockFlag = flag;
-		if(flag == _true){
+		if(flag == true){
 			_selectCursor.setEnabled(false);
 
 			_statusUnit.gameObject.SetActive(false);
@@ -441,9 +430,7 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void menuMode(bool flag)
 	{
-		bool _true = true;
-
-		if(flag == _true){
+		if(flag == true){
 			_inputFlag = false;
 			_selectCursor.gameObject.SetActive(false);
 
@@ -510,39 +497,32 @@ public class SceneBattle : MonoBehaviour
 	}
 	public virtual void statusAllUnitIconClick(int id)
 	{
-		bool _true = true;
-
 		playSe();
 
 		if(_updateLockFlag) return;
 
-		if(_playerUnits[id] && _playerUnits[id].gameObject.activeSelf == _true) _camera.move(_playerUnits[id].transform.position.x, _camera.transform.position.y, _playerUnits[id].transform.position.z, 0.5f, null);
+		if(_playerUnits[id] && _playerUnits[id].gameObject.activeSelf == true) _camera.move(_playerUnits[id].transform.position.x, _camera.transform.position.y, _playerUnits[id].transform.position.z, 0.5f, null);
 	}
 
 	public virtual void gameStart()
 	{
-		bool _true = true;
-
 		playSe();
 
-		if(_menuUnit.checkSettingUnit() == _true){
-			menuMode(_true);
+		if(_menuUnit.checkSettingUnit() == true){
+			menuMode(true);
 			_menuYesOrNo.setText("開始しますか？");
-			_menuYesOrNo.gameObject.SetActive(_true);
+			_menuYesOrNo.gameObject.SetActive(true);
 		}else{
-			menuMode(_true);
+			menuMode(true);
 			_menuWarning.setText("ユニットが配置されていません。");
-			_menuWarning.gameObject.SetActive(_true);
+			_menuWarning.gameObject.SetActive(true);
 		}
 	}
 
 	private void _gameStart(){
-		bool _true = true;
-		bool _false = false;
-
 		int _i = 0;
 
-		_gameStartFlag = _true;
+		_gameStartFlag = true;
 
 		Destroy(_menuWarning.gameObject);
 		Destroy(_menuUnit.gameObject);
@@ -560,10 +540,10 @@ public class SceneBattle : MonoBehaviour
 
 		int _length = _playerUnits.Length;
 		for(_i = 0; _i < _length; _i++){
-			if(_playerUnits[_i] && _playerUnits[_i].gameObject.activeSelf == _true){
+			if(_playerUnits[_i] && _playerUnits[_i].gameObject.activeSelf == true){
 				_playerUnitPilotIDs[_i] = ((CharacterStatus)_playerUnits[_i].GetComponent(typeof(CharacterStatus))).getPilotID();
 
-				_statusAll.setUnitIconActive(_i ,_true);
+				_statusAll.setUnitIconActive(_i ,true);
 
 				// スキル設定
 				_playerUnits[_i].skillSetting();
@@ -575,12 +555,12 @@ public class SceneBattle : MonoBehaviour
 				_playerUnits[_i].energyAutoCharge();
 
 				if(! (Unit_SpecialWeapon)_playerUnits[_i].GetComponent(typeof(Unit_SpecialWeapon))){
-					_playerUnits[_i].setWeaponActive(_true);
+					_playerUnits[_i].setWeaponActive(true);
 				}
 			}else{
 				_playerUnitPilotIDs[_i] = -1;
 
-				_statusAll.setUnitIconActive(_i ,_false);
+				_statusAll.setUnitIconActive(_i ,false);
 			}
 		}
 
@@ -598,14 +578,14 @@ public class SceneBattle : MonoBehaviour
 				Unit _unit = (Unit)_objs[_i].GetComponent(typeof(Unit));
 
 				if(!_specialWeapon){
-					_unit.setWeaponActive(_true);
+					_unit.setWeaponActive(true);
 				}
 
-				if(_unit.playerUnit == _true && !_unit.moveLock){
+				if(_unit.playerUnit == true && !_unit.moveLock){
 					if(!_specialWeapon){
 						_unit.energyAutoCharge();
 					}else{
-						if(_specialWeapon.energyAutoCharge == _true) _unit.energyAutoCharge();
+						if(_specialWeapon.energyAutoCharge == true) _unit.energyAutoCharge();
 					}
 					_unitNumber++;
 				}
@@ -620,7 +600,7 @@ public class SceneBattle : MonoBehaviour
 
 		_length = _objs.Length;
 		for(_i = 0; _i < _length; _i++){
-			((Unit)_objs[_i].GetComponent(typeof(Unit))).setWeaponActive(_true);
+			((Unit)_objs[_i].GetComponent(typeof(Unit))).setWeaponActive(true);
 
 			setSettingEnemyNames(Regex.Replace(_objs[_i].name, " .*", string.Empty));
 
@@ -649,8 +629,8 @@ public class SceneBattle : MonoBehaviour
 
 		Transform trans = GameObject.Find("Canvas").transform;
 
-		trans.Find("Buttons/Button_GameStart").gameObject.SetActive(_false);
-		trans.Find("Buttons/Button_GameRetire").gameObject.SetActive(_true);
+		trans.Find("Buttons/Button_GameStart").gameObject.SetActive(false);
+		trans.Find("Buttons/Button_GameRetire").gameObject.SetActive(true);
 
 		setEndTimerStatusPhaseName("作戦開始", 2, new CallableAction(delegate(){_oneSecondRoop.initFirstStatusSerifFlag();}));
 
@@ -677,13 +657,11 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void menuYesOrNo_yes()
 	{
-		bool _true = true;
-
 		playSe();
 
 		if(!_gameStartFlag) _gameStart();
-		else if(_gameOverFlag == _true) sceneChange(SceneManager.GetActiveScene().name);
-		else if(_gameRetireFlag == _true){
+		else if(_gameOverFlag == true) sceneChange(SceneManager.GetActiveScene().name);
+		else if(_gameRetireFlag == true){
 			playerUnits_EndMode();
 			sceneChange("MainMenu");
 		}
@@ -693,11 +671,9 @@ public class SceneBattle : MonoBehaviour
 	}
 	public virtual void menuYesOrNo_no()
 	{
-		bool _true = true;
-
 		playSe();
 
-		if(_gameOverFlag == _true) sceneChange("MainMenu");
+		if(_gameOverFlag == true) sceneChange("MainMenu");
 
 		menuMode(false);
 		_menuYesOrNo.close();
@@ -729,11 +705,9 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void statusUnitHPUpdate()
 	{
-		bool _true = true;
-
 		int _num = _playerUnits.Length;
 		for(int _i = 0; _i < _num; _i++){
-			if(_playerUnits[_i] && _playerUnits[_i].gameObject.activeSelf == _true){
+			if(_playerUnits[_i] && _playerUnits[_i].gameObject.activeSelf == true){
 				CharacterStatus _status = (CharacterStatus)_playerUnits[_i].GetComponent(typeof(CharacterStatus));
 
 				_statusAll.setUnitIconHpGauge(_i, _status.hp, _status.getMaxHp());
@@ -751,24 +725,20 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void gameOverMode()
 	{
-		bool _true = true;
-
-		_gameOverFlag = _true;
-		menuMode(_true);
+		_gameOverFlag = true;
+		menuMode(true);
 		_menuYesOrNo.setText("リトライしますか？");
-		_menuYesOrNo.gameObject.SetActive(_true);
+		_menuYesOrNo.gameObject.SetActive(true);
 	}
 
 	public virtual void gameRetireMode()
 	{
-		bool _true = true;
-
 		playSe();
 
-		_gameRetireFlag = _true;
-		menuMode(_true);
+		_gameRetireFlag = true;
+		menuMode(true);
 		_menuYesOrNo.setText("撤退しますか？");
-		_menuYesOrNo.gameObject.SetActive(_true);
+		_menuYesOrNo.gameObject.SetActive(true);
 	}
 
 	public virtual void skipSerifEffect()
@@ -818,9 +788,7 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void menuEndScore()
 	{
-		bool _true = true;
-
-		_menuEndScore.gameObject.SetActive(_true);
+		_menuEndScore.gameObject.SetActive(true);
 
 		int _num = _playerUnits.Length;
 		for(int _i = 0; _i < _num; _i++){
@@ -837,9 +805,7 @@ public class SceneBattle : MonoBehaviour
 
 	public virtual void menuEndScoreClick()
 	{
-		bool _true = true;
-
-		if(_menuEndScore.checkEffectActive() == _true) _menuEndScore.endEffect();
+		if(_menuEndScore.checkEffectActive() == true) _menuEndScore.endEffect();
 		else sceneChange("MainMenu");
 	}
 
