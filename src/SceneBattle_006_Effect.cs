@@ -13,27 +13,27 @@ public class SceneBattle_006_Effect : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Component)this).gameObject.AddComponent(typeof(SceneBattle_BaseEffect));
-		SceneBattle sceneBattle = (SceneBattle)((Component)this).GetComponent(typeof(SceneBattle));
+		gameObject.AddComponent(typeof(SceneBattle_BaseEffect));
+		SceneBattle sceneBattle = (SceneBattle)GetComponent(typeof(SceneBattle));
 		sceneBattle.setStartEffect(new EffectCallback(startEffect));
 		sceneBattle.setEndEffect(new EffectCallback(endEffect));
 		Transform transform = GameObject.Find("Enemys").transform;
 		Unit_Enemy unit_Enemy = null;
-		unit_Enemy = (Unit_Enemy)((Component)transform.Find("Unit_Enemy_TrainingCargo 1")).GetComponent(typeof(Unit_Enemy));
+		unit_Enemy = (Unit_Enemy)transform.Find("Unit_Enemy_TrainingCargo 1").GetComponent(typeof(Unit_Enemy));
 		unit_Enemy.setTakeOffEnemyArrays(1);
 		unit_Enemy.setTakeOffEnemy("Unit_Enemy_TrainingShipboardFighter", 0, 1, 0, 100);
-		unit_Enemy = (Unit_Enemy)((Component)transform.Find("Unit_Enemy_TrainingCargo 2")).GetComponent(typeof(Unit_Enemy));
+		unit_Enemy = (Unit_Enemy)transform.Find("Unit_Enemy_TrainingCargo 2").GetComponent(typeof(Unit_Enemy));
 		unit_Enemy.setTakeOffEnemyArrays(1);
 		unit_Enemy.setTakeOffEnemy("Unit_Enemy_TrainingShipboardFighter", 1, 1, 0, 100);
-		unit_Enemy = (Unit_Enemy)((Component)transform.Find("Unit_Enemy_TrainingCargo 3")).GetComponent(typeof(Unit_Enemy));
+		unit_Enemy = (Unit_Enemy)transform.Find("Unit_Enemy_TrainingCargo 3").GetComponent(typeof(Unit_Enemy));
 		unit_Enemy.setTakeOffEnemyArrays(1);
 		unit_Enemy.setTakeOffEnemy("Unit_Enemy_TrainingShipboardFighter", 2, 1, 0, 100);
 	}
 
 	public virtual void startEffect()
 	{
-		SceneBattle_BaseEffect sceneBattle_BaseEffect = (SceneBattle_BaseEffect)((Component)this).GetComponent(typeof(SceneBattle_BaseEffect));
-		SceneBattle_SerifEffect _serifEffect = (SceneBattle_SerifEffect)((Component)this).GetComponent(typeof(SceneBattle_SerifEffect));
+		SceneBattle_BaseEffect sceneBattle_BaseEffect = (SceneBattle_BaseEffect)GetComponent(typeof(SceneBattle_BaseEffect));
+		SceneBattle_SerifEffect _serifEffect = (SceneBattle_SerifEffect)GetComponent(typeof(SceneBattle_SerifEffect));
 		UI_Battle_SerifWindow _serifWindow = _serifEffect.getSerifWindow();
 		CameraControl _camera = _serifEffect.getCamera();
 		ICallable[] effects = new ICallable[20];
@@ -117,8 +117,8 @@ public class SceneBattle_006_Effect : MonoBehaviour
 
 	public virtual void endEffect()
 	{
-		SceneBattle_BaseEffect sceneBattle_BaseEffect = (SceneBattle_BaseEffect)((Component)this).GetComponent(typeof(SceneBattle_BaseEffect));
-		SceneBattle_SerifEffect _serifEffect = (SceneBattle_SerifEffect)((Component)this).GetComponent(typeof(SceneBattle_SerifEffect));
+		SceneBattle_BaseEffect sceneBattle_BaseEffect = (SceneBattle_BaseEffect)GetComponent(typeof(SceneBattle_BaseEffect));
+		SceneBattle_SerifEffect _serifEffect = (SceneBattle_SerifEffect)GetComponent(typeof(SceneBattle_SerifEffect));
 		UI_Battle_SerifWindow _serifWindow = _serifEffect.getSerifWindow();
 		CameraControl _camera = _serifEffect.getCamera();
 		ICallable[] effects = new ICallable[50];
@@ -188,7 +188,7 @@ public class SceneBattle_006_Effect : MonoBehaviour
 		if (!Data_ClearFlag.getStageRemunerationFlags(Data_Stage.stageID) && Data_Stage.enemykillNum < 303)
 		{
 			Data_ClearFlag.setStageRemunerationFlags(Data_Stage.stageID, true);
-			SceneBattle_BaseEffect sceneBattle_BaseEffect = (SceneBattle_BaseEffect)((Component)this).GetComponent(typeof(SceneBattle_BaseEffect));
+			SceneBattle_BaseEffect sceneBattle_BaseEffect = (SceneBattle_BaseEffect)GetComponent(typeof(SceneBattle_BaseEffect));
 			sceneBattle_BaseEffect.setParts("Parts_Chip_Status_All");
 		}
 	}
