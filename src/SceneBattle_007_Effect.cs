@@ -26,7 +26,7 @@ public class SceneBattle_007_Effect : MonoBehaviour
 		enemy = (Unit_Enemy)enemys.Find ("Unit_Enemy_GiantSquid 1").GetComponent (typeof(Unit_Enemy));
 
 		int takeOffArrays = 5;
-		enemy.setTakeOffEnemyArrays (5);
+		enemy.setTakeOffEnemyArrays (takeOffArrays);
 
 		enemy.setTakeOffEnemy ("Unit_Enemy_Ring", 0, 20, 3, takeOffArrays);
 		enemy.setTakeOffEnemy ("Unit_Enemy_Ring", 10, 20, 4, takeOffArrays);
