@@ -101,84 +101,84 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 			_textParts.text = ((Unit_Parts)(obj.GetComponent(typeof(Unit_Parts)))).detailsName;
 		}
 
-		int num;
-		int num2;
-		int num3;
-		int num4;
-		int[] array;
-		bool[] array2;
-		int num5;
-		UI_Battle_MenuEndScore_PilotData[] array4;
-		int[] array5;
-		int num6;
-		int num7;
+		int expSum;
+		int halfExp;
+		int pilotCount;
+		int length;
+		int[] pilotExps;
+		bool[] destroyedFlags;
+		int topKillIndex;
+		UI_Battle_MenuEndScore_PilotData[] pilotDatas;
+		int[] killNums;
+		int killSum;
+		int topKillNum;
 		
 		pilotActive = true;
-		num = 0;
-		num2 = _exp / 2;
-		num3 = 0;
-		num4 = global::UnityScript.Lang.Extensions.get_length(pilotIDs);
-		array = new int[num4];
-		array2 = new bool[num4];
-		array4 = new UI_Battle_MenuEndScore_PilotData[num4];
-		array5 = new int[num4];
-		num5 = 0;
-		num6 = 0;
-		num7 = 0;
+		expSum = 0;
+		halfExp = _exp / 2;
+		pilotCount = 0;
+		length = global::UnityScript.Lang.Extensions.get_length(pilotIDs);
+		pilotExps = new int[length];
+		destroyedFlags = new bool[length];
+		pilotDatas = new UI_Battle_MenuEndScore_PilotData[length];
+		killNums = new int[length];
+		topKillIndex = 0;
+		killSum = 0;
+		topKillNum = 0;
 		
-		for (int i = 0; i < num4; i += 1)
+		for (int i = 0; i < length; i += 1)
 		{
 			if (pilotIDs[i] >= 0)
 			{
 				if (!units[i])
 				{
-					array2[num3] = true;
+					destroyedFlags[pilotCount] = true;
 				}
 
-				_pilots[num3].gameObject.SetActive(pilotActive);
-				_pilots[num3].setPilotData(pilotIDs[i]);
-				array4[num3] = _pilots[num3];
-				array5[num3] = Data_Stage.getUnitEnemykillNum(i);
-				num6 += array5[num3];
-				if (array5[num3] > num7)
+				_pilots[pilotCount].gameObject.SetActive(pilotActive);
+				_pilots[pilotCount].setPilotData(pilotIDs[i]);
+				pilotDatas[pilotCount] = _pilots[pilotCount];
+				killNums[pilotCount] = Data_Stage.getUnitEnemykillNum(i);
+				killSum += killNums[pilotCount];
+				if (killNums[pilotCount] > topKillNum)
 				{
-					num7 = array5[num3];
-					num5 = num3;
+					topKillNum = killNums[pilotCount];
+					topKillIndex = pilotCount;
 				}
 
 				Data_Pilot.setAddPilots_EnemyKillCount(pilotIDs[i], Data_Stage.getUnitEnemykillNum(i));
-				num3 += 1;
+				pilotCount += 1;
 			}
 		}
 
-		int num8;
+		int equalExp;
 		
-		num8 = num2 / num3;
-		for (int i2 = 0; i2 < num3; i2 += 1)
+		equalExp = halfExp / pilotCount;
+		for (int i2 = 0; i2 < pilotCount; i2 += 1)
 		{
-			if (!array2[i2])
+			if (!destroyedFlags[i2])
 			{
-				array[i2] = num8;
+				pilotExps[i2] = equalExp;
 			}
 
-			if (num6 > 0)
+			if (killSum > 0)
 			{
-				array[i2] = (int)(array[i2] + System.Convert.ToDouble(num2) * (array5[i2] / System.Convert.ToDouble(num6)));
+				pilotExps[i2] = (int)(pilotExps[i2] + System.Convert.ToDouble(halfExp) * (killNums[i2] / System.Convert.ToDouble(killSum)));
 			}
-			num += array[i2];
+			expSum += pilotExps[i2];
 		}
 
-		for (int i3 = 0; (i3 < num3); i3++)
+		for (int i3 = 0; (i3 < pilotCount); i3++)
 		{
 			UI_Battle_MenuEndScore_PilotData uI_Battle_MenuEndScore_PilotData;
 			
-			if (num5 == i3)
+			if (topKillIndex == i3)
 			{
-				array[i3] += _exp - num;
+				pilotExps[i3] += _exp - expSum;
 			}
 
 			uI_Battle_MenuEndScore_PilotData = _pilots[i3];
-			uI_Battle_MenuEndScore_PilotData.setExp(array[i3]);
+			uI_Battle_MenuEndScore_PilotData.setExp(pilotExps[i3]);
 		}
 
 		_percentEffectFlag = true;
