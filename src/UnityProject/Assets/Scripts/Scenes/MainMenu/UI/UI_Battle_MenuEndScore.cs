@@ -32,12 +32,12 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 		_textMoney = ((Text)(this.transform.Find("Money/Text").gameObject.GetComponent(typeof(Text))));
 		_textParts = ((Text)(this.transform.Find("Parts/Text").gameObject.GetComponent(typeof(Text))));
 		Transform pilotsTransform;
-		int distance;
+		int length;
 		
 		pilotsTransform = this.transform.Find("Pilots");
-		distance = pilotsTransform.childCount;
-		_pilots = new UI_Battle_MenuEndScore_PilotData[distance];
-		for (int i = 0; i < distance; i += 1)
+		length = pilotsTransform.childCount;
+		_pilots = new UI_Battle_MenuEndScore_PilotData[length];
+		for (int i = 0; i < length; i += 1)
 		{
 			_pilots[i] = ((UI_Battle_MenuEndScore_PilotData)(pilotsTransform.Find(RuntimeServices.op_Addition("Pilot_", i)).gameObject.GetComponent(typeof(UI_Battle_MenuEndScore_PilotData))));
 			_pilots[i].gameObject.SetActive(false);
@@ -48,13 +48,13 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 	{
 		bool trues;
 		bool endEffect;
-		int distance;
+		int length;
 		
 		
 		trues = true;
 		endEffect = false;
-		distance = global::UnityScript.Lang.Extensions.get_length(_pilots);
-		for (int i = 0; i < distance; i += 1)
+		length = global::UnityScript.Lang.Extensions.get_length(_pilots);
+		for (int i = 0; i < length; i += 1)
 		{
 			if (_pilots[i].gameObject.activeSelf == trues && _pilots[i].getEffectFlag() == trues)
 			{
@@ -198,15 +198,15 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 	public virtual void endEffect()
 	{
 		bool trues;
-		int distance;
+		int length;
 		
 		trues = true;
 		
 		_roopObj.SetActive(false);
 		_textExp.text = System.Convert.ToString(_exp);
 		_textMoney.text = System.Convert.ToString(_money);
-		distance = global::UnityScript.Lang.Extensions.get_length(_pilots);
-		for (int i = 0; i < distance; i += 1)
+		length = global::UnityScript.Lang.Extensions.get_length(_pilots);
+		for (int i = 0; i < length; i += 1)
 		{
 			if (_pilots[i].gameObject.activeSelf == trues)
 			{
