@@ -46,24 +46,22 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 	
 	public virtual void effectUpdate()
 	{
-		bool trues;
 		bool endEffect;
 		int length;
 		
 		
-		trues = true;
 		endEffect = false;
 		length = global::UnityScript.Lang.Extensions.get_length(_pilots);
 		for (int i = 0; i < length; i += 1)
 		{
-			if (_pilots[i].gameObject.activeSelf == trues && _pilots[i].getEffectFlag() == trues)
+			if (_pilots[i].gameObject.activeSelf == true && _pilots[i].getEffectFlag() == true)
 			{
 				_pilots[i].effectUpdate();
 				endEffect = true;
 			}
 		}
 
-		if (_percentEffectFlag == trues)
+		if (_percentEffectFlag == true)
 		{
 			_percentNum += 3;
 			if (_percentNum > 100)
@@ -197,10 +195,7 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 	
 	public virtual void endEffect()
 	{
-		bool trues;
 		int length;
-		
-		trues = true;
 		
 		_roopObj.SetActive(false);
 		_textExp.text = System.Convert.ToString(_exp);
@@ -208,7 +203,7 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 		length = global::UnityScript.Lang.Extensions.get_length(_pilots);
 		for (int i = 0; i < length; i += 1)
 		{
-			if (_pilots[i].gameObject.activeSelf == trues)
+			if (_pilots[i].gameObject.activeSelf == true)
 			{
 				_pilots[i].endEffect();
 			}
