@@ -46,18 +46,18 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 	
 	public virtual void effectUpdate()
 	{
-		bool endEffect;
+		bool pilotEffectFlag;
 		int length;
 		
 		
-		endEffect = false;
+		pilotEffectFlag = false;
 		length = global::UnityScript.Lang.Extensions.get_length(_pilots);
 		for (int i = 0; i < length; i += 1)
 		{
 			if (_pilots[i].gameObject.activeSelf == true && _pilots[i].getEffectFlag() == true)
 			{
 				_pilots[i].effectUpdate();
-				endEffect = true;
+				pilotEffectFlag = true;
 			}
 		}
 
@@ -76,7 +76,7 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 			_textExp.text = System.Convert.ToString(System.Convert.ToInt32(_exp * num));
 			_textMoney.text = System.Convert.ToString(System.Convert.ToInt32(_money * num));
 		}
-		else if (!endEffect)
+		else if (!pilotEffectFlag)
 		{
 			_roopObj.SetActive(false);
 		}
