@@ -70,11 +70,11 @@ public class UI_Battle_MenuEndScore : MonoBehaviour{
 				_percentEffectFlag = false;
 			}
 
-			float num;
+			float percent;
 			
-			num = _percentNum * 0.01f;
-			_textExp.text = System.Convert.ToString(System.Convert.ToInt32(_exp * num));
-			_textMoney.text = System.Convert.ToString(System.Convert.ToInt32(_money * num));
+			percent = _percentNum * 0.01f;
+			_textExp.text = System.Convert.ToString(System.Convert.ToInt32(_exp * percent));
+			_textMoney.text = System.Convert.ToString(System.Convert.ToInt32(_money * percent));
 		}
 		else if (!pilotEffectFlag)
 		{
