@@ -186,23 +186,23 @@ public class SelectLine : MonoBehaviour{
 		
 		float l;
 		float w;
-		float num;
-		float num2;
-		float num3;
-		float num4;
+		float minX;
+		float maxX;
+		float minZ;
+		float maxZ;
 		
 		l = 0;
 		w = 0;
-		num = 0;
-		num2 = 0;
-		num3 = 0;
-		num4 = 0;
+		minX = 0;
+		maxX = 0;
+		minZ = 0;
+		maxZ = 0;
 		if ((bool)_selectUnits[0])
 		{
-			num = _selectUnits[0].transform.position.x;
-			num2 = _selectUnits[0].transform.position.x;
-			num3 = _selectUnits[0].transform.position.z;
-			num4 = _selectUnits[0].transform.position.z;
+			minX = _selectUnits[0].transform.position.x;
+			maxX = _selectUnits[0].transform.position.x;
+			minZ = _selectUnits[0].transform.position.z;
+			maxZ = _selectUnits[0].transform.position.z;
 		}
 
 		int i;
@@ -211,22 +211,22 @@ public class SelectLine : MonoBehaviour{
 		{
 			if ((bool)_selectUnits[i])
 			{
-				if (!(num <= _selectUnits[i].transform.position.x))
+				if (!(minX <= _selectUnits[i].transform.position.x))
 				{
-					num = _selectUnits[i].transform.position.x;
+					minX = _selectUnits[i].transform.position.x;
 				}
-				else if (num2 < _selectUnits[i].transform.position.x)
+				else if (maxX < _selectUnits[i].transform.position.x)
 				{
-					num2 = _selectUnits[i].transform.position.x;
+					maxX = _selectUnits[i].transform.position.x;
 				}
 
-				if (!(num3 <= _selectUnits[i].transform.position.z))
+				if (!(minZ <= _selectUnits[i].transform.position.z))
 				{
-					num3 = _selectUnits[i].transform.position.z;
+					minZ = _selectUnits[i].transform.position.z;
 				}
-				else if (num4 < _selectUnits[i].transform.position.z)
+				else if (maxZ < _selectUnits[i].transform.position.z)
 				{
-					num4 = _selectUnits[i].transform.position.z;
+					maxZ = _selectUnits[i].transform.position.z;
 				}
 			}
 			else
@@ -235,26 +235,26 @@ public class SelectLine : MonoBehaviour{
 			}
 		}
 
-		if (!(num >= 0))
+		if (!(minX >= 0))
 		{
-			l = 0 - num + num2;
+			l = 0 - minX + maxX;
 		}
 		else
 		{
-			l = num2 - num;
+			l = maxX - minX;
 		}
 
-		if (!(num3 >= 0))
+		if (!(minZ >= 0))
 		{
-			w = 0 - num3 + num4;
+			w = 0 - minZ + maxZ;
 		}
 		else
 		{
-			w = num4 - num3;
+			w = maxZ - minZ;
 		}
 
-		l = num + l * 0.5f;
-		w = num3 + w * 0.5f;
+		l = minX + l * 0.5f;
+		w = minZ + w * 0.5f;
 		_startPosition.x = l;
 		_startPosition.z = w;
 		_lineControl.setStartLinePosition(_startPosition.x, 0, _startPosition.z);
