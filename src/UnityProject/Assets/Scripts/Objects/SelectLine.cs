@@ -270,25 +270,25 @@ public class SelectLine : MonoBehaviour{
 	
 	public virtual Vector3 getMovePosition(Vector3 position, Vector3 mousePosition)
 	{
-		int distance;
+		int count;
 		
-		distance = _selectUnitCount;
-		for (int i = 0; i < distance; i += 1)
+		count = _selectUnitCount;
+		for (int i = 0; i < count; i += 1)
 		{
 			if (!_selectUnits[i])
 			{
 				continue;
 			}
 
-			Vector3 vector32;
-			float distance_3;
-			float num;
+			Vector3 moveVector;
+			float distance;
+			float angle;
 			
-			vector32 = mousePosition - _startPosition;
-			distance_3 = vector32.magnitude;
-			num = Mathf.Atan2(mousePosition.z - _startPosition.z, mousePosition.x - _startPosition.x);
-			_movePosition.x = position.x + Mathf.Cos(num) * distance_3;
-			_movePosition.z = position.z + Mathf.Sin(num) * distance_3;
+			moveVector = mousePosition - _startPosition;
+			distance = moveVector.magnitude;
+			angle = Mathf.Atan2(mousePosition.z - _startPosition.z, mousePosition.x - _startPosition.x);
+			_movePosition.x = position.x + Mathf.Cos(angle) * distance;
+			_movePosition.z = position.z + Mathf.Sin(angle) * distance;
 			break;
 		}
 
