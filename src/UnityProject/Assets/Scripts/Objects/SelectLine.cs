@@ -297,12 +297,10 @@ public class SelectLine : MonoBehaviour{
 	
 	public virtual void OnTriggerEnter(Collider collider)
 	{
-		bool trues;
 		Unit unit;
 		
-		trues = true;
 		unit = ((Unit)(collider.GetComponent(typeof(Unit))));
-		if ((bool)unit && unit.playerUnit == trues)
+		if ((bool)unit && unit.playerUnit == true)
 		{
 			_selectUnitHashs[collider.gameObject.GetInstanceID()] = collider.gameObject;
 			unit.setSelectUnitIconEnabled(true);
@@ -311,12 +309,10 @@ public class SelectLine : MonoBehaviour{
 	
 	public virtual void OnTriggerExit(Collider collider)
 	{
-		bool trues;
 		Unit unit;
 		
-		trues = true;
 		unit = ((Unit)(collider.GetComponent(typeof(Unit))));
-		if ((bool)unit && unit.playerUnit == trues)
+		if ((bool)unit && unit.playerUnit == true)
 		{
 			_selectUnitHashs[collider.gameObject.GetInstanceID()] = null;
 			unit.setSelectUnitIconEnabled(false);
