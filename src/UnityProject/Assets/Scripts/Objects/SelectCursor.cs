@@ -17,10 +17,7 @@ public class SelectCursor : MonoBehaviour{
 	public SelectCursor()
 	{
 		
-		Vector3 vector3;
-		
-		vector3 = default(Vector3);
-		_hitPosition = vector3;
+		_hitPosition = default(Vector3);
 	}
 	
 	public virtual void Awake()

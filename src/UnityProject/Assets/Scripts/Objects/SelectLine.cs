@@ -24,14 +24,8 @@ public class SelectLine : MonoBehaviour{
 		
 		
 		
-		Vector3 vector3;
-		
-		vector3 = default(Vector3);
-		_startPosition = vector3;
-		Vector3 vector3_1;
-		
-		vector3_1 = default(Vector3);
-		_movePosition = vector3_1;
+		_startPosition = default(Vector3);
+		_movePosition = default(Vector3);
 	}
 	
 	public virtual void Awake()
