@@ -32,28 +32,20 @@ public class SelectCursor : MonoBehaviour{
 		
 		
 		Ray ray;
-		RaycastHit raycastHit;
 		
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		raycastHit = default(RaycastHit);
 		RaycastHit hit;
-		
-		hit = raycastHit;
 		if (Physics.Raycast(ray, out hit, float.PositiveInfinity, _layerMask))
 		{
 			setEnabled(true);
 			_selectObj = hit.collider.gameObject;
 			Vector3 vector3;
-			float _selectObj_4;
-			_selectObj_4 = _selectObj.transform.position.x;
 			vector3 = transform.position;
-			vector3.x = _selectObj_4;
+			vector3.x = _selectObj.transform.position.x;
 			transform.position = vector3;
 			Vector3 vector3_1;
-			float _selectObj_5;
-			_selectObj_5 = _selectObj.transform.position.z;
 			vector3_1 = transform.position;
-			vector3_1.z = _selectObj_5;
+			vector3_1.z = _selectObj.transform.position.z;
 			transform.position = vector3_1;
 		}
 		else
