@@ -91,73 +91,57 @@ public class SelectLine : MonoBehaviour{
 			_positions[3].z = position.z;
 			if (!(_positions[0].x >= position.x))
 			{
-				float num;
 				Vector3 vector3;
 				
-				num = _positions[0].x;
 				vector3 = transform.position;
-				vector3.x = num;
+				vector3.x = _positions[0].x;
 				transform.position = vector3;
 			}
 			else
 			{
-				float x;
 				Vector3 vector3_1;
 				
-				x = position.x;
 				vector3_1 = transform.position;
-				vector3_1.x = x;
+				vector3_1.x = position.x;
 				transform.position = vector3_1;
 			}
 
 			if (!(_positions[0].z >= position.z))
 			{
-				float z;
 				Vector3 vector3_2;
 
-				z = _positions[0].z;
 				vector3_2 = transform.position;
-				vector3_2.z = z;
+				vector3_2.z = _positions[0].z;
 				transform.position = vector3_2;
 			}
 			else
 			{
-				float z2;
 				Vector3 vector3_3;
 
-				z2 = position.z;
 				vector3_3 = transform.position;
-				vector3_3.z = z2;
+				vector3_3.z = position.z;
 				transform.position = vector3_3;
 			}
 
-			float num2;
 			Vector3 vector3_4;
 			
-			num2 = Mathf.Abs(_positions[0].x - position.x);
 			vector3_4 = _boxcollider.size;
-			vector3_4.x = num2;
+			vector3_4.x = Mathf.Abs(_positions[0].x - position.x);
 			_boxcollider.size = vector3_4;
-			float num3;
 			Vector3 vector3_5;
 			
-			num3 = Mathf.Abs(_positions[0].z - position.z);
 			vector3_5 = _boxcollider.size;
-			vector3_5.z = num3;
+			vector3_5.z = Mathf.Abs(_positions[0].z - position.z);
 			_boxcollider.size = vector3_5;
-			float num4;
 			Vector3 vector3_6;
 			
-			num4 = _boxcollider.size.x * 0.5f;
 			vector3_6 = _boxcollider.center;
-			vector3_6.x = num4;
+			vector3_6.x = _boxcollider.size.x * 0.5f;
 			_boxcollider.center = vector3_6;
-			float num5;
 			Vector3 vector3_7;
 			
-			num5 = _boxcollider.size.z * 0.5f;
 			vector3_7 = _boxcollider.center;
-			vector3_7.z = num5;
+			vector3_7.z = _boxcollider.size.z * 0.5f;
 			_boxcollider.center = vector3_7;
 		}
 
