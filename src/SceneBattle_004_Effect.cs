@@ -184,17 +184,17 @@ public class SceneBattle_004_Effect : MonoBehaviour
 			return;
 		}
 		SceneBattle_BaseEffect baseEffect = (SceneBattle_BaseEffect)GetComponent(typeof(SceneBattle_BaseEffect));
-		int num = 0;
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Unit");
-		int num2 = Extensions.get_length((Array)array);
-		for (int i = 0; i < num2; i++)
+		int npcCount = 0;
+		GameObject[] unitObjs = GameObject.FindGameObjectsWithTag("Unit");
+		int length = Extensions.get_length((Array)unitObjs);
+		for (int i = 0; i < length; i++)
 		{
-			if (!((UnityEngine.Object)(Unit_Npc)array[i].GetComponent(typeof(Unit_Npc))))
+			if (!((UnityEngine.Object)(Unit_Npc)unitObjs[i].GetComponent(typeof(Unit_Npc))))
 			{
 				continue;
 			}
-			num++;
-			if (num == 6)
+			npcCount++;
+			if (npcCount == 6)
 			{
 				baseEffect.setParts("Parts_RareMetal_Yellow");
 				Data_ClearFlag.setStageRemunerationFlags(Data_Stage.stageID, true);
