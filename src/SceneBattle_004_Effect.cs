@@ -186,10 +186,10 @@ public class SceneBattle_004_Effect : MonoBehaviour
 		SceneBattle_BaseEffect baseEffect = (SceneBattle_BaseEffect)GetComponent(typeof(SceneBattle_BaseEffect));
 		int npcCount = 0;
 		GameObject[] unitObjs = GameObject.FindGameObjectsWithTag("Unit");
-		int length = Extensions.get_length((Array)unitObjs);
+		int length = Extensions.get_length(unitObjs);
 		for (int i = 0; i < length; i++)
 		{
-			if (!((UnityEngine.Object)(Unit_Npc)unitObjs[i].GetComponent(typeof(Unit_Npc))))
+			if (!((Unit_Npc)unitObjs[i].GetComponent(typeof(Unit_Npc))))
 			{
 				continue;
 			}
