@@ -42,8 +42,8 @@ public class SceneBattle_010_Effect : MonoBehaviour
 		var serifEffect = (SceneBattle_SerifEffect)GetComponent(typeof(SceneBattle_SerifEffect));
 		var serifWindow = serifEffect.getSerifWindow();
 		var camera = serifEffect.getCamera();
-		ICallable[] array = new ICallable[23];
-		array[0] = new CallableAction(delegate
+		ICallable[] effects = new ICallable[23];
+		effects[0] = new CallableAction(delegate
 		{
 			serifWindow.characterSetImage(0, "パイロット_しるびあ");
 			serifWindow.characterEntryEffect(0, new CallableAction(delegate
@@ -57,12 +57,12 @@ public class SceneBattle_010_Effect : MonoBehaviour
 				serifEffect.effect();
 			}));
 		});
-		array[1] = new CallableAction(delegate
+		effects[1] = new CallableAction(delegate
 		{
 			serifWindow.setWindowImageMode("L");
 			serifWindow.setSerifAnimation("いやー！最近いろんなところに行きっぱなしだったけど、やっと休憩出来るね！！", null);
 		});
-		sceneBattle_BaseEffect.effectStart("作戦タイム", array);
+		sceneBattle_BaseEffect.effectStart("作戦タイム", effects);
 	}
 
 	public virtual void endEffect()
@@ -71,8 +71,8 @@ public class SceneBattle_010_Effect : MonoBehaviour
 		var serifEffect = (SceneBattle_SerifEffect)GetComponent(typeof(SceneBattle_SerifEffect));
 		var serifWindow = serifEffect.getSerifWindow();
 		var camera = serifEffect.getCamera();
-		ICallable[] array = new ICallable[50];
-		array[0] = new CallableAction(delegate
+		ICallable[] effects = new ICallable[50];
+		effects[0] = new CallableAction(delegate
 		{
 			serifWindow.characterSetImage(0, "パイロット_しるびあ");
 			serifWindow.characterEntryEffect(0, new CallableAction(delegate
@@ -86,13 +86,13 @@ public class SceneBattle_010_Effect : MonoBehaviour
 				serifEffect.effect();
 			}));
 		});
-		array[1] = new CallableAction(delegate
+		effects[1] = new CallableAction(delegate
 		{
 			serifWindow.setWindowImageMode("L");
 			serifWindow.setSerifAnimation("まったく！\n休暇中なんだから宇宙生物もちゃんとわたしたちのスケジュールに合わせて来ないでほしいな！", null);
 		});
 		end();
-		sceneBattle_BaseEffect.effectStart("作戦完了", array);
+		sceneBattle_BaseEffect.effectStart("作戦完了", effects);
 	}
 
 	public virtual void specialGameStart()
