@@ -78,25 +78,21 @@ public class CameraControl : MonoBehaviour
                 this._zoomNum = 3;
             }
         }
-        float y = this._yZoomPositions[this._zoomNum];
         var ref1 = this.transform.position;
-        ref1.y = y;
+        ref1.y = this._yZoomPositions[this._zoomNum];
         this.transform.position = ref1;
-        var ref3 = this.transform.position;
-        Vector3 minPosition = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, ref3.y));
-        var ref4 = this.transform.position;
-        Vector3 maxPosition = Camera.main.ScreenToWorldPoint(new Vector3(10, 0, ref4.y));
+        Vector3 minPosition = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, this.transform.position.y));
+        Vector3 maxPosition = Camera.main.ScreenToWorldPoint(new Vector3(10, 0, this.transform.position.y));
         this._moveNum = Mathf.Abs((Mathf.Abs(minPosition.x) - Mathf.Abs(maxPosition.x)) * 0.1f);
     }
     
     public virtual  void startPosition(float x, float z)
     {
-        bool flag = true;
         this._startPosition.x = x;
         this._startPosition.z = z;
         this._movePosition.x = x;
         this._movePosition.z = z;
-        if (this._moveFlag == flag)
+        if (this._moveFlag == true)
         {
             this.moveEnd();
         }
@@ -108,19 +104,16 @@ public class CameraControl : MonoBehaviour
         {
             this._movePosition.x = x;
             this._movePosition.z = z;
-            float targetX = ((this._startPosition.x - x) * this._moveNum) + this._savePosition.x;
             var ref1 = this.transform.position;
-            ref1.x = targetX;
+            ref1.x = ((this._startPosition.x - x) * this._moveNum) + this._savePosition.x;
             this.transform.position = ref1;
-            float targetZ = ((this._startPosition.z - z) * this._moveNum) + this._savePosition.z;
             var ref5 = this.transform.position;
-            ref5.z = targetZ;
+            ref5.z = ((this._startPosition.z - z) * this._moveNum) + this._savePosition.z;
             this.transform.position = ref5;
             if (!(this.transform.position.x <= this.areaWidth))
             {
-                float targetX1 = this.areaWidth;
                 var ref7 = this.transform.position;
-                ref7.x = targetX1;
+                ref7.x = this.areaWidth;
                 this.transform.position = ref7;
                 this._startPosition.x = x;
                 this._movePosition.x = 0;
@@ -130,9 +123,8 @@ public class CameraControl : MonoBehaviour
             {
                 if (!(this.transform.position.x >= -this.areaWidth))
                 {
-                    float targetX2 = -this.areaWidth;
                     var ref9 = this.transform.position;
-                    ref9.x = targetX2;
+                    ref9.x = -this.areaWidth;
                     this.transform.position = ref9;
                     this._startPosition.x = x;
                     this._movePosition.x = 0;
@@ -141,9 +133,8 @@ public class CameraControl : MonoBehaviour
             }
             if (!(this.transform.position.z <= this.areaHeight))
             {
-                float targetZ1 = this.areaHeight;
                 var ref11 = this.transform.position;
-                ref11.z = targetZ1;
+                ref11.z = this.areaHeight;
                 this.transform.position = ref11;
                 this._startPosition.z = z;
                 this._movePosition.z = 0;
@@ -153,9 +144,8 @@ public class CameraControl : MonoBehaviour
             {
                 if (!(this.transform.position.z >= -this.areaHeight))
                 {
-                    float targetZ2 = -this.areaHeight;
                     var ref13 = this.transform.position;
-                    ref13.z = targetZ2;
+                    ref13.z = -this.areaHeight;
                     this.transform.position = ref13;
                     this._startPosition.z = z;
                     this._movePosition.z = 0;
@@ -204,33 +194,27 @@ public class CameraControl : MonoBehaviour
     
     public virtual  void setPosition(float x, float y, float z)
     {
-        float targetX = x;
         var ref1 = this.transform.position;
-        ref1.x = targetX;
+        ref1.x = x;
         this.transform.position = ref1;
-        float targetY = y;
         var ref3 = this.transform.position;
-        ref3.y = targetY;
+        ref3.y = y;
         this.transform.position = ref3;
-        float targetZ = z;
         var ref5 = this.transform.position;
-        ref5.z = targetZ;
+        ref5.z = z;
         this.transform.position = ref5;
     }
     
     public virtual  void initPosition()
     {
-        float targetX = this._initPosition.x;
         var ref1 = this.transform.position;
-        ref1.x = targetX;
+        ref1.x = this._initPosition.x;
         this.transform.position = ref1;
-        float targetY = this._initPosition.y;
         var ref3 = this.transform.position;
-        ref3.y = targetY;
+        ref3.y = this._initPosition.y;
         this.transform.position = ref3;
-        float targetZ = this._initPosition.z;
         var ref5 = this.transform.position;
-        ref5.z = targetZ;
+        ref5.z = this._initPosition.z;
         this.transform.position = ref5;
     }
     
