@@ -39,8 +39,6 @@ public class SceneBattle_OneSecondRoop : MonoBehaviour
 	void
 	_oneSecondRoop()
 	{
-		bool flag = true;
-		
 		GameObject[] unitObjs = GameObject.FindGameObjectsWithTag( "Unit" );
 		GameObject[] enemyUnitObjs = GameObject.FindGameObjectsWithTag( "Unit_Enemy" );
 		
@@ -81,7 +79,7 @@ public class SceneBattle_OneSecondRoop : MonoBehaviour
 		
 		_sceneBattle.statusUnitHPUpdate();
 
-		if( _statusSerif.entryFlag() == flag || _statusSerif.exitFlag() == flag ){
+		if( _statusSerif.entryFlag() == true || _statusSerif.exitFlag() == true ){
 			string name = string.Empty;
 			string str = string.Empty;
 			bool noiseFlag = false;
@@ -118,7 +116,7 @@ public class SceneBattle_OneSecondRoop : MonoBehaviour
 			
 			if( str != string.Empty ){
 				_statusSerif.setNoiseEffectFlag( noiseFlag );
-				if( _statusSerif.exitFlag() == flag ){
+				if( _statusSerif.exitFlag() == true ){
 					_statusSerif.entryEffect( name, name+"\n「"+str+"」", new CallableAction( delegate(){ _statusSerif.endTimerExitEffect( (float)5, null ); } ) );
 				}else{
 					_statusSerif.changeEffect( name, name+"\n「"+str+"」", new CallableAction( delegate(){ _statusSerif.endTimerExitEffect( (float)5, null ); } ) );
@@ -133,7 +131,7 @@ public class SceneBattle_OneSecondRoop : MonoBehaviour
 				_sceneBattle.endEffect();
 			}else if( unitObjsNum == 0 ){
 				_timerFunc.setFunc( new CallableAction( delegate(){ _sceneBattle.gameOverMode(); } ), (float)2 );
-			}else if( _sceneBattle.unitNpcDefenseMode == flag && unitCount == 0 ){
+			}else if( _sceneBattle.unitNpcDefenseMode == true && unitCount == 0 ){
 				_timerFunc.setFunc( new CallableAction( delegate(){ _sceneBattle.gameOverMode(); } ), (float)2 );
 			}else{
 				oneSecondRoop();
@@ -144,14 +142,12 @@ public class SceneBattle_OneSecondRoop : MonoBehaviour
 	public void
 	setPlayerUnits( Unit[] playerUnits )
 	{
-		bool flag = true;
-
 		int count = 0;
 		int unitsNum = playerUnits.Length;
 		Unit[] units = new Unit[unitsNum];
 
 		for( int i=0; i<unitsNum; i++ ){
-			if( playerUnits[i] && playerUnits[i].gameObject.activeSelf==flag ){
+			if( playerUnits[i] && playerUnits[i].gameObject.activeSelf==true ){
 				units[count] = playerUnits[i];
 				count++;
 			}

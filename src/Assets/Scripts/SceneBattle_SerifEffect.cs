@@ -156,25 +156,23 @@ public class SceneBattle_SerifEffect : MonoBehaviour
 	public void
 	skipEffect()
 	{
-		bool flag = true;
-
 		((UI_ButtonSetting_OnMouse)_buttonSerifSkip.GetComponent(typeof(UI_ButtonSetting_OnMouse))).mouseExit();
 		_serifWindow.nextIconEndEffect();
 		
-		if( _camera.getMoveFlag() == flag ){
+		if( _camera.getMoveFlag() == true ){
 			_camera.setPosition( _endCameraPosition.x, _endCameraPosition.y, _endCameraPosition.z );
 			_camera.moveEnd();
 		}
 
-		if( _serifWindow.getCharacterEffectFlag(0) == flag ){
+		if( _serifWindow.getCharacterEffectFlag(0) == true ){
 			_serifWindow.characterEndEffect(0);
 		}
 		
-		if( _serifWindow.getCharacterEffectFlag(1) == flag ){
+		if( _serifWindow.getCharacterEffectFlag(1) == true ){
 			_serifWindow.characterEndEffect(1);
 		}
 
-		if( _serifWindow.getTextAnimationFlag() == flag ){
+		if( _serifWindow.getTextAnimationFlag() == true ){
 			_serifWindow.endSerifAnimation();
 		}
 
@@ -185,31 +183,29 @@ public class SceneBattle_SerifEffect : MonoBehaviour
 	public void
 	touchAreaClick()
 	{
-		bool flag = true;
-
 		if( _effectCount == 1 ){
 		}else{
 			bool animationFlag = false;
 		
 			_serifWindow.nextIconEndEffect();
 		
-			if( _serifWindow.getTextAnimationFlag() == flag ){
+			if( _serifWindow.getTextAnimationFlag() == true ){
 				_serifWindow.endSerifAnimation();
 				animationFlag = true;
 			}
 			
-			if( _camera.getMoveFlag() == flag ){
+			if( _camera.getMoveFlag() == true ){
 				_camera.setPosition( _endCameraPosition.x, _endCameraPosition.y, _endCameraPosition.z );
 				_camera.moveEnd();
 				animationFlag = true;
 			}
 			
-			if( _serifWindow.getCharacterEffectFlag(0) == flag ){
+			if( _serifWindow.getCharacterEffectFlag(0) == true ){
 				_serifWindow.characterEndEffect(0);
 				animationFlag = true;
 			}
 			
-			if( _serifWindow.getCharacterEffectFlag(1) == flag ){
+			if( _serifWindow.getCharacterEffectFlag(1) == true ){
 				_serifWindow.characterEndEffect(1);
 				animationFlag = true;
 			}
