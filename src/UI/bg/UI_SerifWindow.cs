@@ -21,17 +21,15 @@ public class UI_SerifWindow : MonoBehaviour
 
 	public virtual void entry()
 	{
-		float alpha = 1;
 		Color color = _image.color;
-		color.a = alpha;
+		color.a = 1;
 		_image.color = color;
 	}
 
 	public virtual void exit()
 	{
-		float alpha = 0;
 		Color color = _image.color;
-		color.a = alpha;
+		color.a = 0;
 		_image.color = color;
 	}
 
@@ -58,16 +56,15 @@ public class UI_SerifWindow : MonoBehaviour
 
 	protected virtual void setAlpha(float alpha)
 	{
-		float num = alpha;
 		Color color = _image.color;
-		color.a = num;
+		color.a = alpha;
 		_image.color = color;
 	}
 
 	protected virtual void onCompleteEffect()
 	{
 		_effectFlag = false;
-		if ((object) _compFunc != null)
+		if (_compFunc != null)
 		{
 			_compFunc.Call(new object[0]);
 		}
