@@ -90,8 +90,7 @@ public class UI_Battle_MenuEndScore_PilotData : UnityEngine.MonoBehaviour
 
     public virtual void effectUpdate()
     {
-        bool isTrue = true;
-        if ((_effectFlag == isTrue))
+        if ((_effectFlag == true))
         {
             bool loopEnd = false;
             _percentNum += 3;
@@ -102,7 +101,7 @@ public class UI_Battle_MenuEndScore_PilotData : UnityEngine.MonoBehaviour
             }
             float percent = Convert.ToSingle((Convert.ToDouble(_percentNum) * 0.01f));
             int exp = Convert.ToInt32((Convert.ToDouble(_nextExp) * percent));
-            if ((_endFlag == isTrue))
+            if ((_endFlag == true))
             {
                 if ((exp >= _endExp))
                 {
@@ -171,8 +170,7 @@ public class UI_Battle_MenuEndScore_PilotData : UnityEngine.MonoBehaviour
 
     public virtual void endEffect()
     {
-        bool isTrue = true;
-        if ((_effectFlag == isTrue))
+        if ((_effectFlag == true))
         {
             _effectFlag = false;
             Data_Pilot.setExpPilotLevel(_pilotID, _allExp);

@@ -180,8 +180,7 @@ public class UI_Battle_SerifWindow : UnityEngine.MonoBehaviour
 
     public virtual bool getCharacterEffectFlag(int id)
     {
-        bool isTrue = true;
-        return (_characters[id].getEffectFlag() == isTrue);
+        return (_characters[id].getEffectFlag() == true);
     }
 
     public virtual void setWindowImageMode(string modeName)

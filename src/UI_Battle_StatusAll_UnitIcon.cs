@@ -63,11 +63,10 @@ public class UI_Battle_StatusAll_UnitIcon : UnityEngine.MonoBehaviour
 
     public virtual void setActive(bool flag)
     {
-        bool isTrue = true;
         float activeAlpha;
         float inactiveAlpha;
         UnityEngine.Color color;
-        if ((flag == isTrue))
+        if ((flag == true))
         {
             activeAlpha = 1;
             color = _icon.color;
