@@ -15,7 +15,7 @@ public class LineControl : MonoBehaviour {
 	public Color colorEnd = new Color(1, 1, 1, 1);
 
 	public void Awake(){
-		_line = (( LineRenderer )GetComponent(typeof( LineRenderer )) as LineRenderer );// LineRendererを初期化
+		_line = GetComponent(typeof( LineRenderer )) as LineRenderer;// LineRendererを初期化
 		_line.enabled = false;// LineRendererを非表示
 	}
 	// ラインの開始位置を設定する
