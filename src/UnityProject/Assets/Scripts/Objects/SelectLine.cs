@@ -24,14 +24,8 @@ public class SelectLine : MonoBehaviour{
 		
 		
 		
-		Vector3 vector3;
-		
-		vector3 = default(Vector3);
-		_startPosition = vector3;
-		Vector3 vector3_1;
-		
-		vector3_1 = default(Vector3);
-		_movePosition = vector3_1;
+		_startPosition = default(Vector3);
+		_movePosition = default(Vector3);
 	}
 	
 	public virtual void Awake()
@@ -97,73 +91,57 @@ public class SelectLine : MonoBehaviour{
 			_positions[3].z = position.z;
 			if (!(_positions[0].x >= position.x))
 			{
-				float num;
 				Vector3 vector3;
 				
-				num = _positions[0].x;
 				vector3 = transform.position;
-				vector3.x = num;
+				vector3.x = _positions[0].x;
 				transform.position = vector3;
 			}
 			else
 			{
-				float x;
 				Vector3 vector3_1;
 				
-				x = position.x;
 				vector3_1 = transform.position;
-				vector3_1.x = x;
+				vector3_1.x = position.x;
 				transform.position = vector3_1;
 			}
 
 			if (!(_positions[0].z >= position.z))
 			{
-				float z;
 				Vector3 vector3_2;
 
-				z = _positions[0].z;
 				vector3_2 = transform.position;
-				vector3_2.z = z;
+				vector3_2.z = _positions[0].z;
 				transform.position = vector3_2;
 			}
 			else
 			{
-				float z2;
 				Vector3 vector3_3;
 
-				z2 = position.z;
 				vector3_3 = transform.position;
-				vector3_3.z = z2;
+				vector3_3.z = position.z;
 				transform.position = vector3_3;
 			}
 
-			float num2;
 			Vector3 vector3_4;
 			
-			num2 = Mathf.Abs(_positions[0].x - position.x);
 			vector3_4 = _boxcollider.size;
-			vector3_4.x = num2;
+			vector3_4.x = Mathf.Abs(_positions[0].x - position.x);
 			_boxcollider.size = vector3_4;
-			float num3;
 			Vector3 vector3_5;
 			
-			num3 = Mathf.Abs(_positions[0].z - position.z);
 			vector3_5 = _boxcollider.size;
-			vector3_5.z = num3;
+			vector3_5.z = Mathf.Abs(_positions[0].z - position.z);
 			_boxcollider.size = vector3_5;
-			float num4;
 			Vector3 vector3_6;
 			
-			num4 = _boxcollider.size.x * 0.5f;
 			vector3_6 = _boxcollider.center;
-			vector3_6.x = num4;
+			vector3_6.x = _boxcollider.size.x * 0.5f;
 			_boxcollider.center = vector3_6;
-			float num5;
 			Vector3 vector3_7;
 			
-			num5 = _boxcollider.size.z * 0.5f;
 			vector3_7 = _boxcollider.center;
-			vector3_7.z = num5;
+			vector3_7.z = _boxcollider.size.z * 0.5f;
 			_boxcollider.center = vector3_7;
 		}
 
@@ -186,23 +164,23 @@ public class SelectLine : MonoBehaviour{
 		
 		float l;
 		float w;
-		float num;
-		float num2;
-		float num3;
-		float num4;
+		float minX;
+		float maxX;
+		float minZ;
+		float maxZ;
 		
 		l = 0;
 		w = 0;
-		num = 0;
-		num2 = 0;
-		num3 = 0;
-		num4 = 0;
+		minX = 0;
+		maxX = 0;
+		minZ = 0;
+		maxZ = 0;
 		if ((bool)_selectUnits[0])
 		{
-			num = _selectUnits[0].transform.position.x;
-			num2 = _selectUnits[0].transform.position.x;
-			num3 = _selectUnits[0].transform.position.z;
-			num4 = _selectUnits[0].transform.position.z;
+			minX = _selectUnits[0].transform.position.x;
+			maxX = _selectUnits[0].transform.position.x;
+			minZ = _selectUnits[0].transform.position.z;
+			maxZ = _selectUnits[0].transform.position.z;
 		}
 
 		int i;
@@ -211,22 +189,22 @@ public class SelectLine : MonoBehaviour{
 		{
 			if ((bool)_selectUnits[i])
 			{
-				if (!(num <= _selectUnits[i].transform.position.x))
+				if (!(minX <= _selectUnits[i].transform.position.x))
 				{
-					num = _selectUnits[i].transform.position.x;
+					minX = _selectUnits[i].transform.position.x;
 				}
-				else if (num2 < _selectUnits[i].transform.position.x)
+				else if (maxX < _selectUnits[i].transform.position.x)
 				{
-					num2 = _selectUnits[i].transform.position.x;
+					maxX = _selectUnits[i].transform.position.x;
 				}
 
-				if (!(num3 <= _selectUnits[i].transform.position.z))
+				if (!(minZ <= _selectUnits[i].transform.position.z))
 				{
-					num3 = _selectUnits[i].transform.position.z;
+					minZ = _selectUnits[i].transform.position.z;
 				}
-				else if (num4 < _selectUnits[i].transform.position.z)
+				else if (maxZ < _selectUnits[i].transform.position.z)
 				{
-					num4 = _selectUnits[i].transform.position.z;
+					maxZ = _selectUnits[i].transform.position.z;
 				}
 			}
 			else
@@ -235,26 +213,26 @@ public class SelectLine : MonoBehaviour{
 			}
 		}
 
-		if (!(num >= 0))
+		if (!(minX >= 0))
 		{
-			l = 0 - num + num2;
+			l = 0 - minX + maxX;
 		}
 		else
 		{
-			l = num2 - num;
+			l = maxX - minX;
 		}
 
-		if (!(num3 >= 0))
+		if (!(minZ >= 0))
 		{
-			w = 0 - num3 + num4;
+			w = 0 - minZ + maxZ;
 		}
 		else
 		{
-			w = num4 - num3;
+			w = maxZ - minZ;
 		}
 
-		l = num + l * 0.5f;
-		w = num3 + w * 0.5f;
+		l = minX + l * 0.5f;
+		w = minZ + w * 0.5f;
 		_startPosition.x = l;
 		_startPosition.z = w;
 		_lineControl.setStartLinePosition(_startPosition.x, 0, _startPosition.z);
@@ -270,25 +248,25 @@ public class SelectLine : MonoBehaviour{
 	
 	public virtual Vector3 getMovePosition(Vector3 position, Vector3 mousePosition)
 	{
-		int distance;
+		int count;
 		
-		distance = _selectUnitCount;
-		for (int i = 0; i < distance; i += 1)
+		count = _selectUnitCount;
+		for (int i = 0; i < count; i += 1)
 		{
 			if (!_selectUnits[i])
 			{
 				continue;
 			}
 
-			Vector3 vector32;
-			float distance_3;
-			float num;
+			Vector3 moveVector;
+			float distance;
+			float angle;
 			
-			vector32 = mousePosition - _startPosition;
-			distance_3 = vector32.magnitude;
-			num = Mathf.Atan2(mousePosition.z - _startPosition.z, mousePosition.x - _startPosition.x);
-			_movePosition.x = position.x + Mathf.Cos(num) * distance_3;
-			_movePosition.z = position.z + Mathf.Sin(num) * distance_3;
+			moveVector = mousePosition - _startPosition;
+			distance = moveVector.magnitude;
+			angle = Mathf.Atan2(mousePosition.z - _startPosition.z, mousePosition.x - _startPosition.x);
+			_movePosition.x = position.x + Mathf.Cos(angle) * distance;
+			_movePosition.z = position.z + Mathf.Sin(angle) * distance;
 			break;
 		}
 
@@ -297,12 +275,10 @@ public class SelectLine : MonoBehaviour{
 	
 	public virtual void OnTriggerEnter(Collider collider)
 	{
-		bool trues;
 		Unit unit;
 		
-		trues = true;
 		unit = ((Unit)(collider.GetComponent(typeof(Unit))));
-		if ((bool)unit && unit.playerUnit == trues)
+		if ((bool)unit && unit.playerUnit == true)
 		{
 			_selectUnitHashs[collider.gameObject.GetInstanceID()] = collider.gameObject;
 			unit.setSelectUnitIconEnabled(true);
@@ -311,12 +287,10 @@ public class SelectLine : MonoBehaviour{
 	
 	public virtual void OnTriggerExit(Collider collider)
 	{
-		bool trues;
 		Unit unit;
 		
-		trues = true;
 		unit = ((Unit)(collider.GetComponent(typeof(Unit))));
-		if ((bool)unit && unit.playerUnit == trues)
+		if ((bool)unit && unit.playerUnit == true)
 		{
 			_selectUnitHashs[collider.gameObject.GetInstanceID()] = null;
 			unit.setSelectUnitIconEnabled(false);
