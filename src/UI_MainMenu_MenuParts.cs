@@ -81,7 +81,7 @@ public class UI_MainMenu_MenuParts : MonoBehaviour
 					_parts[i] = parts;
 					GameObject icon = this.transform.Find("Icons/Icon_"+i).gameObject;
 					//スプライトをここでセット
-					icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName) as Sprite;
+					icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName);
 				}
 			}
 			else
@@ -90,7 +90,7 @@ public class UI_MainMenu_MenuParts : MonoBehaviour
 				_parts[i] = null;
 				GameObject icon = this.transform.Find("Icons/Icon_"+i).gameObject;
 				//スプライトをここでセット
-				icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル") as Sprite;
+				icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル");
 			}
 		}
 		

@@ -43,7 +43,7 @@ public class UI_MainMenu_MenuPartsDetails : MonoBehaviour
 		init();
 		Unit_Parts parts = (Unit_Parts)((GameObject)Resources.Load("Prefab/"+Data_Parts.getParts_Name(id))).GetComponent(typeof(Unit_Parts));
 	
-		_icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName) as Sprite;
+		_icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName);
 	
 		_partsStatus.setTextName(parts.detailsName);
 		_partsStatus.setTextEffect(parts.effectText);
@@ -62,7 +62,7 @@ public class UI_MainMenu_MenuPartsDetails : MonoBehaviour
 		init();
 		_parts = parts;
 	
-		_icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+_parts.imageName) as Sprite;
+		_icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+_parts.imageName);
 	
 		_partsStatus.setTextName(_parts.detailsName);
 		_partsStatus.setTextEffect(_parts.effectText);
