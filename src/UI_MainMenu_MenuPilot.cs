@@ -86,7 +86,7 @@ public class UI_MainMenu_MenuPilot : MonoBehaviour
 			{
 				GameObject icon = this.transform.Find("Icons/Icon_"+i).gameObject;
 				//スプライトをここでセット
-				icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パイロット_"+Data_Pilot.getPilots_Name(i)+"_アイコン")as Sprite;
+				icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パイロット_"+Data_Pilot.getPilots_Name(i)+"_アイコン");
 			}
 		}
 		

@@ -55,7 +55,7 @@ public class UI_MainMenu_MenuPilotDetails : MonoBehaviour
 		init();
 		
 		_pilotsName = Data_Pilot.getPilots_Name(id);
-		_icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パイロット_"+_pilotsName+"_250")as Sprite;
+		_icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パイロット_"+_pilotsName+"_250");
 	
 		//リーダーの場合は売却不可
 		if(_pilotsName == "本部隊員") _buttonSale.gameObject.SetActive(true);
