@@ -108,7 +108,7 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 					_partss[i] = parts;
 					GameObject iconObj = this.transform.Find("Icons/Icon_"+i).gameObject;
 					//スプライトをここでセット
-					iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName) as Sprite;
+					iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName);
 					_partsCosts[i] = parts.cost;
 					
 					//NEWマークを表示させる処理
@@ -129,7 +129,7 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 				//パーツ無し
 				GameObject iconObj = this.transform.Find("Icons/Icon_"+i).gameObject;
 				//スプライトをここでセット、パーツ非表示
-				iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル") as Sprite;
+				iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル");
 			}
 		}
 		
