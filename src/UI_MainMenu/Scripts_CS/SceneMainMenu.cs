@@ -51,7 +51,7 @@ public class SceneMainMenu : MonoBehaviour
         _openMenuNames = new string[4];
         for (int i = 0; i < 4; i++)
         {
-            _menuBases[i] = ((UI_MainMenu_MenuBase)((canvasTransform.Find(RuntimeServices.op_Addition("MenuBase", (object)((int)(i + 1)))).GetComponent(typeof(UI_MainMenu_MenuBase)))));
+            _menuBases[i] = ((UI_MainMenu_MenuBase)((canvasTransform.Find(RuntimeServices.op_Addition("MenuBase", i + 1)).GetComponent(typeof(UI_MainMenu_MenuBase)))));
         }
         _menuBaseStatus = ((UI_MainMenu_MenuBase_Status)((canvasTransform.Find("MenuBase_Status")).GetComponent(typeof(UI_MainMenu_MenuBase_Status))));
         _menuBaseStatus.init();
@@ -163,7 +163,7 @@ public class SceneMainMenu : MonoBehaviour
         }
         else
         {
-            Data_Status.statusMessageStrs = (string[])null;
+            Data_Status.statusMessageStrs = null;
         }
     }
 
@@ -206,10 +206,10 @@ public class SceneMainMenu : MonoBehaviour
             for (int i = 0; i < length; i++)
             {
                 _menuBases[i].gameObject.SetActive(false);
-                if ((bool)_openMenuObjs[i])
+                if (_openMenuObjs[i])
                 {
                     _openMenuObjs[i].SetActive(false);
-                    _openMenuObjs[i] = (GameObject)null;
+                    _openMenuObjs[i] = null;
                     _openMenuNames[i] = string.Empty;
                 }
             }
@@ -228,7 +228,7 @@ public class SceneMainMenu : MonoBehaviour
         }
         if (open <= 3)
         {
-            if ((bool)_openMenuObjs[open])
+            if (_openMenuObjs[open])
                 _openMenuObjs[open].SetActive(false);
             _openMenuObjs[open] = obj;
             _openMenuNames[open] = name;
@@ -236,7 +236,7 @@ public class SceneMainMenu : MonoBehaviour
             {
                 if (i > open)
                 {
-                    _openMenuObjs[i] = (GameObject)null;
+                    _openMenuObjs[i] = null;
                     _openMenuNames[i] = string.Empty;
                 }
             }
@@ -296,10 +296,10 @@ public class SceneMainMenu : MonoBehaviour
             for (int i = open; i < 4; i++)
             {
                 _menuBases[i].gameObject.SetActive(false);
-                if ((bool)_openMenuObjs[i])
+                if (_openMenuObjs[i])
                 {
                     _openMenuObjs[i].SetActive(false);
-                    _openMenuObjs[i] = (GameObject)null;
+                    _openMenuObjs[i] = null;
                     _openMenuNames[i] = string.Empty;
                 }
             }
@@ -514,7 +514,7 @@ public class SceneMainMenu : MonoBehaviour
     public virtual void menuFormation_pilotIconClick(int id)
     {
         _tmpSelectID = id;
-        menuOpen(_menuIconList.gameObject, (string)RuntimeServices.op_Addition("部隊編成", "＿パイロット選択"));
+        menuOpen(_menuIconList.gameObject, RuntimeServices.op_Addition("部隊編成", "＿パイロット選択"));
         ((UI_MainMenu_MenuPilot)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuPilot)))).init();
         _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuPilot_pilotIconClick));
     }
@@ -522,7 +522,7 @@ public class SceneMainMenu : MonoBehaviour
     public virtual void menuFormation_partsIconClick(int id)
     {
         _tmpSelectID = id;
-        menuOpen(_menuIconList.gameObject, (string)RuntimeServices.op_Addition("部隊編成", "＿パーツ選択"));
+        menuOpen(_menuIconList.gameObject, RuntimeServices.op_Addition("部隊編成", "＿パーツ選択"));
         ((UI_MainMenu_MenuParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuParts)))).init();
         _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuParts_partsIconClick));
     }
@@ -531,7 +531,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         _tmpSelectID = id;
         Unit unit = ((UI_MainMenu_MenuShopBuyUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyUnit)))).getUnit(id);
-        if ((bool)unit)
+        if (unit)
         {
             menuOpen(_menuUnitDetails.gameObject, "ユニット購入");
             _menuUnitDetails.loadData(id, unit);
@@ -543,7 +543,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         _tmpSelectID = id;
         Unit_Parts construction_Parts = ((UI_MainMenu_MenuShopBuyParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyParts)))).getParts(id);
-        if ((bool)construction_Parts)
+        if (construction_Parts)
         {
             menuOpen(_menuPartsDetails.gameObject, "パーツ購入");
             _menuPartsDetails.loadData(construction_Parts);
@@ -575,7 +575,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         _tmpSelectID = id;
         Unit unit = ((UI_MainMenu_MenuEnemy)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuEnemy)))).getUnit(id);
-        if ((bool)unit)
+        if (unit)
         {
             menuOpen(_menuEnemyDetails.gameObject, "敵詳細");
             _menuEnemyDetails.loadData(id, unit);
@@ -649,7 +649,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         int cost = ((int)(1200 + (40 * System.Convert.ToDouble(Data_Pilot.getPilotLevel(_tmpSelectID) - 1))));
         menuOpen(_menuYesOrNo.gameObject, "確認");
-        _menuYesOrNo.setText(RuntimeServices.op_Addition("除隊させますか？\n除隊による獲得資金:", (object)cost));
+        _menuYesOrNo.setText(RuntimeServices.op_Addition("除隊させますか？\n除隊による獲得資金:", cost));
         _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_PilotSell));
     }
 
@@ -675,7 +675,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuClose();
         menuClose();
-        Data_Status.addMoney(((int)_menuUnitDetails.getCost()));
+        Data_Status.addMoney(_menuUnitDetails.getCost());
         updateMoney();
         Data_Unit.initUnitData(_tmpSelectID);
         _menuFormation.loadDatas();
@@ -704,7 +704,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuClose();
         menuClose();
-        Data_Status.subtractMoney(((int)_menuUnitDetails.getCost()));
+        Data_Status.subtractMoney(_menuUnitDetails.getCost());
         updateMoney();
         Data_Unit.setUnitData(_menuUnitDetails.getUnit().gameObject.name);
     }
@@ -720,7 +720,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuClose();
         menuClose();
-        Data_Status.addMoney(((int)_menuPartsDetails.getCost()));
+        Data_Status.addMoney(_menuPartsDetails.getCost());
         updateMoney();
         Data_Parts.initPartsData(_tmpSelectID);
         _menuFormation.loadDatas();
@@ -749,7 +749,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuClose();
         menuClose();
-        Data_Status.subtractMoney(((int)_menuPartsDetails.getCost()));
+        Data_Status.subtractMoney(_menuPartsDetails.getCost());
         updateMoney();
         Data_Parts.setPartsData(_menuPartsDetails.getParts().gameObject.name);
     }
@@ -824,7 +824,7 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void playSe()
     {
-        if ((bool)_audioSource)
+        if (_audioSource)
             _audioSource.Play();
     }
 }
