@@ -542,11 +542,11 @@ public class SceneMainMenu : MonoBehaviour
     public virtual void menuShop_partsIconClick(int id)
     {
         _tmpSelectID = id;
-        Unit_Parts construction_Parts = ((UI_MainMenu_MenuShopBuyParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyParts)))).getParts(id);
-        if (construction_Parts)
+        Unit_Parts parts = ((UI_MainMenu_MenuShopBuyParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyParts)))).getParts(id);
+        if (parts)
         {
             menuOpen(_menuPartsDetails.gameObject, "パーツ購入");
-            _menuPartsDetails.loadData(construction_Parts);
+            _menuPartsDetails.loadData(parts);
             _menuPartsDetails.setShopMode();
         }
     }
