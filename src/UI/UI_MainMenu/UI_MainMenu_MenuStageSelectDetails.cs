@@ -112,8 +112,7 @@ public class UI_MainMenu_MenuStageSelectDetails : MonoBehaviour
 	}
 	
 	public virtual void OnDisable() {
-		bool enabled = true;
-		if(_serifText.getTextAnimationFlag() == enabled)
+		if(_serifText.getTextAnimationFlag())
 			endEffect();
 	}
 	
