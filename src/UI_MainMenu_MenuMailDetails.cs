@@ -90,9 +90,7 @@ public class UI_MainMenu_MenuMailDetails : MonoBehaviour {
 	}
 	
 	public virtual void OnDisable () {
-		bool flag = true;
-		
-		if(_serifText.getTextAnimationFlag() == flag)endEffect();
+		if(_serifText.getTextAnimationFlag())endEffect();
 	}
 	
 	public virtual void Main () {}
