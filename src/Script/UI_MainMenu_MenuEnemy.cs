@@ -100,8 +100,6 @@ public class UI_MainMenu_MenuEnemy : MonoBehaviour {
 
 	public void loadDatas() {
 		// データ読み込み開始
-		bool _flag = true;
-
 		if(_units == null) {
 			_unitLength = 40;
 			_units = new Unit[_unitLength];
@@ -116,7 +114,7 @@ public class UI_MainMenu_MenuEnemy : MonoBehaviour {
 
 		for(int _j=0;_j<_unitLength;_j++) {
 			if(unitDatas[_j]) {
-				if(Data_ClearFlag.getEnemyUnitReleaseFlags(unitDatas[_j].name) == _flag) {
+				if(Data_ClearFlag.getEnemyUnitReleaseFlags(unitDatas[_j].name)) {
 					GameObject _data = unitDatas[_j];
 					Unit _unit = _data.GetComponent<Unit>();
 					if(_unit) {
