@@ -40,14 +40,12 @@ public class UI_MainMenu_MenuStageSelectDetails : MonoBehaviour
 	{
 		init();
 		
-		StageData tempStageData = stageData;
-		
-		_textName.text = tempStageData.titleText;
-		_textLocation.text = "作戦場所:" + tempStageData.locationText;
+		_textName.text = stageData.titleText;
+		_textLocation.text = "作戦場所:" + stageData.locationText;
 
-		_texts = tempStageData.detailsTexts;
-		if(tempStageData.locationImageName != string.Empty)
-			_location.sprite = Resources.Load<Sprite>("Image/ミッション選択背景_" + tempStageData.locationImageName);
+		_texts = stageData.detailsTexts;
+		if(stageData.locationImageName != string.Empty)
+			_location.sprite = Resources.Load<Sprite>("Image/ミッション選択背景_" + stageData.locationImageName);
 		
 		int textLengthCount = _texts.Length;
 		for(int i = 0 ; i < textLengthCount ; i++)
