@@ -29,14 +29,12 @@ public class UI_MainMenu_MenuMailDetails : MonoBehaviour {
 	public virtual void loadData (MailData mailData) {
 		init ();
 
-		MailData mail = mailData;
-
-		_textName.text = mail.titleText;
-		_texts = mail.detailsTexts;
+		_textName.text = mailData.titleText;
+		_texts = mailData.detailsTexts;
 		
-		if(mail.iconImageName != string.Empty){
+		if(mailData.iconImageName != string.Empty){
 			_icon.gameObject.SetActive(true);
-			_icon.sprite = Resources.Load<Sprite>("Image/パイロット_" + mail.iconImageName + "_アイコン");
+			_icon.sprite = Resources.Load<Sprite>("Image/パイロット_" + mailData.iconImageName + "_アイコン");
 		}else{
 			_icon.gameObject.SetActive(false);
 		}
