@@ -36,9 +36,8 @@ public class UI_MainMenu_Character : MonoBehaviour {
 	}
 
 	protected void setAlpha(float alpha) {
-		float a = alpha;
 		Color _color = _image.color;
-		_color.a = a;
+		_color.a = alpha;
 		_image.color = _color;
 	}
 	#endregion

@@ -16,9 +16,8 @@ public class UI_MainMenu_MenuCharacterImage : MonoBehaviour {
 	}
 
 	protected void setCharacterAlpha(float alpha) {
-		float a = alpha;
 		Color _color = _character.color;
-		_color.a = a;
+		_color.a = alpha;
 		_character.color = _color;
 	}
 
