@@ -24,9 +24,8 @@ public class UI_NextIcon : MonoBehaviour
 			_y = _image.transform.position.y;
 		}
 		
-		var _tmpPosition = _y;
 		var _tmpPos = _image.transform.position;
-		_tmpPos.y = _tmpPosition;
+		_tmpPos.y = _y;
 		_image.transform.position = _tmpPos;
 		
 		oneSecondRoop ();
@@ -43,15 +42,13 @@ public class UI_NextIcon : MonoBehaviour
 	protected virtual void _oneSecondRoop () {
 		if (!_flag) {
 			_flag = true;
-			var _tmpPosition = _image.transform.position.y - moveNum;
 			var _tmpPos = _image.transform.position;
-			_tmpPos.y = _tmpPosition;
+			_tmpPos.y -= moveNum;
 			_image.transform.position = _tmpPos;
 		} else {
 			_flag = false;
-			var _tmpPosition = _image.transform.position.y + moveNum;
 			var _tmpPos = _image.transform.position;
-			_tmpPos.y = _tmpPosition;
+			_tmpPos.y += moveNum;
 			_image.transform.position = _tmpPos;
 		}
 		
