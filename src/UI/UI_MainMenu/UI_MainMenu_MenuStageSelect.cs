@@ -47,9 +47,8 @@ public class UI_MainMenu_MenuStageSelect : MonoBehaviour
 		
 
 		// getClearLastStageNum
-		int clearLastStage = _allStageDataLength;
 		int maxStageClearFlagNo = 0;
-		for(int i = 0 ; i < clearLastStage ; i++)
+		for(int i = 0 ; i < _allStageDataLength ; i++)
 		{
 			if(Data_ClearFlag.getStageClearFlags(i))
 				maxStageClearFlagNo++;
