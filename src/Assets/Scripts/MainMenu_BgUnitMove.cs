@@ -43,6 +43,6 @@ public class MainMenu_BgUnitMove : MonoBehaviour
 		//ランダムで出る感じが欲しいので別途
 		delay = 15;
 		
-		iTween.MoveTo(gameObject, iTween.Hash("x", -15, "time", 5, "delay", 15, "easeType", "easeOutQuad", "islocal", true, "oncomplete", "moveEffect"));
+		iTween.MoveTo(gameObject, iTween.Hash("x", -15, "time", 5, "delay", delay, "easeType", "easeOutQuad", "islocal", true, "oncomplete", "moveEffect"));
 	}
 }
