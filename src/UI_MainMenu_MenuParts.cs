@@ -73,8 +73,8 @@ public class UI_MainMenu_MenuParts : MonoBehaviour
 		{
 			if(Data_Parts.getParts_Name(i) != string.Empty)
 			{
-				GameObject cl = Resources.Load("Prefab/"+Data_Parts.getParts_Name(i)) as GameObject;
-				Unit_Parts parts = (Unit_Parts)cl.GetComponent(typeof(Unit_Parts));
+				GameObject partsDataObj = Resources.Load("Prefab/"+Data_Parts.getParts_Name(i)) as GameObject;
+				Unit_Parts parts = (Unit_Parts)partsDataObj.GetComponent(typeof(Unit_Parts));
 
 				if(_parts != null)
 				{
