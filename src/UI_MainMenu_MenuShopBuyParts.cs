@@ -100,8 +100,8 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 			//パーツフラグをチェック、取得したいパーツが販売されているかどうか
 			if(Data_ClearFlag.getShopPartsReleaseFlags(i) && partsDatas[i])
 			{
-				GameObject cl = partsDatas[i];
-				Unit_Parts parts = (Unit_Parts)cl.GetComponent(typeof(Unit_Parts));
+				GameObject partsData = partsDatas[i];
+				Unit_Parts parts = (Unit_Parts)partsData.GetComponent(typeof(Unit_Parts));
 				if(parts)
 				{
 					_partss[i] = parts;
