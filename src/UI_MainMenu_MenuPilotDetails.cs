@@ -65,9 +65,9 @@ public class UI_MainMenu_MenuPilotDetails : MonoBehaviour
 		string skillDetailsText = null;
 		if(Data_Pilot.getPilots_SkillName(id) != string.Empty)
 		{
-			Unit_Skill obj = (Unit_Skill)Common.getSkillObj(Data_Pilot.getPilots_SkillName(id)).GetComponent(typeof(Unit_Skill));
-			skillDetailsName = obj.detailsName;
-			skillDetailsText = obj.detailsText;
+			Unit_Skill unitSkill = (Unit_Skill)Common.getSkillObj(Data_Pilot.getPilots_SkillName(id)).GetComponent(typeof(Unit_Skill));
+			skillDetailsName = unitSkill.detailsName;
+			skillDetailsText = unitSkill.detailsText;
 		}
 		else
 		{
