@@ -123,12 +123,12 @@ public class UI_MainMenu_MenuEnemy : MonoBehaviour {
 						_iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/ユニット_"+_unit.imageName);
 					}
 				} else {
-					GameObject _iconObj2 = transform.Find("Icons/Icon_"+_j).gameObject;
-					_iconObj2.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル");
+					GameObject _iconObj = transform.Find("Icons/Icon_"+_j).gameObject;
+					_iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル");
 				}
 			} else {
-				GameObject _iconObj3 = transform.Find("Icons/Icon_"+_j).gameObject;
-				_iconObj3.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル");
+				GameObject _iconObj = transform.Find("Icons/Icon_"+_j).gameObject;
+				_iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル");
 			}
 		}
 		iconEnter(0);
