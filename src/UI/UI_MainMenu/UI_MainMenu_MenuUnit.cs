@@ -139,19 +139,19 @@ public class UI_MainMenu_MenuUnit : MonoBehaviour
 		
 		for(int id = 0 ; id < 10 ; id++)
 		{
-			GameObject unitData = transform.Find("Nums/" + (id + 1)).gameObject;
+			GameObject numObj = transform.Find("Nums/" + (id + 1)).gameObject;
 			if(Data_Formation.getFormationUnitID(id) >= 0)
 			{
-				unitData.SetActive(true);
+				numObj.SetActive(true);
 				GameObject iconObj = transform.Find("Icons/Icon_" + Data_Formation.getFormationUnitID(id) ).gameObject;
-				Vector3 numPosition = unitData.transform.position;
+				Vector3 numPosition = numObj.transform.position;
 				numPosition.x = iconObj.transform.position.x;
 				numPosition.y = iconObj.transform.position.y + 5;
-				unitData.transform.position = numPosition;
+				numObj.transform.position = numPosition;
 			}
 			else
 			{
-				unitData.SetActive(false);
+				numObj.SetActive(false);
 			}
 		}
 		((UI_MainMenu_IconList)GetComponent(typeof(UI_MainMenu_IconList))).iconEnter(0);
