@@ -34,7 +34,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 	public virtual void loadDatas(){
 
 		
-		GameObject[] objs = _uiMainMenuButtonList.getButtons();
+		GameObject[] buttons = _uiMainMenuButtonList.getButtons();
 		
 		UnityEngine.UI.Text[] textTitles = _uiMainMenuButtonList.getTextTitles ();
 		UnityEngine.UI.Text[] textIDs = _uiMainMenuButtonList.getTextIDs ();
@@ -48,8 +48,8 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 		int length;
 		
 		allLength = mailUnlockNum;
-		if(allLength > objs.Length)allLength = objs.Length;
-		length = mailUnlockNum - _uiMainMenuButtonList.getPageNum () * objs.Length;
+		if(allLength > buttons.Length)allLength = buttons.Length;
+		length = mailUnlockNum - _uiMainMenuButtonList.getPageNum () * buttons.Length;
 		
 		_mailDatas = new MailData[allLength];
 		_mailArrayIDs = new int[allLength];
@@ -63,7 +63,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 			}
 		}
 		
-		allLength = objs.Length;
+		allLength = buttons.Length;
 		length = _mailDatas.Length;
 		
 		for(int i = 0;i < allLength;i++){			
@@ -79,15 +79,15 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 					textFlags[i].text = string.Empty;
 				}
 				
-				objs[i].gameObject.SetActive(true);
+				buttons[i].gameObject.SetActive(true);
 				
 			}else{
-				objs[i].gameObject.SetActive(false);
+				buttons[i].gameObject.SetActive(false);
 			}
 		}
 		
 		if(_uiMainMenuButtonList.getPageNum() == 0){
-			if(mailUnlockNum <= objs.Length){
+			if(mailUnlockNum <= buttons.Length){
 				(transform.Find("Button_Next")).gameObject.SetActive(false);
 			}else{
 				(transform.Find("Button_Next")).gameObject.SetActive(true);
@@ -96,7 +96,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 			(transform.Find("Button_Back")).gameObject.SetActive(false);
 
 		}else{
-			if(mailUnlockNum > (_uiMainMenuButtonList.getPageNum() + 1) * objs.Length){
+			if(mailUnlockNum > (_uiMainMenuButtonList.getPageNum() + 1) * buttons.Length){
 				(transform.Find("Button_Next")).gameObject.SetActive(true);
 			}else{
 				(transform.Find("Button_Next")).gameObject.SetActive(false);
