@@ -231,7 +231,7 @@ public class UI_MainMenu_MenuFormation : MonoBehaviour {
 
 		for(int i = 0;i < length;i++){
 			
-			GameObject obj = transform.Find("IconUnits/Icon_" + i).gameObject;
+			GameObject iconObj = transform.Find("IconUnits/Icon_" + i).gameObject;
 			
 			if(Data_Formation.getFormationUnitID(i) >= 0){
 				
@@ -239,39 +239,39 @@ public class UI_MainMenu_MenuFormation : MonoBehaviour {
 				Unit unit = ((Resources.Load ("Prefab/" + name) as GameObject).GetComponent (typeof(Unit))) as Unit;
 				string imageName = unit.imageName;
 				
-				(obj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/ユニット_" + imageName);
+				(iconObj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/ユニット_" + imageName);
 				
 				_units[i] = unit;
 
 			}else{
-				(obj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/カーソル");
+				(iconObj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/カーソル");
 				
 				_units[i] = null;
 			}
 			
-			obj = transform.Find("IconPilots/Icon_" + i).gameObject;
+			iconObj = transform.Find("IconPilots/Icon_" + i).gameObject;
 			
 			if(Data_Formation.getFormationPilotID(i) >= 0){
 				string imageName = Data_Pilot.getPilots_Name(Data_Formation.getFormationPilotID(i));
-				(obj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/パイロット_" + imageName + "_アイコン");
+				(iconObj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/パイロット_" + imageName + "_アイコン");
 
 			}else{
-				(obj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/カーソル");
+				(iconObj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/カーソル");
 			}
 			
-			obj = transform.Find("IconParts/Icon_" + i).gameObject;
+			iconObj = transform.Find("IconParts/Icon_" + i).gameObject;
 			
 			if(Data_Formation.getFormationPartsID(i) >= 0){
 				string name = Data_Parts.getParts_Name(Data_Formation.getFormationPartsID(i));
 				Unit_Parts parts = ((Resources.Load ("Prefab/" + name) as GameObject).GetComponent (typeof(Unit_Parts))) as Unit_Parts;
 				string imageName = parts.imageName;
 				
-				(obj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/パーツ_" + imageName);
+				(iconObj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/パーツ_" + imageName);
 
 				_parts[i] = parts;
 				
 			}else{
-				(obj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/カーソル");
+				(iconObj.GetComponent (typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = Resources.Load<Sprite>("Image/カーソル");
 				if(_parts[i])_parts[i].partsSetting(null);
 				
 				_parts[i] = null;
