@@ -11,6 +11,8 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 	int[] _mailArrayIDs;
 	
 	public virtual void init () {
+		bool openFlag = true;
+
 		if(!_uiMainMenuButtonList){
 			_uiMainMenuButtonList = GetComponent (typeof(UI_MainMenu_ButtonList)) as UI_MainMenu_ButtonList;
 
@@ -18,7 +20,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 
 			for(int i = 0;i < length;i++){
 				GameObject obj = Common.getMailDataObj(Convert.ToString(i + 1));
-				if(obj && obj.activeSelf)_allMailDataLength++;
+				if(obj && obj.activeSelf == openFlag)_allMailDataLength++;
 			}
 		}
 

@@ -88,7 +88,9 @@ public class UI_MainMenu_MenuMailDetails : MonoBehaviour {
 	}
 	
 	public virtual void OnDisable () {
-		if(_serifText.getTextAnimationFlag())endEffect();
+		bool flag = true;
+		
+		if(_serifText.getTextAnimationFlag() == flag)endEffect();
 	}
 	
 	public virtual void Main () {}

@@ -110,7 +110,8 @@ public class UI_MainMenu_MenuStageSelectDetails : MonoBehaviour
 	}
 	
 	public virtual void OnDisable() {
-		if(_serifText.getTextAnimationFlag())
+		bool enabled = true;
+		if(_serifText.getTextAnimationFlag() == enabled)
 			endEffect();
 	}
 	

@@ -251,19 +251,20 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuClose()
     {
-        if (_seActive)
+        bool value = true;
+        if (_seActive == value)
         {
             playSe();
             int open = 0;
-            if (_menuBases[3].gameObject.activeSelf)
+            if (_menuBases[3].gameObject.activeSelf == value)
             {
                 open = 3;
             }
-            else if (_menuBases[2].gameObject.activeSelf)
+            else if (_menuBases[2].gameObject.activeSelf == value)
             {
                 open = 2;
             }
-            else if (_menuBases[1].gameObject.activeSelf)
+            else if (_menuBases[1].gameObject.activeSelf == value)
             {
                 open = 1;
             }
@@ -308,7 +309,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuFormation()
     {
-        if (menuOpen(_menuFormation.gameObject, "部隊編成", true))
+        bool value = true;
+        if (menuOpen(_menuFormation.gameObject, "部隊編成", true) == value)
         {
             _menuFormation.unitIconEnter(0);
             _menuButtons.selectMode_Formation();
@@ -317,7 +319,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuUnit()
     {
-        if (menuOpen(_menuIconList.gameObject, "ユニット一覧", true))
+        bool value = true;
+        if (menuOpen(_menuIconList.gameObject, "ユニット一覧", true) == value)
         {
             ((UI_MainMenu_MenuUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuUnit)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuUnit_unitIconClick));
@@ -327,7 +330,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuPilot()
     {
-        if (menuOpen(_menuIconList.gameObject, "パイロット一覧", true))
+        bool value = true;
+        if (menuOpen(_menuIconList.gameObject, "パイロット一覧", true) == value)
         {
             ((UI_MainMenu_MenuPilot)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuPilot)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuPilot_pilotIconClick));
@@ -337,7 +341,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuParts()
     {
-        if (menuOpen(_menuIconList.gameObject, "パーツ一覧", true))
+        bool value = true;
+        if (menuOpen(_menuIconList.gameObject, "パーツ一覧", true) == value)
         {
             ((UI_MainMenu_MenuParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuParts)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuParts_partsIconClick));
@@ -347,7 +352,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuShop()
     {
-        if (menuOpen(_menuShopSelectMenu, "ショップ", true))
+        bool value = true;
+        if (menuOpen(_menuShopSelectMenu, "ショップ", true) == value)
         {
             ((UI_MainMenu_MenuShopSelectMenu)(_menuShopSelectMenu.GetComponent(typeof(UI_MainMenu_MenuShopSelectMenu)))).init();
             _menuButtons.selectMode_Shop();
@@ -356,7 +362,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuShop_BuyUnit()
     {
-        if (menuOpen(_menuIconList.gameObject, "ユニット購入"))
+        bool value = true;
+        if (menuOpen(_menuIconList.gameObject, "ユニット購入") == value)
         {
             ((UI_MainMenu_MenuShopBuyUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyUnit)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuShop_unitIconClick));
@@ -365,7 +372,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuShop_BuyParts()
     {
-        if (menuOpen(_menuIconList.gameObject, "パーツ購入"))
+        bool value = true;
+        if (menuOpen(_menuIconList.gameObject, "パーツ購入") == value)
         {
             ((UI_MainMenu_MenuShopBuyParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyParts)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuShop_partsIconClick));
@@ -381,7 +389,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuMail()
     {
-        if (menuOpen(_menuButtonList.gameObject, "メール一覧", true))
+        bool value = true;
+        if (menuOpen(_menuButtonList.gameObject, "メール一覧", true) == value)
         {
             _menuButtonList.initMode();
             ((UI_MainMenu_MenuMail)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuMail)))).init();
@@ -392,7 +401,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuStageSelect()
     {
-        if (menuOpen(_menuButtonList.gameObject, "ステージ一覧", true))
+        bool value = true;
+        if (menuOpen(_menuButtonList.gameObject, "ステージ一覧", true) == value)
         {
             _menuButtonList.initMode();
             ((UI_MainMenu_MenuStageSelect)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuStageSelect)))).init();
@@ -403,7 +413,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuEnemy()
     {
-        if (menuOpen(_menuIconList.gameObject, "敵図鑑", true))
+        bool value = true;
+        if (menuOpen(_menuIconList.gameObject, "敵図鑑", true) == value)
         {
             ((UI_MainMenu_MenuEnemy)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuEnemy)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuShop_enemyIconClick));
@@ -413,7 +424,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuSave()
     {
-        if (menuOpen(_menuYesOrNo.gameObject, "セーブ", true))
+        bool value = true;
+        if (menuOpen(_menuYesOrNo.gameObject, "セーブ", true) == value)
         {
             _menuYesOrNo.setText("セーブしますか？");
             _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_Save));
@@ -423,7 +435,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuOption()
     {
-        if (menuOpen(_menuOptionSaveDelete, "オプション", true))
+        bool value = true;
+        if (menuOpen(_menuOptionSaveDelete, "オプション", true) == value)
         {
             _menuButtons.selectMode_Option();
         }
@@ -593,7 +606,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuStageSelectDetails_yesClick()
     {
-        if (Data_Formation.checkFormationData())
+        bool value = true;
+        if (Data_Formation.checkFormationData() == value)
         {
             playSe();
             Transform canvasTransform = GameObject.Find("Canvas").transform;
@@ -670,7 +684,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuShopBuyUnitDetails_buy()
     {
-        if (Data_Status.money >= _menuUnitDetails.getCost() && Data_Unit.checkNullUnitData())
+        bool value = true;
+        if (Data_Status.money >= _menuUnitDetails.getCost() && Data_Unit.checkNullUnitData() == value)
         {
             menuOpen(_menuYesOrNo.gameObject, "確認");
             _menuYesOrNo.setText("購入しますか？");
@@ -714,7 +729,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuShopBuyPartsDetails_buy()
     {
-        if (Data_Status.money >= _menuPartsDetails.getCost() && Data_Parts.checkNullPartsData())
+        bool value = true;
+        if (Data_Status.money >= _menuPartsDetails.getCost() && Data_Parts.checkNullPartsData() == value)
         {
             menuOpen(_menuYesOrNo.gameObject, "確認");
             _menuYesOrNo.setText("購入しますか？");
@@ -740,8 +756,9 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuYesOrNo_yes_RequestPilot()
     {
+        bool value = true;
         int pilotLength = Data_Pilot.getHeadquartersPilotLength();
-        if (Data_Status.money >= 1200 && Data_Pilot.checkNullPilotData() && pilotLength < 10)
+        if (Data_Status.money >= 1200 && Data_Pilot.checkNullPilotData() == value && pilotLength < 10)
         {
             menuClose();
             Data_Status.subtractMoney(1200);
