@@ -251,20 +251,20 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuClose()
     {
-        bool value = true;
-        if (_seActive == value)
+        bool checkTrue = true;
+        if (_seActive == checkTrue)
         {
             playSe();
             int open = 0;
-            if (_menuBases[3].gameObject.activeSelf == value)
+            if (_menuBases[3].gameObject.activeSelf == checkTrue)
             {
                 open = 3;
             }
-            else if (_menuBases[2].gameObject.activeSelf == value)
+            else if (_menuBases[2].gameObject.activeSelf == checkTrue)
             {
                 open = 2;
             }
-            else if (_menuBases[1].gameObject.activeSelf == value)
+            else if (_menuBases[1].gameObject.activeSelf == checkTrue)
             {
                 open = 1;
             }
@@ -309,8 +309,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuFormation()
     {
-        bool value = true;
-        if (menuOpen(_menuFormation.gameObject, "部隊編成", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuFormation.gameObject, "部隊編成", true) == checkTrue)
         {
             _menuFormation.unitIconEnter(0);
             _menuButtons.selectMode_Formation();
@@ -319,8 +319,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuUnit()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "ユニット一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "ユニット一覧", true) == checkTrue)
         {
             ((UI_MainMenu_MenuUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuUnit)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuUnit_unitIconClick));
@@ -330,8 +330,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuPilot()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "パイロット一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "パイロット一覧", true) == checkTrue)
         {
             ((UI_MainMenu_MenuPilot)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuPilot)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuPilot_pilotIconClick));
@@ -341,8 +341,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuParts()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "パーツ一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "パーツ一覧", true) == checkTrue)
         {
             ((UI_MainMenu_MenuParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuParts)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuParts_partsIconClick));
@@ -352,8 +352,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuShop()
     {
-        bool value = true;
-        if (menuOpen(_menuShopSelectMenu, "ショップ", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuShopSelectMenu, "ショップ", true) == checkTrue)
         {
             ((UI_MainMenu_MenuShopSelectMenu)(_menuShopSelectMenu.GetComponent(typeof(UI_MainMenu_MenuShopSelectMenu)))).init();
             _menuButtons.selectMode_Shop();
@@ -362,8 +362,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuShop_BuyUnit()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "ユニット購入") == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "ユニット購入") == checkTrue)
         {
             ((UI_MainMenu_MenuShopBuyUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyUnit)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuShop_unitIconClick));
@@ -372,8 +372,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuShop_BuyParts()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "パーツ購入") == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "パーツ購入") == checkTrue)
         {
             ((UI_MainMenu_MenuShopBuyParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyParts)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuShop_partsIconClick));
@@ -389,8 +389,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuMail()
     {
-        bool value = true;
-        if (menuOpen(_menuButtonList.gameObject, "メール一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuButtonList.gameObject, "メール一覧", true) == checkTrue)
         {
             _menuButtonList.initMode();
             ((UI_MainMenu_MenuMail)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuMail)))).init();
@@ -401,8 +401,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuStageSelect()
     {
-        bool value = true;
-        if (menuOpen(_menuButtonList.gameObject, "ステージ一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuButtonList.gameObject, "ステージ一覧", true) == checkTrue)
         {
             _menuButtonList.initMode();
             ((UI_MainMenu_MenuStageSelect)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuStageSelect)))).init();
@@ -413,8 +413,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuEnemy()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "敵図鑑", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "敵図鑑", true) == checkTrue)
         {
             ((UI_MainMenu_MenuEnemy)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuEnemy)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.kv(menuShop_enemyIconClick));
@@ -424,8 +424,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuSave()
     {
-        bool value = true;
-        if (menuOpen(_menuYesOrNo.gameObject, "セーブ", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuYesOrNo.gameObject, "セーブ", true) == checkTrue)
         {
             _menuYesOrNo.setText("セーブしますか？");
             _menuYesOrNo.setYesClickFunc(new CompilerGenerated.kr(menuYesOrNo_yes_Save));
@@ -435,8 +435,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuOption()
     {
-        bool value = true;
-        if (menuOpen(_menuOptionSaveDelete, "オプション", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuOptionSaveDelete, "オプション", true) == checkTrue)
         {
             _menuButtons.selectMode_Option();
         }
@@ -606,8 +606,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuStageSelectDetails_yesClick()
     {
-        bool value = true;
-        if (Data_Formation.checkFormationData() == value)
+        bool checkTrue = true;
+        if (Data_Formation.checkFormationData() == checkTrue)
         {
             playSe();
             Transform canvasTransform = GameObject.Find("Canvas").transform;
@@ -684,8 +684,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuShopBuyUnitDetails_buy()
     {
-        bool value = true;
-        if (Data_Status.money >= _menuUnitDetails.getCost() && Data_Unit.checkNullUnitData() == value)
+        bool checkTrue = true;
+        if (Data_Status.money >= _menuUnitDetails.getCost() && Data_Unit.checkNullUnitData() == checkTrue)
         {
             menuOpen(_menuYesOrNo.gameObject, "確認");
             _menuYesOrNo.setText("購入しますか？");
@@ -729,8 +729,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuShopBuyPartsDetails_buy()
     {
-        bool value = true;
-        if (Data_Status.money >= _menuPartsDetails.getCost() && Data_Parts.checkNullPartsData() == value)
+        bool checkTrue = true;
+        if (Data_Status.money >= _menuPartsDetails.getCost() && Data_Parts.checkNullPartsData() == checkTrue)
         {
             menuOpen(_menuYesOrNo.gameObject, "確認");
             _menuYesOrNo.setText("購入しますか？");
@@ -756,9 +756,9 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuYesOrNo_yes_RequestPilot()
     {
-        bool value = true;
+        bool checkTrue = true;
         int pilotLength = Data_Pilot.getHeadquartersPilotLength();
-        if (Data_Status.money >= 1200 && Data_Pilot.checkNullPilotData() == value && pilotLength < 10)
+        if (Data_Status.money >= 1200 && Data_Pilot.checkNullPilotData() == checkTrue && pilotLength < 10)
         {
             menuClose();
             Data_Status.subtractMoney(1200);
