@@ -19,7 +19,7 @@ public class UI_MainMenu_MenuStageSelect : MonoBehaviour
 	
 	public virtual void init ()
 	{
-		bool On = true;
+		bool checkTrue = true;
 		if(!_uiMainMenuButtonList)
 		{
 			_uiMainMenuButtonList = (UI_MainMenu_ButtonList)GetComponent(typeof(UI_MainMenu_ButtonList));
@@ -27,7 +27,7 @@ public class UI_MainMenu_MenuStageSelect : MonoBehaviour
 			for(int i = 0 ; i < allStageDataLength ; i++)
 			{
 				GameObject obj = Common.getStageDataObj(Convert.ToString((i + 1)));
-				if(obj && obj.activeSelf == On) _allStageDataLength++;
+				if(obj && obj.activeSelf == checkTrue) _allStageDataLength++;
 			}
 		}
 		_uiMainMenuButtonList.gameObject.SetActive(true);
@@ -41,7 +41,7 @@ public class UI_MainMenu_MenuStageSelect : MonoBehaviour
 	
 	public virtual void loadDatas ()
 	{
-		bool enabled = true;
+		bool checkTrue = true;
 		GameObject[] buttons = _uiMainMenuButtonList.getButtons();
 		UnityEngine.UI.Text[] textTitles = _uiMainMenuButtonList.getTextTitles();
 		UnityEngine.UI.Text[] textIDs = _uiMainMenuButtonList.getTextIDs();
@@ -52,14 +52,14 @@ public class UI_MainMenu_MenuStageSelect : MonoBehaviour
 		int maxStageClearFlagNo = 0;
 		for(int i = 0 ; i < _allStageDataLength ; i++)
 		{
-			if(Data_ClearFlag.getStageClearFlags(i) == enabled)
+			if(Data_ClearFlag.getStageClearFlags(i) == checkTrue)
 				maxStageClearFlagNo++;
 		}
 		if(maxStageClearFlagNo == 0)
 			maxStageClearFlagNo = 1;
 		else
 		{
-			if(_allStageDataLength > maxStageClearFlagNo && Data_ClearFlag.getStageClearFlags(maxStageClearFlagNo - 1) == enabled)
+			if(_allStageDataLength > maxStageClearFlagNo && Data_ClearFlag.getStageClearFlags(maxStageClearFlagNo - 1) == checkTrue)
 				maxStageClearFlagNo += 1;
 		}
 		
@@ -91,7 +91,7 @@ public class UI_MainMenu_MenuStageSelect : MonoBehaviour
 				StageData stageData = _stageDatas[i];
 				textTitles[i].text = stageData.titleText;
 				textIDs[i].text = "No." + (_stageArrayIDs[i] + 1);
-				if(Data_ClearFlag.getStageClearFlags(_stageArrayIDs[i]) == enabled)
+				if(Data_ClearFlag.getStageClearFlags(_stageArrayIDs[i]) == checkTrue)
 					textFlags[i].text = "クリア";
 				else
 					textFlags[i].text = string.Empty;

@@ -110,8 +110,8 @@ public class UI_MainMenu_MenuStageSelectDetails : MonoBehaviour
 	}
 	
 	public virtual void OnDisable() {
-		bool enabled = true;
-		if(_serifText.getTextAnimationFlag() == enabled)
+		bool checkTrue = true;
+		if(_serifText.getTextAnimationFlag() == checkTrue)
 			endEffect();
 	}
 	
