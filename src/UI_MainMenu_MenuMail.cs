@@ -11,7 +11,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 	int[] _mailArrayIDs;
 	
 	public virtual void init () {
-		bool openFlag = true;
+		bool checkTrue = true;
 
 		if(!_uiMainMenuButtonList){
 			_uiMainMenuButtonList = GetComponent (typeof(UI_MainMenu_ButtonList)) as UI_MainMenu_ButtonList;
@@ -20,7 +20,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 
 			for(int i = 0;i < length;i++){
 				GameObject obj = Common.getMailDataObj(Convert.ToString(i + 1));
-				if(obj && obj.activeSelf == openFlag)_allMailDataLength++;
+				if(obj && obj.activeSelf == checkTrue)_allMailDataLength++;
 			}
 		}
 

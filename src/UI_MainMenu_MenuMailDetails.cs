@@ -88,9 +88,9 @@ public class UI_MainMenu_MenuMailDetails : MonoBehaviour {
 	}
 	
 	public virtual void OnDisable () {
-		bool flag = true;
+		bool checkTrue = true;
 		
-		if(_serifText.getTextAnimationFlag() == flag)endEffect();
+		if(_serifText.getTextAnimationFlag() == checkTrue)endEffect();
 	}
 	
 	public virtual void Main () {}
