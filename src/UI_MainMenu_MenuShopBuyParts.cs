@@ -71,7 +71,7 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 	public virtual void loadDatas()
 	{
 		//2017/01/30追加、パーツショップで販売されているパーツ番号をフラグで取得できる
-		bool flag = true;
+		bool checkTrue = true;
 		
 		//パーツ購入リストおよびアイコンを生成
 		if(_partss == null)
@@ -99,7 +99,7 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 		for(int i = 0; i < _partsLength; i++)
 		{
 			//パーツフラグをチェック、取得したいパーツが販売されているかどうか
-			if(Data_ClearFlag.getShopPartsReleaseFlags(i) == flag && partsDatas[i])
+			if(Data_ClearFlag.getShopPartsReleaseFlags(i) == checkTrue && partsDatas[i])
 			{
 				GameObject partsData = partsDatas[i];
 				Unit_Parts parts = (Unit_Parts)partsData.GetComponent(typeof(Unit_Parts));
@@ -112,7 +112,7 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 					_partsCosts[i] = parts.cost;
 					
 					//NEWマークを表示させる処理
-					if(Data_Status.checkShopNewPartsUnlockID(i) == flag)
+					if(Data_Status.checkShopNewPartsUnlockID(i) == checkTrue)
 					{
 						if(newsLogoIndex < 10)
 						{

@@ -121,7 +121,7 @@ public class UI_MainMenu_MenuShopBuyUnit : MonoBehaviour
 	
 	public virtual void loadDatas ()
 	{
-		bool Release = true;
+		bool checkTrue = true;
 		if(_units == null)
 		{
 			_unitLength = 40;
@@ -141,7 +141,7 @@ public class UI_MainMenu_MenuShopBuyUnit : MonoBehaviour
 		int newFormOrder = 0;
 		for(int id = 0 ; id < _unitLength ; id++)
 		{
-			if(Data_ClearFlag.getShopUnitReleaseFlags(id) == Release && unitDatas[id])
+			if(Data_ClearFlag.getShopUnitReleaseFlags(id) == checkTrue && unitDatas[id])
 			{
 				GameObject unitData = unitDatas[id];
 				Unit unit = (Unit)unitData.GetComponent(typeof(Unit));
@@ -153,7 +153,7 @@ public class UI_MainMenu_MenuShopBuyUnit : MonoBehaviour
 						Resources.Load<Sprite>("Image/ユニット_" + unit.imageName);
 					_unitCosts[id] = ((UnitData)Common.getUnitDataObj(unit.imageName).GetComponent(typeof(UnitData))).cost;
 
-					if(Data_Status.checkShopNewUnitUnlockID(id) == Release && newFormOrder < 10)
+					if(Data_Status.checkShopNewUnitUnlockID(id) == checkTrue && newFormOrder < 10)
 					{
 						Vector3 newsPosition = uintNews[newFormOrder].transform.position;
 						newsPosition.x = hitObj.transform.position.x;
