@@ -100,7 +100,7 @@ public class UI_MainMenu_MenuEnemy : MonoBehaviour {
 
 	public void loadDatas() {
 		// データ読み込み開始
-		bool _flag = true;
+		bool _checkTrue = true;
 
 		if(_units == null) {
 			_unitLength = 40;
@@ -116,7 +116,7 @@ public class UI_MainMenu_MenuEnemy : MonoBehaviour {
 
 		for(int _j=0;_j<_unitLength;_j++) {
 			if(unitDatas[_j]) {
-				if(Data_ClearFlag.getEnemyUnitReleaseFlags(unitDatas[_j].name) == _flag) {
+				if(Data_ClearFlag.getEnemyUnitReleaseFlags(unitDatas[_j].name) == _checkTrue) {
 					GameObject _data = unitDatas[_j];
 					Unit _unit = _data.GetComponent<Unit>();
 					if(_unit) {
