@@ -73,15 +73,15 @@ public class UI_MainMenu_MenuParts : MonoBehaviour
 		{
 			if(Data_Parts.getParts_Name(i) != string.Empty)
 			{
-				GameObject cl = Resources.Load("Prefab/"+Data_Parts.getParts_Name(i)) as GameObject;
-				Unit_Parts parts = (Unit_Parts)cl.GetComponent(typeof(Unit_Parts));
+				GameObject partsDataObj = Resources.Load("Prefab/"+Data_Parts.getParts_Name(i)) as GameObject;
+				Unit_Parts parts = (Unit_Parts)partsDataObj.GetComponent(typeof(Unit_Parts));
 
 				if(_parts != null)
 				{
 					_parts[i] = parts;
 					GameObject icon = this.transform.Find("Icons/Icon_"+i).gameObject;
 					//スプライトをここでセット
-					icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName) as Sprite;
+					icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName);
 				}
 			}
 			else
@@ -90,7 +90,7 @@ public class UI_MainMenu_MenuParts : MonoBehaviour
 				_parts[i] = null;
 				GameObject icon = this.transform.Find("Icons/Icon_"+i).gameObject;
 				//スプライトをここでセット
-				icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル") as Sprite;
+				icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル");
 			}
 		}
 		

@@ -55,7 +55,7 @@ public class UI_MainMenu_MenuPilotDetails : MonoBehaviour
 		init();
 		
 		_pilotsName = Data_Pilot.getPilots_Name(id);
-		_icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パイロット_"+_pilotsName+"_250")as Sprite;
+		_icon.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パイロット_"+_pilotsName+"_250");
 	
 		//リーダーの場合は売却不可
 		if(_pilotsName == "本部隊員") _buttonSale.gameObject.SetActive(true);
@@ -65,9 +65,9 @@ public class UI_MainMenu_MenuPilotDetails : MonoBehaviour
 		string skillDetailsText = null;
 		if(Data_Pilot.getPilots_SkillName(id) != string.Empty)
 		{
-			Unit_Skill obj = (Unit_Skill)Common.getSkillObj(Data_Pilot.getPilots_SkillName(id)).GetComponent(typeof(Unit_Skill));
-			skillDetailsName = obj.detailsName;
-			skillDetailsText = obj.detailsText;
+			Unit_Skill unitSkill = (Unit_Skill)Common.getSkillObj(Data_Pilot.getPilots_SkillName(id)).GetComponent(typeof(Unit_Skill));
+			skillDetailsName = unitSkill.detailsName;
+			skillDetailsText = unitSkill.detailsText;
 		}
 		else
 		{

@@ -71,7 +71,7 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 	public virtual void loadDatas()
 	{
 		//2017/01/30追加、パーツショップで販売されているパーツ番号をフラグで取得できる
-		bool flag = true;
+		bool checkTrue = true;
 		
 		//パーツ購入リストおよびアイコンを生成
 		if(_partss == null)
@@ -99,20 +99,20 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 		for(int i = 0; i < _partsLength; i++)
 		{
 			//パーツフラグをチェック、取得したいパーツが販売されているかどうか
-			if(Data_ClearFlag.getShopPartsReleaseFlags(i) == flag && partsDatas[i])
+			if(Data_ClearFlag.getShopPartsReleaseFlags(i) == checkTrue && partsDatas[i])
 			{
-				GameObject cl = partsDatas[i];
-				Unit_Parts parts = (Unit_Parts)cl.GetComponent(typeof(Unit_Parts));
+				GameObject partsData = partsDatas[i];
+				Unit_Parts parts = (Unit_Parts)partsData.GetComponent(typeof(Unit_Parts));
 				if(parts)
 				{
 					_partss[i] = parts;
 					GameObject iconObj = this.transform.Find("Icons/Icon_"+i).gameObject;
 					//スプライトをここでセット
-					iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName) as Sprite;
+					iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/パーツ_"+parts.imageName);
 					_partsCosts[i] = parts.cost;
 					
 					//NEWマークを表示させる処理
-					if(Data_Status.checkShopNewPartsUnlockID(i) == flag)
+					if(Data_Status.checkShopNewPartsUnlockID(i) == checkTrue)
 					{
 						if(newsLogoIndex < 10)
 						{
@@ -129,7 +129,7 @@ public class UI_MainMenu_MenuShopBuyParts : MonoBehaviour
 				//パーツ無し
 				GameObject iconObj = this.transform.Find("Icons/Icon_"+i).gameObject;
 				//スプライトをここでセット、パーツ非表示
-				iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル") as Sprite;
+				iconObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/カーソル");
 			}
 		}
 		

@@ -51,7 +51,7 @@ public class SceneMainMenu : MonoBehaviour
         _openMenuNames = new string[4];
         for (int i = 0; i < 4; i++)
         {
-            _menuBases[i] = ((UI_MainMenu_MenuBase)((canvasTransform.Find(RuntimeServices.op_Addition("MenuBase", (object)((int)(i + 1)))).GetComponent(typeof(UI_MainMenu_MenuBase)))));
+            _menuBases[i] = ((UI_MainMenu_MenuBase)((canvasTransform.Find(RuntimeServices.op_Addition("MenuBase", i + 1)).GetComponent(typeof(UI_MainMenu_MenuBase)))));
         }
         _menuBaseStatus = ((UI_MainMenu_MenuBase_Status)((canvasTransform.Find("MenuBase_Status")).GetComponent(typeof(UI_MainMenu_MenuBase_Status))));
         _menuBaseStatus.init();
@@ -163,7 +163,7 @@ public class SceneMainMenu : MonoBehaviour
         }
         else
         {
-            Data_Status.statusMessageStrs = (string[])null;
+            Data_Status.statusMessageStrs = null;
         }
     }
 
@@ -206,10 +206,10 @@ public class SceneMainMenu : MonoBehaviour
             for (int i = 0; i < length; i++)
             {
                 _menuBases[i].gameObject.SetActive(false);
-                if ((bool)_openMenuObjs[i])
+                if (_openMenuObjs[i])
                 {
                     _openMenuObjs[i].SetActive(false);
-                    _openMenuObjs[i] = (GameObject)null;
+                    _openMenuObjs[i] = null;
                     _openMenuNames[i] = string.Empty;
                 }
             }
@@ -228,7 +228,7 @@ public class SceneMainMenu : MonoBehaviour
         }
         if (open <= 3)
         {
-            if ((bool)_openMenuObjs[open])
+            if (_openMenuObjs[open])
                 _openMenuObjs[open].SetActive(false);
             _openMenuObjs[open] = obj;
             _openMenuNames[open] = name;
@@ -236,7 +236,7 @@ public class SceneMainMenu : MonoBehaviour
             {
                 if (i > open)
                 {
-                    _openMenuObjs[i] = (GameObject)null;
+                    _openMenuObjs[i] = null;
                     _openMenuNames[i] = string.Empty;
                 }
             }
@@ -251,20 +251,20 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuClose()
     {
-        bool value = true;
-        if (_seActive == value)
+        bool checkTrue = true;
+        if (_seActive == checkTrue)
         {
             playSe();
             int open = 0;
-            if (_menuBases[3].gameObject.activeSelf == value)
+            if (_menuBases[3].gameObject.activeSelf == checkTrue)
             {
                 open = 3;
             }
-            else if (_menuBases[2].gameObject.activeSelf == value)
+            else if (_menuBases[2].gameObject.activeSelf == checkTrue)
             {
                 open = 2;
             }
-            else if (_menuBases[1].gameObject.activeSelf == value)
+            else if (_menuBases[1].gameObject.activeSelf == checkTrue)
             {
                 open = 1;
             }
@@ -296,10 +296,10 @@ public class SceneMainMenu : MonoBehaviour
             for (int i = open; i < 4; i++)
             {
                 _menuBases[i].gameObject.SetActive(false);
-                if ((bool)_openMenuObjs[i])
+                if (_openMenuObjs[i])
                 {
                     _openMenuObjs[i].SetActive(false);
-                    _openMenuObjs[i] = (GameObject)null;
+                    _openMenuObjs[i] = null;
                     _openMenuNames[i] = string.Empty;
                 }
             }
@@ -309,8 +309,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuFormation()
     {
-        bool value = true;
-        if (menuOpen(_menuFormation.gameObject, "部隊編成", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuFormation.gameObject, "部隊編成", true) == checkTrue)
         {
             _menuFormation.unitIconEnter(0);
             _menuButtons.selectMode_Formation();
@@ -319,8 +319,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuUnit()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "ユニット一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "ユニット一覧", true) == checkTrue)
         {
             ((UI_MainMenu_MenuUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuUnit)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuUnit_unitIconClick));
@@ -330,8 +330,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuPilot()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "パイロット一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "パイロット一覧", true) == checkTrue)
         {
             ((UI_MainMenu_MenuPilot)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuPilot)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuPilot_pilotIconClick));
@@ -341,8 +341,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuParts()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "パーツ一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "パーツ一覧", true) == checkTrue)
         {
             ((UI_MainMenu_MenuParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuParts)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuParts_partsIconClick));
@@ -352,8 +352,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuShop()
     {
-        bool value = true;
-        if (menuOpen(_menuShopSelectMenu, "ショップ", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuShopSelectMenu, "ショップ", true) == checkTrue)
         {
             ((UI_MainMenu_MenuShopSelectMenu)(_menuShopSelectMenu.GetComponent(typeof(UI_MainMenu_MenuShopSelectMenu)))).init();
             _menuButtons.selectMode_Shop();
@@ -362,8 +362,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuShop_BuyUnit()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "ユニット購入") == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "ユニット購入") == checkTrue)
         {
             ((UI_MainMenu_MenuShopBuyUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyUnit)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuShop_unitIconClick));
@@ -372,8 +372,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuShop_BuyParts()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "パーツ購入") == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "パーツ購入") == checkTrue)
         {
             ((UI_MainMenu_MenuShopBuyParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyParts)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuShop_partsIconClick));
@@ -389,8 +389,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuMail()
     {
-        bool value = true;
-        if (menuOpen(_menuButtonList.gameObject, "メール一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuButtonList.gameObject, "メール一覧", true) == checkTrue)
         {
             _menuButtonList.initMode();
             ((UI_MainMenu_MenuMail)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuMail)))).init();
@@ -401,8 +401,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuStageSelect()
     {
-        bool value = true;
-        if (menuOpen(_menuButtonList.gameObject, "ステージ一覧", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuButtonList.gameObject, "ステージ一覧", true) == checkTrue)
         {
             _menuButtonList.initMode();
             ((UI_MainMenu_MenuStageSelect)(_menuButtonList.GetComponent(typeof(UI_MainMenu_MenuStageSelect)))).init();
@@ -413,8 +413,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuEnemy()
     {
-        bool value = true;
-        if (menuOpen(_menuIconList.gameObject, "敵図鑑", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuIconList.gameObject, "敵図鑑", true) == checkTrue)
         {
             ((UI_MainMenu_MenuEnemy)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuEnemy)))).init();
             _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuShop_enemyIconClick));
@@ -424,8 +424,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuSave()
     {
-        bool value = true;
-        if (menuOpen(_menuYesOrNo.gameObject, "セーブ", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuYesOrNo.gameObject, "セーブ", true) == checkTrue)
         {
             _menuYesOrNo.setText("セーブしますか？");
             _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_Save));
@@ -435,8 +435,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void buttonClick_menuOption()
     {
-        bool value = true;
-        if (menuOpen(_menuOptionSaveDelete, "オプション", true) == value)
+        bool checkTrue = true;
+        if (menuOpen(_menuOptionSaveDelete, "オプション", true) == checkTrue)
         {
             _menuButtons.selectMode_Option();
         }
@@ -514,7 +514,7 @@ public class SceneMainMenu : MonoBehaviour
     public virtual void menuFormation_pilotIconClick(int id)
     {
         _tmpSelectID = id;
-        menuOpen(_menuIconList.gameObject, (string)RuntimeServices.op_Addition("部隊編成", "＿パイロット選択"));
+        menuOpen(_menuIconList.gameObject, RuntimeServices.op_Addition("部隊編成", "＿パイロット選択"));
         ((UI_MainMenu_MenuPilot)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuPilot)))).init();
         _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuPilot_pilotIconClick));
     }
@@ -522,7 +522,7 @@ public class SceneMainMenu : MonoBehaviour
     public virtual void menuFormation_partsIconClick(int id)
     {
         _tmpSelectID = id;
-        menuOpen(_menuIconList.gameObject, (string)RuntimeServices.op_Addition("部隊編成", "＿パーツ選択"));
+        menuOpen(_menuIconList.gameObject, RuntimeServices.op_Addition("部隊編成", "＿パーツ選択"));
         ((UI_MainMenu_MenuParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuParts)))).init();
         _menuIconList.setIconClickFunc(new CompilerGenerated.IdCallback(menuParts_partsIconClick));
     }
@@ -531,7 +531,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         _tmpSelectID = id;
         Unit unit = ((UI_MainMenu_MenuShopBuyUnit)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyUnit)))).getUnit(id);
-        if ((bool)unit)
+        if (unit)
         {
             menuOpen(_menuUnitDetails.gameObject, "ユニット購入");
             _menuUnitDetails.loadData(id, unit);
@@ -542,11 +542,11 @@ public class SceneMainMenu : MonoBehaviour
     public virtual void menuShop_partsIconClick(int id)
     {
         _tmpSelectID = id;
-        Unit_Parts construction_Parts = ((UI_MainMenu_MenuShopBuyParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyParts)))).getParts(id);
-        if ((bool)construction_Parts)
+        Unit_Parts parts = ((UI_MainMenu_MenuShopBuyParts)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuShopBuyParts)))).getParts(id);
+        if (parts)
         {
             menuOpen(_menuPartsDetails.gameObject, "パーツ購入");
-            _menuPartsDetails.loadData(construction_Parts);
+            _menuPartsDetails.loadData(parts);
             _menuPartsDetails.setShopMode();
         }
     }
@@ -575,7 +575,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         _tmpSelectID = id;
         Unit unit = ((UI_MainMenu_MenuEnemy)(_menuIconList.GetComponent(typeof(UI_MainMenu_MenuEnemy)))).getUnit(id);
-        if ((bool)unit)
+        if (unit)
         {
             menuOpen(_menuEnemyDetails.gameObject, "敵詳細");
             _menuEnemyDetails.loadData(id, unit);
@@ -606,8 +606,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuStageSelectDetails_yesClick()
     {
-        bool value = true;
-        if (Data_Formation.checkFormationData() == value)
+        bool checkTrue = true;
+        if (Data_Formation.checkFormationData() == checkTrue)
         {
             playSe();
             Transform canvasTransform = GameObject.Find("Canvas").transform;
@@ -649,7 +649,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         int cost = ((int)(1200 + (40 * System.Convert.ToDouble(Data_Pilot.getPilotLevel(_tmpSelectID) - 1))));
         menuOpen(_menuYesOrNo.gameObject, "確認");
-        _menuYesOrNo.setText(RuntimeServices.op_Addition("除隊させますか？\n除隊による獲得資金:", (object)cost));
+        _menuYesOrNo.setText(RuntimeServices.op_Addition("除隊させますか？\n除隊による獲得資金:", cost));
         _menuYesOrNo.setYesClickFunc(new CompilerGenerated.Callback(menuYesOrNo_yes_PilotSell));
     }
 
@@ -675,7 +675,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuClose();
         menuClose();
-        Data_Status.addMoney(((int)_menuUnitDetails.getCost()));
+        Data_Status.addMoney(_menuUnitDetails.getCost());
         updateMoney();
         Data_Unit.initUnitData(_tmpSelectID);
         _menuFormation.loadDatas();
@@ -684,8 +684,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuShopBuyUnitDetails_buy()
     {
-        bool value = true;
-        if (Data_Status.money >= _menuUnitDetails.getCost() && Data_Unit.checkNullUnitData() == value)
+        bool checkTrue = true;
+        if (Data_Status.money >= _menuUnitDetails.getCost() && Data_Unit.checkNullUnitData() == checkTrue)
         {
             menuOpen(_menuYesOrNo.gameObject, "確認");
             _menuYesOrNo.setText("購入しますか？");
@@ -704,7 +704,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuClose();
         menuClose();
-        Data_Status.subtractMoney(((int)_menuUnitDetails.getCost()));
+        Data_Status.subtractMoney(_menuUnitDetails.getCost());
         updateMoney();
         Data_Unit.setUnitData(_menuUnitDetails.getUnit().gameObject.name);
     }
@@ -720,7 +720,7 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuClose();
         menuClose();
-        Data_Status.addMoney(((int)_menuPartsDetails.getCost()));
+        Data_Status.addMoney(_menuPartsDetails.getCost());
         updateMoney();
         Data_Parts.initPartsData(_tmpSelectID);
         _menuFormation.loadDatas();
@@ -729,8 +729,8 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void menuShopBuyPartsDetails_buy()
     {
-        bool value = true;
-        if (Data_Status.money >= _menuPartsDetails.getCost() && Data_Parts.checkNullPartsData() == value)
+        bool checkTrue = true;
+        if (Data_Status.money >= _menuPartsDetails.getCost() && Data_Parts.checkNullPartsData() == checkTrue)
         {
             menuOpen(_menuYesOrNo.gameObject, "確認");
             _menuYesOrNo.setText("購入しますか？");
@@ -749,16 +749,16 @@ public class SceneMainMenu : MonoBehaviour
     {
         menuClose();
         menuClose();
-        Data_Status.subtractMoney(((int)_menuPartsDetails.getCost()));
+        Data_Status.subtractMoney(_menuPartsDetails.getCost());
         updateMoney();
         Data_Parts.setPartsData(_menuPartsDetails.getParts().gameObject.name);
     }
 
     public virtual void menuYesOrNo_yes_RequestPilot()
     {
-        bool value = true;
+        bool checkTrue = true;
         int pilotLength = Data_Pilot.getHeadquartersPilotLength();
-        if (Data_Status.money >= 1200 && Data_Pilot.checkNullPilotData() == value && pilotLength < 10)
+        if (Data_Status.money >= 1200 && Data_Pilot.checkNullPilotData() == checkTrue && pilotLength < 10)
         {
             menuClose();
             Data_Status.subtractMoney(1200);
@@ -824,7 +824,7 @@ public class SceneMainMenu : MonoBehaviour
 
     public virtual void playSe()
     {
-        if ((bool)_audioSource)
+        if (_audioSource)
             _audioSource.Play();
     }
 }

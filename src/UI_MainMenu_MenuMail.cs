@@ -11,7 +11,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 	int[] _mailArrayIDs;
 	
 	public virtual void init () {
-		bool openFlag = true;
+		bool checkTrue = true;
 
 		if(!_uiMainMenuButtonList){
 			_uiMainMenuButtonList = GetComponent (typeof(UI_MainMenu_ButtonList)) as UI_MainMenu_ButtonList;
@@ -20,7 +20,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 
 			for(int i = 0;i < length;i++){
 				GameObject obj = Common.getMailDataObj(Convert.ToString(i + 1));
-				if(obj && obj.activeSelf == openFlag)_allMailDataLength++;
+				if(obj && obj.activeSelf == checkTrue)_allMailDataLength++;
 			}
 		}
 
@@ -36,7 +36,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 	public virtual void loadDatas(){
 
 		
-		GameObject[] objs = _uiMainMenuButtonList.getButtons();
+		GameObject[] buttons = _uiMainMenuButtonList.getButtons();
 		
 		UnityEngine.UI.Text[] textTitles = _uiMainMenuButtonList.getTextTitles ();
 		UnityEngine.UI.Text[] textIDs = _uiMainMenuButtonList.getTextIDs ();
@@ -50,8 +50,8 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 		int length;
 		
 		allLength = mailUnlockNum;
-		if(allLength > objs.Length)allLength = objs.Length;
-		length = mailUnlockNum - _uiMainMenuButtonList.getPageNum () * objs.Length;
+		if(allLength > buttons.Length)allLength = buttons.Length;
+		length = mailUnlockNum - _uiMainMenuButtonList.getPageNum () * buttons.Length;
 		
 		_mailDatas = new MailData[allLength];
 		_mailArrayIDs = new int[allLength];
@@ -65,7 +65,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 			}
 		}
 		
-		allLength = objs.Length;
+		allLength = buttons.Length;
 		length = _mailDatas.Length;
 		
 		for(int i = 0;i < allLength;i++){			
@@ -81,15 +81,15 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 					textFlags[i].text = string.Empty;
 				}
 				
-				objs[i].gameObject.SetActive(true);
+				buttons[i].gameObject.SetActive(true);
 				
 			}else{
-				objs[i].gameObject.SetActive(false);
+				buttons[i].gameObject.SetActive(false);
 			}
 		}
 		
 		if(_uiMainMenuButtonList.getPageNum() == 0){
-			if(mailUnlockNum <= objs.Length){
+			if(mailUnlockNum <= buttons.Length){
 				(transform.Find("Button_Next")).gameObject.SetActive(false);
 			}else{
 				(transform.Find("Button_Next")).gameObject.SetActive(true);
@@ -98,7 +98,7 @@ public class UI_MainMenu_MenuMail : MonoBehaviour {
 			(transform.Find("Button_Back")).gameObject.SetActive(false);
 
 		}else{
-			if(mailUnlockNum > (_uiMainMenuButtonList.getPageNum() + 1) * objs.Length){
+			if(mailUnlockNum > (_uiMainMenuButtonList.getPageNum() + 1) * buttons.Length){
 				(transform.Find("Button_Next")).gameObject.SetActive(true);
 			}else{
 				(transform.Find("Button_Next")).gameObject.SetActive(false);
