@@ -70,8 +70,8 @@ public class Bullet : MonoBehaviour
 			}
 			if (_hitEffect != null)
 			{
-				GameObject gameObject = Common.createResourcesObj(_hitEffect);
-				gameObject.transform.position = ((Component)this).transform.position;
+				GameObject effect = Common.createResourcesObj(_hitEffect);
+				effect.transform.position = ((Component)this).transform.position;
 			}
 			end();
 		}

@@ -116,9 +116,9 @@ public class Bullet_Beam : MonoBehaviour
 	{
 		if (explosionObj != null)
 		{
-			GameObject gameObject = Common.createResourcesObj(explosionObj);
-			gameObject.transform.position = ((Component)this).transform.position;
-			((Explosion)gameObject.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
+			GameObject explosion = Common.createResourcesObj(explosionObj);
+			explosion.transform.position = ((Component)this).transform.position;
+			((Explosion)explosion.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
 		}
 		if (!perforate)
 		{

@@ -135,9 +135,9 @@ public class Bullet_Missile : MonoBehaviour
 	{
 		if (explosionObj != null)
 		{
-			GameObject gameObject = Common.createResourcesObj(explosionObj);
-			gameObject.transform.position = ((Component)this).transform.position;
-			((Explosion)gameObject.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
+			GameObject explosion = Common.createResourcesObj(explosionObj);
+			explosion.transform.position = ((Component)this).transform.position;
+			((Explosion)explosion.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
 		}
 		iTween.Stop(((Component)this).gameObject);
 		((Collider)(BoxCollider)((Component)this).GetComponent(typeof(BoxCollider))).enabled = false;

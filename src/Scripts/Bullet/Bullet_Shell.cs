@@ -57,9 +57,9 @@ public class Bullet_Shell : MonoBehaviour
 	{
 		if (explosionObj != null)
 		{
-			GameObject gameObject = Common.createResourcesObj(explosionObj);
-			gameObject.transform.position = ((Component)this).transform.position;
-			((Explosion)gameObject.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
+			GameObject explosion = Common.createResourcesObj(explosionObj);
+			explosion.transform.position = ((Component)this).transform.position;
+			((Explosion)explosion.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
 		}
 		iTween.Stop(((Component)this).gameObject);
 		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);

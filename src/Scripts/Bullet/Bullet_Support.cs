@@ -100,12 +100,12 @@ public class Bullet_Support : MonoBehaviour
 			{
 				if (explosionObj != null)
 				{
-					GameObject gameObject = Common.createResourcesObj(explosionObj);
-					gameObject.transform.position = ((Component)characterStatus).transform.position;
+					GameObject explosion = Common.createResourcesObj(explosionObj);
+					explosion.transform.position = ((Component)characterStatus).transform.position;
 					float x = 0.3f;
-					Vector3 position = gameObject.transform.position;
+					Vector3 position = explosion.transform.position;
 					position.y = x;
-					gameObject.transform.position = position;
+					explosion.transform.position = position;
 				}
 				((Unit)(object)((Component)characterStatus).GetComponent(typeof(Unit))).addEnergy(50);
 			}
