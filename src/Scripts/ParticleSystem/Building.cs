@@ -12,10 +12,10 @@ public class Building : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = Common.createResourcesObj("Prefab/Building_Rubble", ((Component)((Component)this).transform.parent).gameObject);
-		gameObject.transform.position = ((Component)this).transform.position;
-		GameObject gameObject2 = Common.createResourcesObj("Prefab/Explosion", ((Component)((Component)this).transform.parent).gameObject);
-		gameObject2.transform.position = ((Component)this).transform.position;
+		GameObject rubble = Common.createResourcesObj("Prefab/Building_Rubble", ((Component)((Component)this).transform.parent).gameObject);
+		rubble.transform.position = ((Component)this).transform.position;
+		GameObject explosionObj = Common.createResourcesObj("Prefab/Explosion", ((Component)((Component)this).transform.parent).gameObject);
+		explosionObj.transform.position = ((Component)this).transform.position;
 		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
 	}
 }
