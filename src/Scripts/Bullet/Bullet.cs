@@ -21,7 +21,7 @@ public class Bullet : MonoBehaviour
 
 	public virtual bool getColliderEnabled()
 	{
-		return ((Collider)(BoxCollider)((Component)this).GetComponent(typeof(BoxCollider))).enabled;
+		return ((BoxCollider)GetComponent(typeof(BoxCollider))).enabled;
 	}
 
 	public virtual void setHitEffect(GameObject obj)
@@ -57,7 +57,7 @@ public class Bullet : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider collider)
 	{
-		CharacterStatus characterStatus = (CharacterStatus)((Component)collider).GetComponent(typeof(CharacterStatus));
+		CharacterStatus characterStatus = (CharacterStatus)collider.GetComponent(typeof(CharacterStatus));
 		if (!(characterStatus == null) && characterStatus.nationType != nationType && characterStatus.hp > 0)
 		{
 			if (attackNum > 0)
@@ -71,7 +71,7 @@ public class Bullet : MonoBehaviour
 			if (_hitEffect != null)
 			{
 				GameObject effect = Common.createResourcesObj(_hitEffect);
-				effect.transform.position = ((Component)this).transform.position;
+				effect.transform.position = transform.position;
 			}
 			end();
 		}

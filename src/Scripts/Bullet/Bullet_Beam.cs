@@ -35,16 +35,16 @@ public class Bullet_Beam : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		_bullet = (Bullet)((object)((Component)this).gameObject.AddComponent(typeof(Bullet)));
+		_bullet = (Bullet)gameObject.AddComponent(typeof(Bullet));
 		_bullet.setMoveFunc(new CallableFunc(args => { move((float)args[0], (float)args[1]); return null; }));
 		_bullet.setEndFunc(new CallableFunc(args => { end(); return null; }));
 		_bullet.setHitEffect(hitEffect);
-		_shipLine = (LineRenderer)((Component)this).GetComponent(typeof(LineRenderer));
+		_shipLine = (LineRenderer)GetComponent(typeof(LineRenderer));
 		_saveWidth = _shipLine.startWidth;
-		_renderer = ((Component)this).GetComponent<Renderer>();
-		_color = ((Component)this).GetComponent<Renderer>().material.GetColor("_TintColor");
-		_endPoint = ((Component)((Component)this).transform.Find("Point")).gameObject;
-		_seBullet = (AudioSource)((Component)this).GetComponent(typeof(AudioSource));
+		_renderer = GetComponent<Renderer>();
+		_color = GetComponent<Renderer>().material.GetColor("_TintColor");
+		_endPoint = transform.Find("Point").gameObject;
+		_seBullet = (AudioSource)GetComponent(typeof(AudioSource));
 	}
 
 	public virtual void Start()
@@ -57,38 +57,38 @@ public class Bullet_Beam : MonoBehaviour
 		_position.x = x;
 		_position.z = z;
 		_endPoint.transform.parent = null;
-		_totalMoveTime = moveTime * (((Component)this).transform.position - _position).magnitude;
+		_totalMoveTime = moveTime * (transform.position - _position).magnitude;
 		moveUpdate();
-		iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", (object)_position, "time", _totalMoveTime, "easeType", "linear", "onupdate", "moveUpdate"));
-		iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", (object)_position, "time", length, "delay", _totalMoveTime, "easeType", "linear", "onupdate", "moveUpdate", "oncomplete", "moveComplete"));
-		iTween.MoveTo(_endPoint, iTween.Hash("position", (object)_position, "time", _totalMoveTime, "delay", length, "easeType", "linear"));
-		iTween.ValueTo(((Component)this).gameObject, iTween.Hash("from", _saveWidth, "to", 0, "time", length, "delay", _totalMoveTime, "easeType", "linear", "onupdate", "setWidth"));
-		iTween.ValueTo(((Component)this).gameObject, iTween.Hash("from", _color.r, "to", 0, "time", length, "delay", _totalMoveTime, "easeType", "linear", "onupdate", "setColor"));
+		iTween.MoveTo(gameObject, iTween.Hash("position", _position, "time", _totalMoveTime, "easeType", "linear", "onupdate", "moveUpdate"));
+		iTween.MoveTo(gameObject, iTween.Hash("position", _position, "time", length, "delay", _totalMoveTime, "easeType", "linear", "onupdate", "moveUpdate", "oncomplete", "moveComplete"));
+		iTween.MoveTo(_endPoint, iTween.Hash("position", _position, "time", _totalMoveTime, "delay", length, "easeType", "linear"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _saveWidth, "to", 0, "time", length, "delay", _totalMoveTime, "easeType", "linear", "onupdate", "setWidth"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _color.r, "to", 0, "time", length, "delay", _totalMoveTime, "easeType", "linear", "onupdate", "setColor"));
 	}
 
 	public virtual void moveEnd()
 	{
-		_position.x = ((Component)this).transform.position.x;
-		_position.z = ((Component)this).transform.position.z;
+		_position.x = transform.position.x;
+		_position.z = transform.position.z;
 		_totalMoveTime = moveTime * (_endPoint.transform.position - _position).magnitude;
-		iTween.Stop(((Component)this).gameObject);
-		iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", _position, "time", _totalMoveTime, "easeType", "linear", "onupdate", "moveUpdate", "oncomplete", "moveComplete"));
+		iTween.Stop(gameObject);
+		iTween.MoveTo(gameObject, iTween.Hash("position", _position, "time", _totalMoveTime, "easeType", "linear", "onupdate", "moveUpdate", "oncomplete", "moveComplete"));
 		iTween.MoveTo(_endPoint, iTween.Hash("position", _position, "time", _totalMoveTime, "easeType", "linear"));
-		iTween.ValueTo(((Component)this).gameObject, iTween.Hash("from", _saveWidth, "to", 0, "time", _totalMoveTime, "easeType", "linear", "onupdate", "setWidth"));
-		iTween.ValueTo(((Component)this).gameObject, iTween.Hash("from", _color.r, "to", 0, "time", _totalMoveTime, "easeType", "linear", "onupdate", "setColor"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _saveWidth, "to", 0, "time", _totalMoveTime, "easeType", "linear", "onupdate", "setWidth"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _color.r, "to", 0, "time", _totalMoveTime, "easeType", "linear", "onupdate", "setColor"));
 	}
 
 	public virtual void moveUpdate()
 	{
-		_shipLine.SetPosition(0, ((Component)this).transform.position);
+		_shipLine.SetPosition(0, transform.position);
 		_shipLine.SetPosition(1, _endPoint.transform.position);
 	}
 
 	public virtual void moveComplete()
 	{
-		iTween.Stop(((Component)this).gameObject);
-		UnityEngine.Object.Destroy((UnityEngine.Object)_endPoint);
-		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+		iTween.Stop(gameObject);
+		UnityEngine.Object.Destroy(_endPoint);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void setWidth(float num)
@@ -117,14 +117,14 @@ public class Bullet_Beam : MonoBehaviour
 		if (explosionObj != null)
 		{
 			GameObject explosion = Common.createResourcesObj(explosionObj);
-			explosion.transform.position = ((Component)this).transform.position;
+			explosion.transform.position = transform.position;
 			((Explosion)explosion.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
 		}
 		if (!perforate)
 		{
 			_saveWidth = _shipLine.startWidth;
 			moveEnd();
-			((Collider)(BoxCollider)((Component)this).GetComponent(typeof(BoxCollider))).enabled = false;
+			((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
 		}
 	}
 }
