@@ -31,12 +31,12 @@ public class Bullet_Missile : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		_bullet = (Bullet)((object)((Component)this).gameObject.AddComponent(typeof(Bullet)));
+		_bullet = (Bullet)gameObject.AddComponent(typeof(Bullet));
 		_bullet.setMoveFunc(new CallableFunc(args => { move(null, (float)args[0], (float)args[1]); return null; }));
 		_bullet.setEndFunc(new CallableFunc(args => { end(); return null; }));
 		_bullet.setHitEffect(hitEffect);
-		_pointObj = ((Component)((Component)this).transform.Find("Point")).gameObject;
-		_seBullet = (AudioSource)((Component)this).GetComponent(typeof(AudioSource));
+		_pointObj = transform.Find("Point").gameObject;
+		_seBullet = (AudioSource)GetComponent(typeof(AudioSource));
 	}
 
 	public virtual void Start()
@@ -62,7 +62,7 @@ public class Bullet_Missile : MonoBehaviour
 		if (obj != null)
 		{
 			_targetObj = obj;
-			_dir = Mathf.Atan2(_targetObj.transform.position.z - ((Component)this).transform.position.z, _targetObj.transform.position.x - ((Component)this).transform.position.x);
+			_dir = Mathf.Atan2(_targetObj.transform.position.z - transform.position.z, _targetObj.transform.position.x - transform.position.x);
 			Bullet_Missile bullet_Missile = this;
 			float x = _targetObj.transform.position.x;
 			Vector3 position = _targetObj.transform.position;
@@ -77,7 +77,7 @@ public class Bullet_Missile : MonoBehaviour
 	public virtual void moveNoTarget(float x, float z)
 	{
 		Bullet_Missile bullet_Missile = this;
-		_dir = Mathf.Atan2(z - ((Component)this).transform.position.z, x - ((Component)this).transform.position.x);
+		_dir = Mathf.Atan2(z - transform.position.z, x - transform.position.x);
 		bullet_Missile._move(x, z);
 	}
 
@@ -85,7 +85,7 @@ public class Bullet_Missile : MonoBehaviour
 	{
 		if ((bool)_targetObj)
 		{
-			float num = Mathf.Atan2(_targetObj.transform.position.z - ((Component)this).transform.position.z, _targetObj.transform.position.x - ((Component)this).transform.position.x) * 57.29578f;
+			float num = Mathf.Atan2(_targetObj.transform.position.z - transform.position.z, _targetObj.transform.position.x - transform.position.x) * 57.29578f;
 			float num2 = Mathf.DeltaAngle(_dir * 57.29578f, num);
 			if (!(num2 <= 0f))
 			{
@@ -96,15 +96,15 @@ public class Bullet_Missile : MonoBehaviour
 				_dir -= dirMove;
 			}
 		}
-		_position.x = ((Component)this).transform.position.x + Mathf.Cos(_dir) * interval;
-		_position.z = ((Component)this).transform.position.z + Mathf.Sin(_dir) * interval;
-		((Component)this).transform.LookAt(_position);
+		_position.x = transform.position.x + Mathf.Cos(_dir) * interval;
+		_position.z = transform.position.z + Mathf.Sin(_dir) * interval;
+		transform.LookAt(_position);
 		int x2 = 90;
-		Vector3 eulerAngles = ((Component)this).transform.eulerAngles;
+		Vector3 eulerAngles = transform.eulerAngles;
 		eulerAngles.x = x2;
-		((Component)this).transform.eulerAngles = eulerAngles;
-		float num3 = moveTime * (((Component)this).transform.position - _position).magnitude;
-		iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", (object)_position, "time", num3, "easeType", "linear", "oncomplete", "_moveComplete"));
+		transform.eulerAngles = eulerAngles;
+		float num3 = moveTime * (transform.position - _position).magnitude;
+		iTween.MoveTo(gameObject, iTween.Hash("position", _position, "time", num3, "easeType", "linear", "oncomplete", "_moveComplete"));
 	}
 
 	protected virtual void _moveComplete()
@@ -136,14 +136,14 @@ public class Bullet_Missile : MonoBehaviour
 		if (explosionObj != null)
 		{
 			GameObject explosion = Common.createResourcesObj(explosionObj);
-			explosion.transform.position = ((Component)this).transform.position;
+			explosion.transform.position = transform.position;
 			((Explosion)explosion.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
 		}
-		iTween.Stop(((Component)this).gameObject);
-		((Collider)(BoxCollider)((Component)this).GetComponent(typeof(BoxCollider))).enabled = false;
-		((Renderer)(MeshRenderer)((Component)this).GetComponent(typeof(MeshRenderer))).enabled = false;
-		((ParticleSystem)((Component)((Component)this).transform.Find("Booster")).gameObject.GetComponent(typeof(ParticleSystem))).Stop(true);
-		TimerFunc_Simple timerFunc_Simple = (TimerFunc_Simple)((Component)this).GetComponent(typeof(TimerFunc_Simple));
-		timerFunc_Simple.setFunc(new CallableFunc(args => { UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject); return null; }), 2f);
+		iTween.Stop(gameObject);
+		((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
+		((MeshRenderer)GetComponent(typeof(MeshRenderer))).enabled = false;
+		((ParticleSystem)transform.Find("Booster").gameObject.GetComponent(typeof(ParticleSystem))).Stop(true);
+		TimerFunc_Simple timerFunc_Simple = (TimerFunc_Simple)GetComponent(typeof(TimerFunc_Simple));
+		timerFunc_Simple.setFunc(new CallableFunc(args => { UnityEngine.Object.Destroy(gameObject); return null; }), 2f);
 	}
 }

@@ -21,12 +21,12 @@ public class Bullet_Shell : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		_bullet = (Bullet)((object)((Component)this).gameObject.AddComponent(typeof(Bullet)));
+		_bullet = (Bullet)gameObject.AddComponent(typeof(Bullet));
 		_bullet.setMoveFunc(new CallableFunc(args => { move((float)args[0], (float)args[1]); return null; }));
 		_bullet.setEndFunc(new CallableFunc(args => { end(); return null; }));
 		_bullet.setHitEffect(hitEffect);
-		_pointObj = ((Component)((Component)this).transform.Find("Point")).gameObject;
-		_seBullet = (AudioSource)((Component)this).GetComponent(typeof(AudioSource));
+		_pointObj = transform.Find("Point").gameObject;
+		_seBullet = (AudioSource)GetComponent(typeof(AudioSource));
 	}
 
 	public virtual void Start()
@@ -38,14 +38,14 @@ public class Bullet_Shell : MonoBehaviour
 	{
 		_position.x = x;
 		_position.z = z;
-		((Component)this).transform.LookAt(_position);
+		transform.LookAt(_position);
 		int x2 = 90;
-		Vector3 eulerAngles = ((Component)this).transform.eulerAngles;
+		Vector3 eulerAngles = transform.eulerAngles;
 		eulerAngles.x = x2;
-		((Component)this).transform.eulerAngles = eulerAngles;
-		float time = moveTime * (((Component)this).transform.position - _position).magnitude;
-		iTween.Stop(((Component)this).gameObject);
-		iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", (object)_position, "time", time, "easeType", "linear", "oncomplete", "moveComplete"));
+		transform.eulerAngles = eulerAngles;
+		float time = moveTime * (transform.position - _position).magnitude;
+		iTween.Stop(gameObject);
+		iTween.MoveTo(gameObject, iTween.Hash("position", _position, "time", time, "easeType", "linear", "oncomplete", "moveComplete"));
 	}
 
 	public virtual void moveComplete()
@@ -58,10 +58,10 @@ public class Bullet_Shell : MonoBehaviour
 		if (explosionObj != null)
 		{
 			GameObject explosion = Common.createResourcesObj(explosionObj);
-			explosion.transform.position = ((Component)this).transform.position;
+			explosion.transform.position = transform.position;
 			((Explosion)explosion.GetComponent(typeof(Explosion))).setNationType(_bullet.nationType);
 		}
-		iTween.Stop(((Component)this).gameObject);
-		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+		iTween.Stop(gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 }
