@@ -25,32 +25,32 @@ public class Bullet_Support : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		_renderer = (Renderer)((Component)this).GetComponent(typeof(Renderer));
+		_renderer = (Renderer)GetComponent(typeof(Renderer));
 		_color = _renderer.material.GetColor("_TintColor");
-		_seBullet = (AudioSource)((Component)this).GetComponent(typeof(AudioSource));
+		_seBullet = (AudioSource)GetComponent(typeof(AudioSource));
 	}
 
 	public virtual void Start()
 	{
 		SoundPlay.playSE(_seBullet);
-		iTween.ScaleTo(((Component)this).gameObject, iTween.Hash("x", (object)((Component)this).transform.localScale.x, "z", (object)((Component)this).transform.localScale.z, "time", time, "easeType", "easeOutQuad", "oncomplete", "expansionEnd"));
-		iTween.ValueTo(((Component)this).gameObject, iTween.Hash("from", 0.8f, "to", 0, "time", time, "onupdate", "setColor", "oncomplete", "end"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", transform.localScale.x, "z", transform.localScale.z, "time", time, "easeType", "easeOutQuad", "oncomplete", "expansionEnd"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0.8f, "to", 0, "time", time, "onupdate", "setColor", "oncomplete", "end"));
 		setAlpha(0.2f);
 		int x = 0;
-		Vector3 localScale = ((Component)this).transform.localScale;
+		Vector3 localScale = transform.localScale;
 		localScale.x = x;
-		((Component)this).transform.localScale = localScale;
+		transform.localScale = localScale;
 		int z = 0;
-		Vector3 localScale2 = ((Component)this).transform.localScale;
+		Vector3 localScale2 = transform.localScale;
 		localScale2.z = z;
-		((Component)this).transform.localScale = localScale2;
+		transform.localScale = localScale2;
 	}
 
 	public virtual void expansionEnd()
 	{
-		if ((bool)(SphereCollider)((Component)this).GetComponent(typeof(SphereCollider)))
+		if ((bool)(SphereCollider)GetComponent(typeof(SphereCollider)))
 		{
-			((Collider)(SphereCollider)((Component)this).GetComponent(typeof(SphereCollider))).enabled = false;
+			((SphereCollider)GetComponent(typeof(SphereCollider))).enabled = false;
 		}
 	}
 
@@ -70,15 +70,15 @@ public class Bullet_Support : MonoBehaviour
 
 	public virtual void end()
 	{
-		iTween.Stop(((Component)this).gameObject);
-		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+		iTween.Stop(gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void OnTriggerEnter(Collider collider)
 	{
 		if (effectType == 1)
 		{
-			Bullet_Missile bullet_Missile = (Bullet_Missile)((Component)collider).GetComponent(typeof(Bullet_Missile));
+			Bullet_Missile bullet_Missile = (Bullet_Missile)collider.GetComponent(typeof(Bullet_Missile));
 			if ((bool)bullet_Missile)
 			{
 				bullet_Missile.moveTarget(null);
@@ -86,28 +86,28 @@ public class Bullet_Support : MonoBehaviour
 		}
 		else if (effectType == 2)
 		{
-			Bullet_Beam bullet_Beam = (Bullet_Beam)((Component)collider).GetComponent(typeof(Bullet_Beam));
+			Bullet_Beam bullet_Beam = (Bullet_Beam)collider.GetComponent(typeof(Bullet_Beam));
 			if ((bool)bullet_Beam)
 			{
-				Debug.Log((object)"@@");
+				Debug.Log("@@");
 				bullet_Beam.moveEnd();
 			}
 		}
 		else
 		{
-			CharacterStatus characterStatus = (CharacterStatus)((Component)collider).GetComponent(typeof(CharacterStatus));
+			CharacterStatus characterStatus = (CharacterStatus)collider.GetComponent(typeof(CharacterStatus));
 			if (!(characterStatus == null) && characterStatus.nationType == nationType && characterStatus.hp > 0)
 			{
 				if (explosionObj != null)
 				{
 					GameObject explosion = Common.createResourcesObj(explosionObj);
-					explosion.transform.position = ((Component)characterStatus).transform.position;
+					explosion.transform.position = characterStatus.transform.position;
 					float x = 0.3f;
 					Vector3 position = explosion.transform.position;
 					position.y = x;
 					explosion.transform.position = position;
 				}
-				((Unit)(object)((Component)characterStatus).GetComponent(typeof(Unit))).addEnergy(50);
+				((Unit)characterStatus.GetComponent(typeof(Unit))).addEnergy(50);
 			}
 		}
 	}
