@@ -12,14 +12,14 @@ public class Booster : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		_length = ((Component)this).transform.childCount;
+		_length = transform.childCount;
 		_particles = new ParticleSystem[_length];
 		int num = 0;
-		IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator((object)((Component)this).transform);
+		IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(transform);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			ParticleSystem particleSystem = (ParticleSystem)((Component)(current as Transform)).GetComponent(typeof(ParticleSystem));
+			ParticleSystem particleSystem = (ParticleSystem)(current as Transform).GetComponent(typeof(ParticleSystem));
 			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, current);
 			if (!(particleSystem == null))
 			{
