@@ -63,10 +63,7 @@ public class Bullet_Missile : MonoBehaviour
 		{
 			_targetObj = obj;
 			_dir = Mathf.Atan2(_targetObj.transform.position.z - transform.position.z, _targetObj.transform.position.x - transform.position.x);
-			Bullet_Missile bullet_Missile = this;
-			float x = _targetObj.transform.position.x;
-			Vector3 position = _targetObj.transform.position;
-			bullet_Missile._move(x, position.z);
+			_move(_targetObj.transform.position.x, _targetObj.transform.position.z);
 		}
 		else
 		{
@@ -76,9 +73,8 @@ public class Bullet_Missile : MonoBehaviour
 
 	public virtual void moveNoTarget(float x, float z)
 	{
-		Bullet_Missile bullet_Missile = this;
 		_dir = Mathf.Atan2(z - transform.position.z, x - transform.position.x);
-		bullet_Missile._move(x, z);
+		_move(x, z);
 	}
 
 	private void _move(float x, float z)
@@ -99,9 +95,8 @@ public class Bullet_Missile : MonoBehaviour
 		_position.x = transform.position.x + Mathf.Cos(_dir) * interval;
 		_position.z = transform.position.z + Mathf.Sin(_dir) * interval;
 		transform.LookAt(_position);
-		int x2 = 90;
 		Vector3 eulerAngles = transform.eulerAngles;
-		eulerAngles.x = x2;
+		eulerAngles.x = 90;
 		transform.eulerAngles = eulerAngles;
 		float num3 = moveTime * (transform.position - _position).magnitude;
 		iTween.MoveTo(gameObject, iTween.Hash("position", _position, "time", num3, "easeType", "linear", "oncomplete", "_moveComplete"));
@@ -109,20 +104,16 @@ public class Bullet_Missile : MonoBehaviour
 
 	protected virtual void _moveComplete()
 	{
-		Bullet_Missile bullet_Missile = this;
 		_endTime -= moveTime;
 		if (!(_endTime <= 0f))
 		{
 			if ((bool)_targetObj)
 			{
-				Bullet_Missile bullet_Missile2 = this;
-				float x = _targetObj.transform.position.x;
-				Vector3 position = _targetObj.transform.position;
-				bullet_Missile2._move(x, position.z);
+				_move(_targetObj.transform.position.x, _targetObj.transform.position.z);
 			}
 			else
 			{
-				bullet_Missile._move(_position.x, _position.z);
+				_move(_position.x, _position.z);
 			}
 		}
 		else
