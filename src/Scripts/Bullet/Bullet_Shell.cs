@@ -39,9 +39,8 @@ public class Bullet_Shell : MonoBehaviour
 		_position.x = x;
 		_position.z = z;
 		transform.LookAt(_position);
-		int x2 = 90;
 		Vector3 eulerAngles = transform.eulerAngles;
-		eulerAngles.x = x2;
+		eulerAngles.x = 90;
 		transform.eulerAngles = eulerAngles;
 		float time = moveTime * (transform.position - _position).magnitude;
 		iTween.Stop(gameObject);

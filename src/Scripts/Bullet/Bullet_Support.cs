@@ -36,13 +36,11 @@ public class Bullet_Support : MonoBehaviour
 		iTween.ScaleTo(gameObject, iTween.Hash("x", transform.localScale.x, "z", transform.localScale.z, "time", time, "easeType", "easeOutQuad", "oncomplete", "expansionEnd"));
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0.8f, "to", 0, "time", time, "onupdate", "setColor", "oncomplete", "end"));
 		setAlpha(0.2f);
-		int x = 0;
 		Vector3 localScale = transform.localScale;
-		localScale.x = x;
+		localScale.x = 0;
 		transform.localScale = localScale;
-		int z = 0;
 		Vector3 localScale2 = transform.localScale;
-		localScale2.z = z;
+		localScale2.z = 0;
 		transform.localScale = localScale2;
 	}
 
@@ -102,9 +100,8 @@ public class Bullet_Support : MonoBehaviour
 				{
 					GameObject explosion = Common.createResourcesObj(explosionObj);
 					explosion.transform.position = characterStatus.transform.position;
-					float x = 0.3f;
 					Vector3 position = explosion.transform.position;
-					position.y = x;
+					position.y = 0.3f;
 					explosion.transform.position = position;
 				}
 				((Unit)characterStatus.GetComponent(typeof(Unit))).addEnergy(50);
