@@ -82,8 +82,8 @@ public class Bullet_Missile : MonoBehaviour
 		if ((bool)_targetObj)
 		{
 			float targetAngle = Mathf.Atan2(_targetObj.transform.position.z - transform.position.z, _targetObj.transform.position.x - transform.position.x) * 57.29578f;
-			float num2 = Mathf.DeltaAngle(_dir * 57.29578f, targetAngle);
-			if (!(num2 <= 0f))
+			float deltaAngle = Mathf.DeltaAngle(_dir * 57.29578f, targetAngle);
+			if (!(deltaAngle <= 0f))
 			{
 				_dir += dirMove;
 			}
