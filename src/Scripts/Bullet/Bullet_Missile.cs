@@ -98,8 +98,8 @@ public class Bullet_Missile : MonoBehaviour
 		Vector3 eulerAngles = transform.eulerAngles;
 		eulerAngles.x = 90;
 		transform.eulerAngles = eulerAngles;
-		float num3 = moveTime * (transform.position - _position).magnitude;
-		iTween.MoveTo(gameObject, iTween.Hash("position", _position, "time", num3, "easeType", "linear", "oncomplete", "_moveComplete"));
+		float time = moveTime * (transform.position - _position).magnitude;
+		iTween.MoveTo(gameObject, iTween.Hash("position", _position, "time", time, "easeType", "linear", "oncomplete", "_moveComplete"));
 	}
 
 	protected virtual void _moveComplete()
