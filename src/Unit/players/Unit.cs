@@ -55,7 +55,7 @@ public class Unit : MonoBehaviour
 	public virtual void Awake()
 	{
 		_characterStatus = (CharacterStatus) GetComponent(typeof(CharacterStatus));
-		_characterStatus.setEndFunc((Boo.Lang.ICallable) new CallableAction(end));
+		_characterStatus.setEndFunc(new CallableAction(end));
 		_characterMove = (CharacterMove) gameObject.AddComponent(typeof(CharacterMove));
 		if ((bool) weapon)
 		{
@@ -140,7 +140,7 @@ public class Unit : MonoBehaviour
 				_subWeapon.setTechniqueCorrection(technique);
 			}
 		}
-		_characterStatus.setDamageSpecialFunc((Boo.Lang.ICallable) new CallableAction(() => {
+		_characterStatus.setDamageSpecialFunc(new CallableAction(() => {
             _characterStatus.skillStartFunc();
             _characterStatus.pinchMode();
         }));
@@ -229,7 +229,7 @@ public class Unit : MonoBehaviour
 				_timerFunc = (TimerFunc_Simple) gameObject.AddComponent(typeof(TimerFunc_Simple));
 			}
 			float time = (float) 1;
-			_timerFunc.setFunc((Boo.Lang.ICallable) new CallableAction(() => {
+			_timerFunc.setFunc(new CallableAction(() => {
 			    if (!_characterMove.getMoveFlag() && energy < energyLimit)
 			    {
 			        energy++;
