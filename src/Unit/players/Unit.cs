@@ -165,13 +165,11 @@ public class Unit : MonoBehaviour
 	public virtual void setParts(Unit_Parts parts)
 	{
 		_unitParts = parts;
-		int num = 0;
 		Quaternion rotation = _unitParts.transform.localRotation;
-		rotation.y = num;
+		rotation.y = 0;
 		_unitParts.transform.localRotation = rotation;
-		int num2 = 0;
 		rotation = _unitParts.transform.localRotation;
-		rotation.z = num2;
+		rotation.z = 0;
 		_unitParts.transform.localRotation = rotation;
 		_unitParts.partsSetting(gameObject);
 	}
@@ -183,13 +181,11 @@ public class Unit : MonoBehaviour
 		{
 			GameObject partsObj = Common.getPartsObj(Data_Parts.getParts_Name(partsID));
 			_unitParts = (Unit_Parts) Common.createResourcesObj(partsObj, gameObject).GetComponent(typeof(Unit_Parts));
-			int num = 0;
 			Quaternion rotation = _unitParts.transform.localRotation;
-			rotation.y = num;
+			rotation.y = 0;
 			_unitParts.transform.localRotation = rotation;
-			int num2 = 0;
 			rotation = _unitParts.transform.localRotation;
-			rotation.z = num2;
+			rotation.z = 0;
 			_unitParts.transform.localRotation = rotation;
 			_unitParts.partsSetting(gameObject);
 		}
@@ -307,17 +303,14 @@ public class Unit : MonoBehaviour
 	public virtual void setSelectUnitIcon()
 	{
 		_selectIcon = Common.createResourcesObj("Prefab/SelectUnitIcon", gameObject);
-		int num = 1;
 		Vector3 scale = _selectIcon.transform.localScale;
-		scale.x = num;
+		scale.x = 1;
 		_selectIcon.transform.localScale = scale;
-		int num2 = 1;
 		scale = _selectIcon.transform.localScale;
-		scale.y = num2;
+		scale.y = 1;
 		_selectIcon.transform.localScale = scale;
-		int num3 = 1;
 		scale = _selectIcon.transform.localScale;
-		scale.z = num3;
+		scale.z = 1;
 		_selectIcon.transform.localScale = scale;
 		_selectIcon.SetActive(false);
 	}
