@@ -43,12 +43,12 @@ public class Unit_Enemy : MonoBehaviour
 		if (pinchDamageEffect == b)
 		{
 			characterStatus = (CharacterStatus) GetComponent(typeof(CharacterStatus));
-			characterStatus.setDamageSpecialFunc((Boo.Lang.ICallable) new CallableAction(() => {
+			characterStatus.setDamageSpecialFunc(new CallableAction(() => {
 			    bool flag = true;
 			    if (characterStatus.checkPinchDamageFlag() == flag)
 			    {
 			        characterStatus.pinchEffect();
-			        characterStatus.setDamageSpecialFunc((Boo.Lang.ICallable) null);
+			        characterStatus.setDamageSpecialFunc(null);
 			    }
 			}));
 		}
@@ -67,7 +67,7 @@ public class Unit_Enemy : MonoBehaviour
 						if (_pointMarkers.Length > _pointMarkermoveCount)
 						{
 							_pointMarkermoveFlag = true;
-							_characterMove.move(_pointMarkers[_pointMarkermoveCount].transform.position.x, _pointMarkers[_pointMarkermoveCount].transform.position.z, (Boo.Lang.ICallable) new CallableAction(() => {
+							_characterMove.move(_pointMarkers[_pointMarkermoveCount].transform.position.x, _pointMarkers[_pointMarkermoveCount].transform.position.z, new CallableAction(() => {
 							    _pointMarkermoveFlag = false;
 							    thinking();
 							}));

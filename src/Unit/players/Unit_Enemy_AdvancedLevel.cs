@@ -55,7 +55,7 @@ public class Unit_Enemy_AdvancedLevel : MonoBehaviour
 		{
 			_moveFunc = new CallableAction(moveNormal);
 		}
-		((Unit_Enemy) GetComponent(typeof(Unit_Enemy))).setTargetModeFunc((Boo.Lang.ICallable) new CallableAction(targetModeFunc));
+		((Unit_Enemy) GetComponent(typeof(Unit_Enemy))).setTargetModeFunc(new CallableAction(targetModeFunc));
 	}
 
 	public virtual void targetModeFunc()
