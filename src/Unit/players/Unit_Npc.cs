@@ -28,12 +28,12 @@ public class Unit_Npc : MonoBehaviour
 	{
 		CharacterStatus characterStatus = (CharacterStatus) GetComponent(typeof(CharacterStatus));
 		characterStatus.setPilotID(pilotID);
-		characterStatus.setDamageSpecialFunc((Boo.Lang.ICallable) new CallableAction(() => {
+		characterStatus.setDamageSpecialFunc(new CallableAction(() => {
 		    bool flag = true;
 		    if (characterStatus.checkPinchDamageFlag() == flag)
 		    {
 		        characterStatus.pinchEffect();
-		        characterStatus.setDamageSpecialFunc((Boo.Lang.ICallable) null);
+		        characterStatus.setDamageSpecialFunc(null);
 		    }
 		}));
 	}
@@ -63,7 +63,7 @@ public class Unit_Npc : MonoBehaviour
 				if (_pointMarkers.Length > _pointMarkermoveCount)
 				{
 					_pointMarkermoveFlag = true;
-					_characterMove.move(_pointMarkers[_pointMarkermoveCount].transform.position.x, _pointMarkers[_pointMarkermoveCount].transform.position.z, (Boo.Lang.ICallable) new CallableAction(() => {
+					_characterMove.move(_pointMarkers[_pointMarkermoveCount].transform.position.x, _pointMarkers[_pointMarkermoveCount].transform.position.z, new CallableAction(() => {
 					    _pointMarkermoveFlag = false;
 					    thinking();
 					}));
@@ -72,7 +72,7 @@ public class Unit_Npc : MonoBehaviour
 				else if (_pointMarkers.Length == _pointMarkermoveCount)
 				{
 					_pointMarkers = null;
-					if ((object) _pointMoveCompFunc != null)
+					if (_pointMoveCompFunc != null)
 					{
 						_pointMoveCompFunc.Call(new object[0]);
 						_pointMoveCompFunc = null;
