@@ -31,13 +31,11 @@ public class Unit_Enemy_TakeOff : MonoBehaviour
 					takeOffEnemyLengths[i] = takeOffEnemyLengths[i] - 1;
 					takeOffEnemyStartTimes[i] = takeOffEnemyIntervalTimes[i];
 					Unit_Enemy unit_Enemy = (Unit_Enemy) Common.createResourcesObj(RuntimeServices.op_Addition("Prefab/", takeOffEnemys[i])).GetComponent(typeof(Unit_Enemy));
-					float x = transform.position.x;
 					Vector3 position = unit_Enemy.transform.position;
-					position.x = x;
+					position.x = transform.position.x;
 					unit_Enemy.transform.position = position;
-					float z = transform.position.z;
 					position = unit_Enemy.transform.position;
-					position.z = z;
+					position.z = transform.position.z;
 					unit_Enemy.transform.position = position;
 					unit_Enemy.pointMarkerID = takeOffEnemyPointMarkerIDs[i];
 				}
