@@ -115,9 +115,9 @@ public class Unit_Enemy : MonoBehaviour
 					return;
 				}
 			}
-			int num = (int) (_targetObj.transform.position.x + (float) (UnityEngine.Random.Range(0, 10) - 5));
+			int x = (int) (_targetObj.transform.position.x + (float) (UnityEngine.Random.Range(0, 10) - 5));
 			int num2 = (int) (_targetObj.transform.position.z + (float) (UnityEngine.Random.Range(0, 10) - 5));
-			_characterMove.move(num, num2);
+			_characterMove.move(x, num2);
 		}
 	}
 
