@@ -116,8 +116,8 @@ public class Unit_Enemy : MonoBehaviour
 				}
 			}
 			int x = (int) (_targetObj.transform.position.x + (float) (UnityEngine.Random.Range(0, 10) - 5));
-			int num2 = (int) (_targetObj.transform.position.z + (float) (UnityEngine.Random.Range(0, 10) - 5));
-			_characterMove.move(x, num2);
+			int z = (int) (_targetObj.transform.position.z + (float) (UnityEngine.Random.Range(0, 10) - 5));
+			_characterMove.move(x, z);
 		}
 	}
 
