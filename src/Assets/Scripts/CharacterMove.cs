@@ -148,8 +148,7 @@ public class CharacterMove : MonoBehaviour
             if (this._energyCount == 10)
             {
                 this._energyCount = 0;
-                var ref3 = this._unit;
-                ref3.energy = ref3.energy - 1;
+                this._unit.energy = this._unit.energy - 1;
                 if (this._unit.energy < 0)
                 {
                     this._unit.energy = 0;
@@ -282,9 +281,8 @@ public class CharacterMove : MonoBehaviour
     
     public virtual  void setAlpha(float num)
     {
-        float targetAlpha = num;
         var ref1 = this._material.color;
-        ref1.a = targetAlpha;
+        ref1.a = num;
         this._material.color = ref1;
     }
     
@@ -319,17 +317,15 @@ public class CharacterMove : MonoBehaviour
     
     public virtual  void rotateEffect_onupdate(float num)
     {
-        float targetRotateZ = num;
         var ref1 = this.transform.eulerAngles;
-        ref1.y = targetRotateZ;
+        ref1.y = num;
         this.transform.eulerAngles = ref1;
     }
     
     public virtual  void rotateEffect_comp()
     {
-        float targetRotateZ = this._targetDir;
         var ref1 = this.transform.eulerAngles;
-        ref1.y = targetRotateZ;
+        ref1.y = this._targetDir;
         this.transform.eulerAngles = ref1;
     }
     
