@@ -8,7 +8,7 @@ public class HitArea : MonoBehaviour {
 	private ICallable _exitFunc;
 	private SphereCollider _sphereCollider;
 	public void Awake() {
-		_sphereCollider = ((SphereCollider )GetComponent(typeof(SphereCollider)) as SphereCollider );
+		_sphereCollider = GetComponent(typeof(SphereCollider)) as SphereCollider;
 	}
 	
 	public void setFunc(ICallable func) {
