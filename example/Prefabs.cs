@@ -21,7 +21,7 @@ public static class Prefabs
 	{
 		Build.Prefab("LineMove", true, go => { go.AddComponent<LineRenderer>(); go.AddComponent<LineControl>(); });
 		Build.Prefab("SelectUnitIcon", true, go => Build.Renderer<MeshRenderer>(go));
-		Build.Prefab("PinchEffect", true, go => { Build.Renderer<MeshRenderer>(go); go.AddComponent<Effect_>().endTime = 1; });
+		Build.Prefab("PinchEffect", true, go => { Build.Renderer<MeshRenderer>(go); go.AddComponent<Effect>().endTime = 1; });
 		Build.Prefab("Building_Rubble", true, go => Build.Renderer<MeshRenderer>(go));
 		Explosion = Build.Prefab("Explosion", true, go =>
 		{

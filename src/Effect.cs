@@ -3,7 +3,7 @@ using UnityEngine;
 using Boo.Lang;
 
 [Serializable]
-public class Effect_ : MonoBehaviour
+public class Effect : MonoBehaviour
 {
 	public float endTime;
 	
