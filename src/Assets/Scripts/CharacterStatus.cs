@@ -151,15 +151,15 @@ public class CharacterStatus : MonoBehaviour
             int survivalPlayerLength = Data_Stage.getSurvivalPlayerUnitLength();
             Unit unit = (Unit)this.GetComponent(typeof(Unit));
             Weapon weapon = unit.getWeapon();
-            float Num;
+            float shotWait;
             if (weapon != null)
             {
-                Num = Common.percentDown(weapon.shotWait, 5);
-                if (!(Num >= 0.1f))
+                shotWait = Common.percentDown(weapon.shotWait, 5);
+                if (!(shotWait >= 0.1f))
                 {
-                    Num = 0.1f;
+                    shotWait = 0.1f;
                 }
-                weapon.shotWait = Num;
+                weapon.shotWait = shotWait;
                 if (survivalPlayerLength == 1)
                 {
                     weapon.attackNum = weapon.attackNum + 1;
@@ -168,12 +168,12 @@ public class CharacterStatus : MonoBehaviour
             weapon = unit.getSubWeapon();
             if (weapon != null)
             {
-                Num = Common.percentDown(weapon.shotWait, 5);
-                if (!(Num >= 0.1f))
+                shotWait = Common.percentDown(weapon.shotWait, 5);
+                if (!(shotWait >= 0.1f))
                 {
-                    Num = 0.1f;
+                    shotWait = 0.1f;
                 }
-                weapon.shotWait = Num;
+                weapon.shotWait = shotWait;
                 if (survivalPlayerLength == 1)
                 {
                     weapon.attackNum = weapon.attackNum + 1;
