@@ -19,13 +19,13 @@ public class Unit_Enemy_TakeOff : MonoBehaviour
 
 	public virtual void thinking()
 	{
-		bool flag = false;
+		bool takeOffLeft = false;
 		int num = takeOffEnemyLengths.Length;
 		for (int i = 0; i < num; i = i + 1)
 		{
 			if (takeOffEnemyLengths[i] > 0)
 			{
-				flag = true;
+				takeOffLeft = true;
 				if (takeOffEnemyStartTimes[i] == 0)
 				{
 					takeOffEnemyLengths[i] = takeOffEnemyLengths[i] - 1;
@@ -45,7 +45,7 @@ public class Unit_Enemy_TakeOff : MonoBehaviour
 				}
 			}
 		}
-		if (!flag)
+		if (!takeOffLeft)
 		{
 			Destroy(this);
 		}
