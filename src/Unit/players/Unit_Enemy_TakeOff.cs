@@ -20,8 +20,8 @@ public class Unit_Enemy_TakeOff : MonoBehaviour
 	public virtual void thinking()
 	{
 		bool takeOffLeft = false;
-		int num = takeOffEnemyLengths.Length;
-		for (int i = 0; i < num; i = i + 1)
+		int length = takeOffEnemyLengths.Length;
+		for (int i = 0; i < length; i = i + 1)
 		{
 			if (takeOffEnemyLengths[i] > 0)
 			{

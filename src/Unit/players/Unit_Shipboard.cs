@@ -19,8 +19,8 @@ public class Unit_Shipboard : MonoBehaviour
 	// 1秒ごとに呼ばれる
 	public virtual void thinking()
 	{
-		int num = shipboardLengths.Length;
-		for (int i = 0; i < num; i = i + 1)
+		int length = shipboardLengths.Length;
+		for (int i = 0; i < length; i = i + 1)
 		{
 			if (shipboardLengths[i] > 0)
 			{
