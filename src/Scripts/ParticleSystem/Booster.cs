@@ -14,7 +14,7 @@ public class Booster : MonoBehaviour
 	{
 		_length = transform.childCount;
 		_particles = new ParticleSystem[_length];
-		int num = 0;
+		int count = 0;
 		IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(transform);
 		while (enumerator.MoveNext())
 		{
@@ -23,12 +23,12 @@ public class Booster : MonoBehaviour
 			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, current);
 			if (!(particleSystem == null))
 			{
-				_particles[num] = particleSystem;
-				_particles[num].Stop(true);
-				num++;
+				_particles[count] = particleSystem;
+				_particles[count].Stop(true);
+				count++;
 			}
 		}
-		_length = num;
+		_length = count;
 	}
 
 	public virtual void play()
