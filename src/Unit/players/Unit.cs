@@ -201,10 +201,10 @@ public class Unit : MonoBehaviour
 
 	public virtual void partsEffectActive(bool flag)
 	{
-		bool b = true;
+		bool checkTrue = true;
 		if ((bool) _unitParts)
 		{
-			if (flag == b)
+			if (flag == checkTrue)
 			{
 				_unitParts.startEffect();
 			}
@@ -217,8 +217,8 @@ public class Unit : MonoBehaviour
 
 	public virtual void energyAutoCharge()
 	{
-		bool b = true;
-		if (gameObject.activeSelf == b)
+		bool checkTrue = true;
+		if (gameObject.activeSelf == checkTrue)
 		{
 			if (_timerFunc == null)
 			{
