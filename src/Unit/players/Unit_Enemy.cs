@@ -36,16 +36,16 @@ public class Unit_Enemy : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool b = true;
+		bool checkTrue = true;
 		CharacterStatus characterStatus = null;
 		_characterMove = (CharacterMove) GetComponent(typeof(CharacterMove));
 		_pointMarkers = Common.getMovePointMarkerObjs(pointMarkerID);
-		if (pinchDamageEffect == b)
+		if (pinchDamageEffect == checkTrue)
 		{
 			characterStatus = (CharacterStatus) GetComponent(typeof(CharacterStatus));
 			characterStatus.setDamageSpecialFunc(new CallableAction(() => {
-			    bool flag = true;
-			    if (characterStatus.checkPinchDamageFlag() == flag)
+			    bool checkTrue = true;
+			    if (characterStatus.checkPinchDamageFlag() == checkTrue)
 			    {
 			        characterStatus.pinchEffect();
 			        characterStatus.setDamageSpecialFunc(null);

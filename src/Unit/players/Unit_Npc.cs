@@ -29,8 +29,8 @@ public class Unit_Npc : MonoBehaviour
 		CharacterStatus characterStatus = (CharacterStatus) GetComponent(typeof(CharacterStatus));
 		characterStatus.setPilotID(pilotID);
 		characterStatus.setDamageSpecialFunc(new CallableAction(() => {
-		    bool flag = true;
-		    if (characterStatus.checkPinchDamageFlag() == flag)
+		    bool checkTrue = true;
+		    if (characterStatus.checkPinchDamageFlag() == checkTrue)
 		    {
 		        characterStatus.pinchEffect();
 		        characterStatus.setDamageSpecialFunc(null);
