@@ -138,13 +138,13 @@ public class CharacterStatus : MonoBehaviour
     
     public virtual  void pinchMode()
     {
-        bool flag = true;
+        bool checkTrue = true;
         if (!this._firstDamageFlag)
         {
             this._firstDamageFlag = true;
             this.hp += Convert.ToInt32(Convert.ToDouble(this._maxHp - this.hp) * 0.5f);
         }
-        if (this.checkPinchDamageFlag() == flag)
+        if (this.checkPinchDamageFlag() == checkTrue)
         {
             this.defense += 3;
             this.hp = 10;
