@@ -79,12 +79,12 @@ public class Explosion : MonoBehaviour
 	// 当たり判定
 	public void OnTriggerEnter(Collider collider)
 	{
-		var flag = true;
+		var checkTrue = true;
 		CharacterStatus character = collider.gameObject.GetComponent(typeof(CharacterStatus)) as CharacterStatus;	//キャラクターのスクリプト
 		
 		if(character)
 		{
-			if (genocideFlag == flag || character.nationType != _nationType)	//同じ陣営の無差別爆発フラグのついていないオブジェクトに触れたとき無視する
+			if (genocideFlag == checkTrue || character.nationType != _nationType)	//同じ陣営の無差別爆発フラグのついていないオブジェクトに触れたとき無視する
 			{
 				if(character.hp > 0)	//体力がゼロより大きいなら
 				{

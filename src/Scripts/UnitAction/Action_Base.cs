@@ -70,8 +70,8 @@ public class Action_Base : MonoBehaviour
 
 	public virtual void action()
 	{
-		bool flag = true;
-		if (_selectMode != flag)
+		bool checkTrue = true;
+		if (_selectMode != checkTrue)
 		{
 			return;
 		}
