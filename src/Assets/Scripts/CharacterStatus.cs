@@ -138,28 +138,28 @@ public class CharacterStatus : MonoBehaviour
     
     public virtual  void pinchMode()
     {
-        bool flag = true;
+        bool checkTrue = true;
         if (!this._firstDamageFlag)
         {
             this._firstDamageFlag = true;
             this.hp += Convert.ToInt32(Convert.ToDouble(this._maxHp - this.hp) * 0.5f);
         }
-        if (this.checkPinchDamageFlag() == flag)
+        if (this.checkPinchDamageFlag() == checkTrue)
         {
             this.defense += 3;
             this.hp = 10;
             int survivalPlayerLength = Data_Stage.getSurvivalPlayerUnitLength();
             Unit unit = (Unit)this.GetComponent(typeof(Unit));
             Weapon weapon = unit.getWeapon();
-            float Num;
+            float shotWait;
             if (weapon != null)
             {
-                Num = Common.percentDown(weapon.shotWait, 5);
-                if (!(Num >= 0.1f))
+                shotWait = Common.percentDown(weapon.shotWait, 5);
+                if (!(shotWait >= 0.1f))
                 {
-                    Num = 0.1f;
+                    shotWait = 0.1f;
                 }
-                weapon.shotWait = Num;
+                weapon.shotWait = shotWait;
                 if (survivalPlayerLength == 1)
                 {
                     weapon.attackNum = weapon.attackNum + 1;
@@ -168,12 +168,12 @@ public class CharacterStatus : MonoBehaviour
             weapon = unit.getSubWeapon();
             if (weapon != null)
             {
-                Num = Common.percentDown(weapon.shotWait, 5);
-                if (!(Num >= 0.1f))
+                shotWait = Common.percentDown(weapon.shotWait, 5);
+                if (!(shotWait >= 0.1f))
                 {
-                    Num = 0.1f;
+                    shotWait = 0.1f;
                 }
-                weapon.shotWait = Num;
+                weapon.shotWait = shotWait;
                 if (survivalPlayerLength == 1)
                 {
                     weapon.attackNum = weapon.attackNum + 1;

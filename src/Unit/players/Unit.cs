@@ -55,7 +55,7 @@ public class Unit : MonoBehaviour
 	public virtual void Awake()
 	{
 		_characterStatus = (CharacterStatus) GetComponent(typeof(CharacterStatus));
-		_characterStatus.setEndFunc((Boo.Lang.ICallable) new CallableAction(end));
+		_characterStatus.setEndFunc(new CallableAction(end));
 		_characterMove = (CharacterMove) gameObject.AddComponent(typeof(CharacterMove));
 		if ((bool) weapon)
 		{
@@ -140,7 +140,7 @@ public class Unit : MonoBehaviour
 				_subWeapon.setTechniqueCorrection(technique);
 			}
 		}
-		_characterStatus.setDamageSpecialFunc((Boo.Lang.ICallable) new CallableAction(() => {
+		_characterStatus.setDamageSpecialFunc(new CallableAction(() => {
             _characterStatus.skillStartFunc();
             _characterStatus.pinchMode();
         }));
@@ -165,13 +165,11 @@ public class Unit : MonoBehaviour
 	public virtual void setParts(Unit_Parts parts)
 	{
 		_unitParts = parts;
-		int num = 0;
 		Quaternion rotation = _unitParts.transform.localRotation;
-		rotation.y = num;
+		rotation.y = 0;
 		_unitParts.transform.localRotation = rotation;
-		int num2 = 0;
 		rotation = _unitParts.transform.localRotation;
-		rotation.z = num2;
+		rotation.z = 0;
 		_unitParts.transform.localRotation = rotation;
 		_unitParts.partsSetting(gameObject);
 	}
@@ -183,13 +181,11 @@ public class Unit : MonoBehaviour
 		{
 			GameObject partsObj = Common.getPartsObj(Data_Parts.getParts_Name(partsID));
 			_unitParts = (Unit_Parts) Common.createResourcesObj(partsObj, gameObject).GetComponent(typeof(Unit_Parts));
-			int num = 0;
 			Quaternion rotation = _unitParts.transform.localRotation;
-			rotation.y = num;
+			rotation.y = 0;
 			_unitParts.transform.localRotation = rotation;
-			int num2 = 0;
 			rotation = _unitParts.transform.localRotation;
-			rotation.z = num2;
+			rotation.z = 0;
 			_unitParts.transform.localRotation = rotation;
 			_unitParts.partsSetting(gameObject);
 		}
@@ -205,10 +201,10 @@ public class Unit : MonoBehaviour
 
 	public virtual void partsEffectActive(bool flag)
 	{
-		bool b = true;
+		bool checkTrue = true;
 		if ((bool) _unitParts)
 		{
-			if (flag == b)
+			if (flag == checkTrue)
 			{
 				_unitParts.startEffect();
 			}
@@ -221,15 +217,15 @@ public class Unit : MonoBehaviour
 
 	public virtual void energyAutoCharge()
 	{
-		bool b = true;
-		if (gameObject.activeSelf == b)
+		bool checkTrue = true;
+		if (gameObject.activeSelf == checkTrue)
 		{
 			if (_timerFunc == null)
 			{
 				_timerFunc = (TimerFunc_Simple) gameObject.AddComponent(typeof(TimerFunc_Simple));
 			}
 			float time = (float) 1;
-			_timerFunc.setFunc((Boo.Lang.ICallable) new CallableAction(() => {
+			_timerFunc.setFunc(new CallableAction(() => {
 			    if (!_characterMove.getMoveFlag() && energy < energyLimit)
 			    {
 			        energy++;
@@ -307,17 +303,14 @@ public class Unit : MonoBehaviour
 	public virtual void setSelectUnitIcon()
 	{
 		_selectIcon = Common.createResourcesObj("Prefab/SelectUnitIcon", gameObject);
-		int num = 1;
 		Vector3 scale = _selectIcon.transform.localScale;
-		scale.x = num;
+		scale.x = 1;
 		_selectIcon.transform.localScale = scale;
-		int num2 = 1;
 		scale = _selectIcon.transform.localScale;
-		scale.y = num2;
+		scale.y = 1;
 		_selectIcon.transform.localScale = scale;
-		int num3 = 1;
 		scale = _selectIcon.transform.localScale;
-		scale.z = num3;
+		scale.z = 1;
 		_selectIcon.transform.localScale = scale;
 		_selectIcon.SetActive(false);
 	}

@@ -36,19 +36,19 @@ public class Unit_Enemy : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool b = true;
+		bool checkTrue = true;
 		CharacterStatus characterStatus = null;
 		_characterMove = (CharacterMove) GetComponent(typeof(CharacterMove));
 		_pointMarkers = Common.getMovePointMarkerObjs(pointMarkerID);
-		if (pinchDamageEffect == b)
+		if (pinchDamageEffect == checkTrue)
 		{
 			characterStatus = (CharacterStatus) GetComponent(typeof(CharacterStatus));
-			characterStatus.setDamageSpecialFunc((Boo.Lang.ICallable) new CallableAction(() => {
-			    bool flag = true;
-			    if (characterStatus.checkPinchDamageFlag() == flag)
+			characterStatus.setDamageSpecialFunc(new CallableAction(() => {
+			    bool checkTrue = true;
+			    if (characterStatus.checkPinchDamageFlag() == checkTrue)
 			    {
 			        characterStatus.pinchEffect();
-			        characterStatus.setDamageSpecialFunc((Boo.Lang.ICallable) null);
+			        characterStatus.setDamageSpecialFunc(null);
 			    }
 			}));
 		}
@@ -67,7 +67,7 @@ public class Unit_Enemy : MonoBehaviour
 						if (_pointMarkers.Length > _pointMarkermoveCount)
 						{
 							_pointMarkermoveFlag = true;
-							_characterMove.move(_pointMarkers[_pointMarkermoveCount].transform.position.x, _pointMarkers[_pointMarkermoveCount].transform.position.z, (Boo.Lang.ICallable) new CallableAction(() => {
+							_characterMove.move(_pointMarkers[_pointMarkermoveCount].transform.position.x, _pointMarkers[_pointMarkermoveCount].transform.position.z, new CallableAction(() => {
 							    _pointMarkermoveFlag = false;
 							    thinking();
 							}));
@@ -115,9 +115,9 @@ public class Unit_Enemy : MonoBehaviour
 					return;
 				}
 			}
-			int num = (int) (_targetObj.transform.position.x + (float) (UnityEngine.Random.Range(0, 10) - 5));
-			int num2 = (int) (_targetObj.transform.position.z + (float) (UnityEngine.Random.Range(0, 10) - 5));
-			_characterMove.move(num, num2);
+			int x = (int) (_targetObj.transform.position.x + (float) (UnityEngine.Random.Range(0, 10) - 5));
+			int z = (int) (_targetObj.transform.position.z + (float) (UnityEngine.Random.Range(0, 10) - 5));
+			_characterMove.move(x, z);
 		}
 	}
 

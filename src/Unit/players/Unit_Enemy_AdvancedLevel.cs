@@ -55,7 +55,7 @@ public class Unit_Enemy_AdvancedLevel : MonoBehaviour
 		{
 			_moveFunc = new CallableAction(moveNormal);
 		}
-		((Unit_Enemy) GetComponent(typeof(Unit_Enemy))).setTargetModeFunc((Boo.Lang.ICallable) new CallableAction(targetModeFunc));
+		((Unit_Enemy) GetComponent(typeof(Unit_Enemy))).setTargetModeFunc(new CallableAction(targetModeFunc));
 	}
 
 	public virtual void targetModeFunc()
@@ -72,9 +72,9 @@ public class Unit_Enemy_AdvancedLevel : MonoBehaviour
 
 	public virtual void moveNormal()
 	{
-		int num = (int) (_targetObj.transform.position.x + (float) (UnityEngine.Random.Range(0, 10) - 5));
-		int num2 = (int) (_targetObj.transform.position.z + (float) (UnityEngine.Random.Range(0, 10) - 5));
-		_characterMove.move(num, num2);
+		int x = (int) (_targetObj.transform.position.x + (float) (UnityEngine.Random.Range(0, 10) - 5));
+		int z = (int) (_targetObj.transform.position.z + (float) (UnityEngine.Random.Range(0, 10) - 5));
+		_characterMove.move(x, z);
 	}
 
 	public virtual void moveSubspace()

@@ -19,25 +19,23 @@ public class Unit_Enemy_TakeOff : MonoBehaviour
 
 	public virtual void thinking()
 	{
-		bool flag = false;
-		int num = takeOffEnemyLengths.Length;
-		for (int i = 0; i < num; i = i + 1)
+		bool takeOffLeft = false;
+		int length = takeOffEnemyLengths.Length;
+		for (int i = 0; i < length; i = i + 1)
 		{
 			if (takeOffEnemyLengths[i] > 0)
 			{
-				flag = true;
+				takeOffLeft = true;
 				if (takeOffEnemyStartTimes[i] == 0)
 				{
 					takeOffEnemyLengths[i] = takeOffEnemyLengths[i] - 1;
 					takeOffEnemyStartTimes[i] = takeOffEnemyIntervalTimes[i];
 					Unit_Enemy unit_Enemy = (Unit_Enemy) Common.createResourcesObj(RuntimeServices.op_Addition("Prefab/", takeOffEnemys[i])).GetComponent(typeof(Unit_Enemy));
-					float x = transform.position.x;
 					Vector3 position = unit_Enemy.transform.position;
-					position.x = x;
+					position.x = transform.position.x;
 					unit_Enemy.transform.position = position;
-					float z = transform.position.z;
 					position = unit_Enemy.transform.position;
-					position.z = z;
+					position.z = transform.position.z;
 					unit_Enemy.transform.position = position;
 					unit_Enemy.pointMarkerID = takeOffEnemyPointMarkerIDs[i];
 				}
@@ -47,7 +45,7 @@ public class Unit_Enemy_TakeOff : MonoBehaviour
 				}
 			}
 		}
-		if (!flag)
+		if (!takeOffLeft)
 		{
 			Destroy(this);
 		}
